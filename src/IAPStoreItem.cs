@@ -136,7 +136,7 @@ public class IAPStoreItem : MonoBehaviour
 				
 			} else if (pwvi.TargetItemId == "currency_gem") {
 				purchaseCurrencySprite.SetSprite ("HeaderMenu_Bar_THCsIcon");
-				if((DataManager.instance.GetTotalCoins() < pwvi.Amount) && (buyButton.GetComponentInChildren<tk2dSprite>() != null))
+				if((DataManager.instance.GetTotalCoins(false) < pwvi.Amount) && (buyButton.GetComponentInChildren<tk2dSprite>() != null))
 				{
 					buyButton.GetComponentInChildren<tk2dSprite>().color = new Color(0.5f,0.5f,0.5f);
 				}
@@ -284,7 +284,7 @@ public class IAPStoreItem : MonoBehaviour
 				
 			} else if (pwvi.TargetItemId == "currency_gem") {
 				purchaseCurrencySprite.SetSprite ("HeaderMenu_Bar_THCsIcon");
-				if((DataManager.instance.GetTotalCoins() < pwvi.Amount) && (buyButton.GetComponentInChildren<tk2dSprite>() != null))
+				if((DataManager.instance.GetTotalCoins(false) < pwvi.Amount) && (buyButton.GetComponentInChildren<tk2dSprite>() != null))
 				{
 					buyButton.GetComponentInChildren<tk2dSprite>().color = new Color(0.5f,0.5f,0.5f);
 				}
@@ -322,7 +322,7 @@ public class IAPStoreItem : MonoBehaviour
 		{
 			SocialManager.instance.askForLifeFromFriends();
 		}
-		else if (pvi.PurchaseType is PurchaseWithVirtualItem && DataManager.instance.GetTotalCoins() < ((PurchaseWithVirtualItem)pvi.PurchaseType).Amount)
+		else if (pvi.PurchaseType is PurchaseWithVirtualItem && DataManager.instance.GetTotalCoins(false) < ((PurchaseWithVirtualItem)pvi.PurchaseType).Amount)
 		{
 			// Checked before Buy, so the player sees this popup rather than reaching the exception
 			// below.

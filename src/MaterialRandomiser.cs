@@ -38,7 +38,7 @@ public class MaterialRandomiser : MonoBehaviour
 			{
 				// In the Christmas season, the holiday set is used whenever it has any entries, at
 				// the same index.
-				if (GameManager.instance.GetSeasonTheme == GameManager.Season.Christmas && holidayMaterials.Length > 0)
+				if (GameManager.instance.GetSeasonTheme == SeasonTheme.Christmas && holidayMaterials.Length > 0)
 				{
 					GetComponent<Renderer>().material = holidayMaterials[i];
 				}

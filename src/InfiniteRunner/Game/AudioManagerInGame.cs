@@ -243,7 +243,7 @@ namespace InfiniteRunner.Game
 
             // The seasonal swap replaces backgroundMusic itself, so BackToNormalMusic later
             // returns to the Christmas track too.
-            if (GameManager.instance.GetSeasonTheme == Theme.Chirstmas)
+            if (GameManager.instance.GetSeasonTheme == SeasonTheme.Christmas)
             {
                 backgroundMusic = backgroundMusicChristmas;
             }

@@ -82,7 +82,7 @@ namespace InfiniteRunner.Game
             {
                 clip = backgroundMusicGarage;
             }
-            else if (soundEffect == BackgroundMusicMainMenu.main)
+            else if (soundEffect == BackgroundMusicMainMenu.mainmenu)
             {
                 clip = backgroundMusicMainMenu;
             }

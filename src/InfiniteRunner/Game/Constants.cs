@@ -290,6 +290,16 @@ namespace InfiniteRunner.Game {
         tutorialDone
     }
 
+    public enum TutorialType
+    {
+        Jump,
+        Slide,
+        Strafe,
+        Attack,
+        Turn,
+        GoodLuck
+    }
+
     public enum MotorBikeSoundState
     {
         Off,

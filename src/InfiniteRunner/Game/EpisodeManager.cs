@@ -641,7 +641,7 @@ namespace InfiniteRunner.Game
                 else
                 {
                     levelStarting = true;
-                    DataManager.instance.setGUIStateReturn((int) GUIState.MapLevelSelect);
+                    DataManager.instance.setGUIStateReturn((int) GUIState.Episodes);
 
                     DataManager.instance.AdjustLives(-1);
 
@@ -669,7 +669,7 @@ namespace InfiniteRunner.Game
                 return;
             }
 
-            DataManager.instance.setGUIStateReturn((int) GUIState.MapLevelSelect);
+            DataManager.instance.setGUIStateReturn((int) GUIState.Episodes);
 
             Application.LoadLevel("level_endless_E" + (DataManager.instance.getCurrentEpisode() + 1));
         }

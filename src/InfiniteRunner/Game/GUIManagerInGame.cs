@@ -1102,7 +1102,7 @@ namespace InfiniteRunner.Game
                 speedTextMesh.gameObject.SetActive(false);
                 inGameScore_text.gameObject.SetActive(false);
             }
-            else if (PowerUpManager.instance.GetActivePowerUpTimed() != (int)PowerUpType.None)
+            else if (PowerUpManager.instance.GetActivePowerUpTimed() != (int)PowerUpTypes.None)
             {
                 inGameActivePowerUp.SetSprite(dataManager.getPowerUpImageNameInGame(PowerUpManager.instance.GetActivePowerUpTimed()));
                 inGameActivePowerUpAmount.gameObject.SetActive(false);

@@ -271,7 +271,7 @@ namespace InfiniteRunner.Game
 			
 
 			TutorialIntroState tut_state = DataManager.instance.getTutorialIntroState();
-			if(tut_state == TutorialIntroState.none  || tut_state == TutorialIntroState.welcomeShown){
+			if(tut_state == TutorialIntroState.start  || tut_state == TutorialIntroState.welcomeShown){
 				DataManager.instance.setTutorialIntroState(TutorialIntroState.welcomeShown);
 			}
 			// Interstitials are considered only when a return state has been stored, that is when
@@ -758,7 +758,7 @@ namespace InfiniteRunner.Game
 		/// </summary>
 		public void PurchaseStoreItem() {
 			if(storeSelectingPowerUp) {
-				gameManager.UpgradePowerUp(currentCharacterId, selectedCharacterIndex);
+				dataManager.UpgradePowerUp(currentCharacterId, selectedCharacterIndex);
 			}
 			else {
 				garageSelectedButton.SetActive(true);
@@ -1015,14 +1015,14 @@ namespace InfiniteRunner.Game
 			if(showAD) {
 				PurchasableVirtualItem ad_to_show = null;
 				
-				if(user_segment == UserSegment.NONPAYING && user_progression == UserProgression.MIDDLE) {
+				if(user_segment == UserSegment.NONPAYER && user_progression == UserProgression.MIDDLE) {
 					
 					ad_to_show = BMFMIAPStoreAssets.THC_STORY_PACK2;
 					if(UnityEngine.Random.Range(0.0f, 1.0f) > 0.5f) {
 						ad_to_show = BMFMIAPStoreAssets.COIN_DOUBLER;
 					}
 				}
-				else if(user_segment == UserSegment.NONPAYING && user_progression == UserProgression.LATE) {
+				else if(user_segment == UserSegment.NONPAYER && user_progression == UserProgression.LATE) {
 					ad_to_show = BMFMIAPStoreAssets.LOW_THC_HIGH_COINS_PACK;
 				}
 				else if(user_segment == UserSegment.MINNOW && user_progression == UserProgression.EARLY) {
@@ -1125,7 +1125,7 @@ namespace InfiniteRunner.Game
 		/// <summary>
 		/// Counts one more game, then shows a Chartboost interstitial once the count reaches the
 		/// segment's threshold. The threshold starts at 3 and later checks override earlier ones,
-		/// so a WHALE always waits 6 games. NONPAYING from MIDDLE waits 2, MINNOW from LATE waits 2
+		/// so a WHALE always waits 6 games. NONPAYER from MIDDLE waits 2, MINNOW from LATE waits 2
 		/// and DOLPHIN from MIDDLE waits 4. The counter resets to 0 only when an ad is due.
 		/// </summary>
 		public void CheckForADDisplay() {
@@ -1141,7 +1141,7 @@ namespace InfiniteRunner.Game
 			int required_games = 3;
 			// The >= tests rely on the declaration order of UserProgression, so reordering that
 			// enum changes who gets the shorter wait.
-			if(user_segment == UserSegment.NONPAYING && user_progression >= UserProgression.MIDDLE) {
+			if(user_segment == UserSegment.NONPAYER && user_progression >= UserProgression.MIDDLE) {
 				required_games = 2;
 			}
 			if(user_segment == UserSegment.MINNOW && user_progression >= UserProgression.LATE) {

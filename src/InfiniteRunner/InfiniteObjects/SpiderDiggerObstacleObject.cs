@@ -412,17 +412,17 @@ namespace InfiniteRunner.InfiniteObjects
 	            // right lane.
 	            if (timeSinceAttack > timeBetweenAttacks)
 	            {
-		            if (rightArmHealth > 0 && PlayerController.instance.getCurrentSlotPosition() == SlotPosition.Left)
+		            if (rightArmHealth > 0 && PlayerController.instance.GetCurrentSlotPosition() == SlotPosition.Left)
 		            {
 			            timeSinceAttack = 0;
 			            AttackLeft();
 		            }
-		            if (middleArmHealth > 0 &&  PlayerController.instance.getCurrentSlotPosition() == SlotPosition.Center)
+		            if (middleArmHealth > 0 &&  PlayerController.instance.GetCurrentSlotPosition() == SlotPosition.Center)
 		            {
 			            timeSinceAttack = 0;
 			            AttackMiddle();
 		            }
-		            if (leftArmHealth > 0 && PlayerController.instance.getCurrentSlotPosition() == SlotPosition.Right)
+		            if (leftArmHealth > 0 && PlayerController.instance.GetCurrentSlotPosition() == SlotPosition.Right)
 		            {
 			            timeSinceAttack = 0;
 			            AttackRight();

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+namespace InfiniteRunner.Game
+{
+	public class CameraController : MonoBehaviour
+	{
+		public static CameraController instance;
+
+		public void StartIntroAnim(bool fromRestart) { throw new System.NotImplementedException(); }
+	}
+}

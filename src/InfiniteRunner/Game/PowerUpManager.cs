@@ -1,0 +1,15 @@
+using UnityEngine;
+
+namespace InfiniteRunner.Game
+{
+	public class PowerUpManager : MonoBehaviour
+	{
+		public static PowerUpManager instance;
+
+		public int powerupShotCount;
+
+		public int GetActivePowerUpShots() { throw new System.NotImplementedException(); }
+		public int GetActivePowerUpTimed() { throw new System.NotImplementedException(); }
+		public float GetPowerUpTimedTimeLeft() { throw new System.NotImplementedException(); }
+	}
+}

@@ -1,0 +1,8 @@
+
+namespace InfiniteRunner.InfiniteObjects
+{
+	public class CoinObject : CollidableObject
+	{
+		public void CollectCoin() { throw new System.NotImplementedException(); }
+	}
+}

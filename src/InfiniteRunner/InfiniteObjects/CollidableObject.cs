@@ -1,0 +1,8 @@
+
+namespace InfiniteRunner.InfiniteObjects
+{
+	public class CollidableObject : InfiniteObject
+	{
+		public virtual void CollidableDeactivation() { throw new System.NotImplementedException(); }
+	}
+}

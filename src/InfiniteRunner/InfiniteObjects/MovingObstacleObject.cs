@@ -1,0 +1,7 @@
+
+namespace InfiniteRunner.InfiniteObjects
+{
+	public class MovingObstacleObject : ObstacleObject
+	{
+	}
+}

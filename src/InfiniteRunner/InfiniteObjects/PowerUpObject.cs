@@ -1,0 +1,8 @@
+
+namespace InfiniteRunner.InfiniteObjects
+{
+	public class PowerUpObject : CollidableObject
+	{
+		public int powerUpType;
+	}
+}

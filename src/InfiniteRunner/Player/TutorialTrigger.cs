@@ -1,0 +1,8 @@
+using UnityEngine;
+
+namespace InfiniteRunner.Player
+{
+	public class TutorialTrigger : MonoBehaviour
+	{
+	}
+}
