@@ -82,5 +82,19 @@ namespace InfiniteRunner.Game
 		public string getBikerName() { throw new System.NotImplementedException(); }
 		public void setBikerName(string bikerName) { throw new System.NotImplementedException(); }
 		public string[] GetFBFriends() { throw new System.NotImplementedException(); }
+
+		// Called by the game's own new classes (the level's GameManager, the collectables, the gallery).
+		/// <summary>Score, the run's coins and THC and the revive count back to 0 when a run starts (not on a revive).</summary>
+		public void ResetRunValues() { throw new System.NotImplementedException(); }
+		public void AddToScore(int amount) { throw new System.NotImplementedException(); }
+		/// <summary>A coin (true) or THC (false) picked up in this run.</summary>
+		public void AddLevelCoins(int amount, bool coins) { throw new System.NotImplementedException(); }
+		/// <summary>Counts a revive; one that is not free costs GetReviveCost() THC.</summary>
+		public void UseRevive(bool free) { throw new System.NotImplementedException(); }
+		/// <summary>Marks the level completed and unlocks what follows it.</summary>
+		public void setLevelCompleted(int episode, int level) { throw new System.NotImplementedException(); }
+		public bool isGalleryItemUnlocked(int galleryItem) { throw new System.NotImplementedException(); }
+		/// <summary>The player has looked at the gallery, so its button stops pulsing.</summary>
+		public void setGalleryLookedAt() { throw new System.NotImplementedException(); }
 	}
 }

@@ -21,5 +21,13 @@ namespace InfiniteRunner.Game
 		public Vector3 positionOnMap;
 		public PowerUpTypes powerupRequired = PowerUpTypes.None;
 		public int powerupLevelRequired;
+		// The level's goal and rewards, which the level's GameManager takes on.
+		public GameAim gaimAim;
+		public int gaimAimNumber;
+		public string aimText;
+		public string aimPrefab = "none";
+		public int coinReward;
+		public int thcReward;
+		public int galleryUnlockID = -1;
 	}
 }
