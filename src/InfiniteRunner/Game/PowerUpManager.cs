@@ -11,5 +11,7 @@ namespace InfiniteRunner.Game
 		public int GetActivePowerUpShots() { throw new System.NotImplementedException(); }
 		public int GetActivePowerUpTimed() { throw new System.NotImplementedException(); }
 		public float GetPowerUpTimedTimeLeft() { throw new System.NotImplementedException(); }
+		/// <summary>A power-up picked up on the track.</summary>
+		public void ActivatePowerUp(PowerUpTypes powerUpType) { throw new System.NotImplementedException(); }
 	}
 }
