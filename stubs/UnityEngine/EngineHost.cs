@@ -141,7 +141,7 @@ namespace UnityEngine
 		{
 			if (SceneBuilder == null) return false;
 			foreach (GameObject g in objects.ToArray()) if (g.inScene && g.transform.parent == null) DestroyNow(g);
-			objects.RemoveAll(g => g.inScene || g.destroyed);
+			objects.Clear();
 			toDestroy.Clear();
 			Coroutines.Clear();
 			BeginLoad();

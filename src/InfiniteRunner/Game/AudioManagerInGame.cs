@@ -787,7 +787,7 @@ namespace InfiniteRunner.Game
             // set the other audios' volumes to one or zero depending obn if audio sfx is on
             foreach (AudioSource audio in this.soundEffectsAudio)
             {
-                audio.volume = this.audioSFXOn ? Mathf.Clamp01(backgroundMusicVolume) : 0f;
+                audio.volume = this.audioSFXOn ? Mathf.Clamp01(soundEffectsVolume) : 0f;
             }
         }
     }

@@ -201,7 +201,7 @@ namespace InfiniteRunner.Game
             
             foreach (AudioSource audio in soundEffectsAudio)
             {
-                audio.volume = DataManager.instance.getAudioSFXOn() ? Mathf.Clamp01(backgroundMusicVolume) : 0f;
+                audio.volume = DataManager.instance.getAudioSFXOn() ? Mathf.Clamp01(soundEffectsVolume) : 0f;
             }
             
         }

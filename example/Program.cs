@@ -1,0 +1,27 @@
+// The example plays the host engine's part and no more: it builds the named scene in code (Scenes),
+// runs its frames, delivers the player's taps and messages, and prints what is on screen.
+//   dotnet run --project example -- [SCENE] [--data DIR]
+// Commands, one a line: tap NAME | send PATH METHOD [ARG] | wait SECONDS | look | quit
+using System;
+using System.IO;
+using UnityEngine;
+
+static class Program
+{
+	static int Main(string[] args)
+	{
+		string scene = "MAIN";
+		for (int i = 0; i < args.Length; i++)
+		{
+			if (args[i] == "--data" && i + 1 < args.Length) EngineHost.DataPath = Path.GetFullPath(args[++i]);
+			else scene = args[i];
+		}
+		if (!Host.Start(scene)) return 1;
+		string line;
+		while ((line = Console.ReadLine()) != null && line.Trim() != "quit")
+		{
+			foreach (string output in Host.Execute(line)) Console.WriteLine(output);
+		}
+		return 0;
+	}
+}

@@ -1,0 +1,168 @@
+// The main menu scene (MAIN), built in code: the menu's managers and panels, the episode map, the
+// garage, the IAP store, the pop-ups, the gallery with its mini-games and a button for each click type.
+using System;
+using System.Collections.Generic;
+using InfiniteRunner.Game;
+using MiniGames;
+using UnityEngine;
+
+public static partial class Scenes
+{
+	// The map art: one map per episode with a path to each level (the static data has 2 x 12 levels).
+	const int Maps = 2, PathsPerMap = 12;
+
+	/// <summary>The objects every scene starts with: the camera and the managers of the player's data.</summary>
+	static void Managers(int audioSources)
+	{
+		GameObject camera = Obj("Main Camera", null, typeof(Camera), typeof(tk2dCamera));
+		camera.tag = "MainCamera";
+		for (int i = 0; i < audioSources; i++) camera.AddComponent<AudioSource>();
+		Script<ParseDataManager>("ParseDataManager");
+		Script<StaticData>("StaticData").characterPrefabs = Riders();
+		Script<DataManager>("DataManager");
+		Script<MissionManager>("MissionManager");
+		Script<SocialManager>("SocialManager");
+		Script<CoinGUICollection>("CoinGUICollection");
+	}
+
+	static void BuildMain()
+	{
+		Managers(3);
+		AudioManagerMainMenu audio = Script<AudioManagerMainMenu>("AudioManagerMainMenu");
+		audio.backgroundMusicVolume = audio.soundEffectsVolume = 1f;
+
+		PopUpGUIController popup = Script<PopUpGUIController>("PopUp");
+		Fill(popup);
+		GalleryPopUpGUIController gallery = Script<GalleryPopUpGUIController>("GalleryPopUp");
+		Fill(gallery);
+		MiniGames(gallery.transform);
+
+		IAPStore store = Script<IAPStore>("IAPStore");
+		store.storeItemsPrefab = Prefab("StoreItem", typeof(IAPStoreItem));
+		Fill(store);
+		AdvertisementPopUp offer = Script<AdvertisementPopUp>("AdvertisementPopUp");
+		Fill(offer);
+		HighScorePanel scores = Script<HighScorePanel>("HighScorePanel");
+		scores.highScorePrefab = Prefab("HighScoreRow", typeof(HighScoreEntry));
+		Fill(scores);
+
+		GUIManagerMainMenu menu = Script<GUIManagerMainMenu>("MainMenu");
+		menu.highScorePanel = scores.gameObject;
+		menu.popupPanel = popup.gameObject;
+		menu.gallerypopupPanel = gallery.gameObject;
+		menu.iapPanel = store.gameObject;
+		menu.storePanelPickupPrefab = Prefab("PowerUpRow", typeof(GUIStorePickup));
+		Fill(menu);
+		MenuBarManager bar = menu.menuBar.AddComponent<MenuBarManager>();
+		Set(bar, "iapStorePanel", store.gameObject);
+		Fill(bar);
+
+		EpisodeManager episodes = Script<EpisodeManager>("EpisodeManager");
+		episodes.markerPrefab = Prefab("Marker", typeof(LevelMarker), typeof(BoxCollider));
+		episodes.episodeListPrefab = Prefab("EpisodeListItem", typeof(EpisodeListItem));
+		Map(episodes, menu.episodePanel.transform);
+		Fill(episodes, menu.episodePanel.transform);
+		Obj("Icon", episodes.garageButton.transform, typeof(tk2dSprite));
+
+		Dictionary<ClickTypeMainMenu, GameObject> holders = new Dictionary<ClickTypeMainMenu, GameObject>
+		{
+			{ ClickTypeMainMenu.StartEndlessGame, menu.endlessButton },
+			{ ClickTypeMainMenu.Store, episodes.garageButton },
+			{ ClickTypeMainMenu.OpenEpisodes, menu.storePanel },
+			{ ClickTypeMainMenu.StorePurchase, menu.storeBuyButton },
+			{ ClickTypeMainMenu.SelectCurrentBiker, menu.garageSelectButton },
+			{ ClickTypeMainMenu.ShowCurrentBikeInfo, menu.storePanel },
+			{ ClickTypeMainMenu.ShowMenuBar, menu.topPanelMenuButton },
+			{ ClickTypeMainMenu.DropDownMenuToggle, menu.menuButton },
+			{ ClickTypeMainMenu.Extras, menu.extrasButton },
+			{ ClickTypeMainMenu.OutOfLivesClose, menu.outOfLivesPanel },
+			{ ClickTypeMainMenu.CloseOutOfLives, menu.outOfLivesPanel },
+			{ ClickTypeMainMenu.CloseOutOfLivesAndBuyLives, menu.outOfLivesPanel },
+			{ ClickTypeMainMenu.HighScoresClose, scores.bottomButtons },
+			{ ClickTypeMainMenu.HighScoresGlobal, scores.globalButton },
+			{ ClickTypeMainMenu.HighScoresFriends, scores.friendButton },
+			// A toggle shows the state it is in; tapping it switches to the other.
+			{ ClickTypeMainMenu.AudioMusicOff, menu.audioMusicOn },
+			{ ClickTypeMainMenu.AudioMusicOn, menu.audioMusicOff },
+			{ ClickTypeMainMenu.AudioSFXOff, menu.audioSFXOn },
+			{ ClickTypeMainMenu.AudioSFXOn, menu.audioSFXOff },
+			{ ClickTypeMainMenu.ShowPopUpEpisodeLocked, episodes.episodeLockedObject },
+		};
+		foreach (ClickTypeMainMenu click in new[] { ClickTypeMainMenu.MenuSocial, ClickTypeMainMenu.MenuMessages, ClickTypeMainMenu.MenuIAPStoreGems, ClickTypeMainMenu.MenuIAPStoreLives, ClickTypeMainMenu.MenuIAPStoreCoins, ClickTypeMainMenu.MenuIAPStoreOther, ClickTypeMainMenu.MenuGallery, ClickTypeMainMenu.MenuBack })
+		{
+			holders[click] = menu.menuBar;
+		}
+		foreach (ClickTypeMainMenu click in new[] { ClickTypeMainMenu.HighScoresOpen, ClickTypeMainMenu.Missions, ClickTypeMainMenu.RestorePurchases, ClickTypeMainMenu.FacebookConnect, ClickTypeMainMenu.FacebookLogin, ClickTypeMainMenu.FacebookLoginOrInviteForCoins, ClickTypeMainMenu.FacebookLoginOrInviteForLives })
+		{
+			holders[click] = menu.dropDownMenuPanel;
+		}
+		GameObject others = Obj("Buttons", menu.transform);
+		Buttons<GUIClickEventReceiverMainMenu, ClickTypeMainMenu>(c => holders.TryGetValue(c, out GameObject g) ? g : others);
+	}
+
+	/// <summary>The map art the episode map shows: Map1.. with Path0.. for each level, and where markers go.</summary>
+	static void Map(EpisodeManager episodes, Transform panel)
+	{
+		episodes.mapCamera = Obj("mapCamera", panel);
+		episodes.mapParent = Obj("mapParent", episodes.mapCamera.transform);
+		episodes.map = Obj("map", episodes.mapParent.transform);
+		episodes.mapBackParent = Obj("mapBackParent", episodes.map.transform);
+		episodes.pathParent = Obj("pathParent", episodes.map.transform);
+		episodes.markerParent = Obj("markerParent", episodes.map.transform);
+		episodes.mapUIAnchor = Obj("mapUIAnchor", episodes.mapCamera.transform);
+		for (int m = 1; m <= Maps; m++)
+		{
+			Obj("Map" + m, episodes.mapBackParent.transform, typeof(tk2dSprite)).GetComponent<tk2dSprite>().SetSprite("Map" + m);
+			GameObject paths = Obj("Map" + m, episodes.pathParent.transform);
+			for (int p = 0; p < PathsPerMap; p++) Obj("Path" + p, paths.transform, typeof(tk2dSprite)).GetComponent<tk2dSprite>().SetSprite("Path" + p);
+		}
+	}
+
+	/// <summary>The gallery's mini-games: the two quizzes, phrase match and memory match.</summary>
+	static void MiniGames(Transform gallery)
+	{
+		MiniGameManager games = Script<MiniGameManager>("MiniGames", gallery);
+		games.triviaLength = 5;
+		games.trivia = Obj("trivia", games.transform);
+		games.triviaGUIManager = Script<TriviaGUIManager>("Trivia", games.trivia.transform);
+		Fill(games.triviaGUIManager);
+
+		games.sayingsGameManager = Script<SayingGameManager>("PhraseMatch", games.transform);
+		Fill(games.sayingsGameManager);
+		string[] faces = { "Throttle", "Modo", "Vinnie", "Charlie", "Limburger", "Karbunkle" };
+		GameObject faceGroup = Obj("Faces", games.sayingsGameManager.transform);
+		GameObject phraseGroup = Obj("Phrases", games.sayingsGameManager.transform);
+		// Face i's saying is phrase (i + 2) % 6, so each side's matchingIndex names its partner.
+		for (int i = 0; i < faces.Length; i++)
+		{
+			SayingsButton face = Script<SayingsButton>("Face" + i, faceGroup.transform);
+			face.gameObject.AddComponent<tk2dSprite>().SetSprite("Face" + faces[i]);
+			face.matchingIndex = (i + 2) % 6;
+			Fill(face);
+		}
+		for (int j = 0; j < faces.Length; j++)
+		{
+			SayingsButton phrase = Script<SayingsButton>("Phrase" + j, phraseGroup.transform);
+			phrase.gameObject.AddComponent<tk2dSprite>().SetSprite("Saying" + faces[(j + 4) % 6]);
+			phrase.matchingIndex = (j + 4) % 6;
+			Fill(phrase);
+		}
+
+		games.match = Obj("match", games.transform);
+		games.matchManager = Script<MatchManager>("MemoryMatch", games.match.transform);
+		int cards = 2 * Enum.GetValues(typeof(Card.CardType)).Length;
+		for (int i = 0; i < cards; i++) Fill(Script<Card>("Card" + i, games.matchManager.transform));
+	}
+
+	/// <summary>The riders' prefabs, by rider index: what the level spawns and the outro shows.</summary>
+	static GameObject[] Riders()
+	{
+		string[] names = { "Throttle", "Modo", "Vinnie" };
+		GameObject[] riders = new GameObject[names.Length];
+		for (int i = 0; i < names.Length; i++)
+		{
+			riders[i] = Prefab(names[i], typeof(InfiniteRunner.Player.PlayerController), typeof(InfiniteRunner.Player.PlayerAnimation), typeof(OutroSequencePlayerControl));
+		}
+		return riders;
+	}
+}
