@@ -27,6 +27,7 @@ public class MatchManager : MonoBehaviour {
 	public void SetupGame()
 	{
 		startTime = null;
+		currentlySelectedCard = null;
 		GameDurationSeconds = -1;
 		numMatches = 0;
 		numMatchAttempts = 0;
