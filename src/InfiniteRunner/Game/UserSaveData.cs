@@ -35,7 +35,6 @@ namespace InfiniteRunner.Game
 				
             {
                 XmlReaderSettings settings = new XmlReaderSettings();
-                // Fragment conformance matches the writer settings in WriteSaveData.
                 settings.ConformanceLevel = ConformanceLevel.Fragment;
                 string fileString = reader.ReadToEnd();
 
@@ -73,7 +72,6 @@ namespace InfiniteRunner.Game
 				
             {
                 XmlWriterSettings settings = new XmlWriterSettings();
-                settings.ConformanceLevel = ConformanceLevel.Fragment;
                 // This holds the string contents of our XML output
                 StringBuilder builder = new StringBuilder();
                 using (XmlWriter xWriter = XmlWriter.Create(builder, settings))
