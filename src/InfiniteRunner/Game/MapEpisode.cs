@@ -9,7 +9,21 @@ namespace InfiniteRunner.Game
 		public int episodeNumber;
 		public MapLevel[] levels;
 
-		public void checkForLevelUnlocks(bool save, int episode) { throw new System.NotImplementedException(); }
+		/// <summary>
+		/// Unlocks whatever this episode's completed levels open (the next level, or after the last
+		/// level the next episode), e.g. levels or episodes added to the data after they were
+		/// completed. DataManager writes every change to the save file, whatever save says.
+		/// </summary>
+		public void checkForLevelUnlocks(bool save, int episode)
+		{
+			for (int i = 0; i < levels.Length; i++)
+			{
+				if (DataManager.instance.isLevelCompleted(episode, i))
+				{
+					DataManager.instance.setLevelCompleted(episode, i);
+				}
+			}
+		}
 	}
 
 	[System.Serializable]
