@@ -54,7 +54,10 @@ public static partial class Scenes
 		menu.storePanelPickupPrefab = Prefab("PowerUpRow", typeof(GUIStorePickup));
 		Fill(menu);
 		MenuBarManager bar = menu.menuBar.AddComponent<MenuBarManager>();
-		Set(bar, "iapStorePanel", store.gameObject);
+		bar.iapStorePanel = store.gameObject;
+		bar.galleryPanel = Obj("galleryPanel", bar.transform);
+		bar.galleryItemsParent = Obj("galleryItemsParent", bar.galleryPanel.transform);
+		bar.galleryItemPrefab = Prefab("GalleryItem", typeof(tk2dTextMesh));
 		Fill(bar);
 
 		EpisodeManager episodes = Script<EpisodeManager>("EpisodeManager");
@@ -92,9 +95,13 @@ public static partial class Scenes
 		{
 			holders[click] = menu.menuBar;
 		}
-		foreach (ClickTypeMainMenu click in new[] { ClickTypeMainMenu.HighScoresOpen, ClickTypeMainMenu.Missions, ClickTypeMainMenu.RestorePurchases, ClickTypeMainMenu.FacebookConnect, ClickTypeMainMenu.FacebookLogin, ClickTypeMainMenu.FacebookLoginOrInviteForCoins, ClickTypeMainMenu.FacebookLoginOrInviteForLives })
+		foreach (ClickTypeMainMenu click in new[] { ClickTypeMainMenu.HighScoresOpen, ClickTypeMainMenu.Missions, ClickTypeMainMenu.RestorePurchases, ClickTypeMainMenu.FacebookConnect })
 		{
 			holders[click] = menu.dropDownMenuPanel;
+		}
+		foreach (ClickTypeMainMenu click in new[] { ClickTypeMainMenu.FacebookLogin, ClickTypeMainMenu.FacebookLoginOrInviteForCoins, ClickTypeMainMenu.FacebookLoginOrInviteForLives })
+		{
+			holders[click] = bar.socialPanel;
 		}
 		GameObject others = Obj("Buttons", menu.transform);
 		Buttons<GUIClickEventReceiverMainMenu, ClickTypeMainMenu>(c => holders.TryGetValue(c, out GameObject g) ? g : others);
@@ -151,7 +158,7 @@ public static partial class Scenes
 		games.match = Obj("match", games.transform);
 		games.matchManager = Script<MatchManager>("MemoryMatch", games.match.transform);
 		int cards = 2 * Enum.GetValues(typeof(Card.CardType)).Length;
-		for (int i = 0; i < cards; i++) Fill(Script<Card>("Card" + i, games.matchManager.transform));
+		for (int i = 0; i < cards; i++) Fill(Obj("Card" + i, games.matchManager.transform, typeof(tk2dSprite), typeof(Card)).GetComponent<Card>());
 	}
 
 	/// <summary>The riders' prefabs, by rider index: what the level spawns and the outro shows.</summary>
