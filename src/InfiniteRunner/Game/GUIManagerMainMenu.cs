@@ -272,6 +272,7 @@ namespace InfiniteRunner.Game
 
 			TutorialIntroState tut_state = DataManager.instance.getTutorialIntroState();
 			if(tut_state == TutorialIntroState.start  || tut_state == TutorialIntroState.welcomeShown){
+				if(tut_state == TutorialIntroState.start) PopUpGUIController.instance.showPopup(PopUpType.welcomeToGame);
 				DataManager.instance.setTutorialIntroState(TutorialIntroState.welcomeShown);
 			}
 			// Interstitials are considered only when a return state has been stored, that is when
