@@ -71,13 +71,29 @@ public static partial class Scenes
 		return g;
 	}
 
-	/// <summary>A prefab: an object outside the scene that the scripts instantiate.</summary>
-	static GameObject Prefab(string name, params Type[] components)
+	/// <summary>An object outside the scene, as a prefab is: the scripts instantiate it.</summary>
+	static GameObject Asset(string name, params Type[] components)
 	{
 		GameObject g = EngineHost.CreateAsset(name);
 		foreach (Type t in components) if (g.GetComponent(t) == null) g.AddComponent(t);
-		foreach (Component c in g.GetComponents<MonoBehaviour>()) Fill(c);
 		return g;
+	}
+
+	/// <summary>A prefab whose scripts' empty fields are filled.</summary>
+	static GameObject Prefab(string name, params Type[] components)
+	{
+		GameObject g = Asset(name, components);
+		FillTree(g);
+		return g;
+	}
+
+	/// <summary>Fills the empty fields of every game script in an object and its children.</summary>
+	static void FillTree(GameObject g)
+	{
+		foreach (MonoBehaviour mb in g.GetComponentsInChildren<MonoBehaviour>(true))
+		{
+			if (mb.GetType().Assembly == typeof(DataManager).Assembly) Fill(mb);
+		}
 	}
 
 	static IEnumerable<FieldInfo> SceneFields(Type type)
@@ -87,7 +103,7 @@ public static partial class Scenes
 			foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 			{
 				if (f.IsInitOnly || f.IsNotSerialized || !f.IsPublic && !f.IsDefined(typeof(SerializeField), false)) continue;
-				if (!f.IsDefined(typeof(HideInInspector), false)) yield return f;
+				yield return f;
 			}
 		}
 	}
@@ -104,6 +120,8 @@ public static partial class Scenes
 			object value = f.GetValue(script);
 			if (value is Object o ? o != null : value != null) continue;
 			Type t = f.FieldType;
+			// Hidden fields are still serialized, but a scene can't point them at its objects.
+			if (f.IsDefined(typeof(HideInInspector), false) && typeof(Object).IsAssignableFrom(t)) continue;
 			if (t == typeof(GameObject)) f.SetValue(script, Blank(f.Name, parent));
 			else if (t == typeof(Transform)) f.SetValue(script, Blank(f.Name, parent).transform);
 			else if (typeof(Component).IsAssignableFrom(t))
@@ -115,6 +133,7 @@ public static partial class Scenes
 			}
 			else if (t == typeof(string)) f.SetValue(script, "");
 			else if (t.IsArray) f.SetValue(script, Array.CreateInstance(t.GetElementType(), 0));
+			else if (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>)) f.SetValue(script, Activator.CreateInstance(t));
 			else if (t.IsClass && t.IsDefined(typeof(SerializableAttribute), false) && !typeof(Object).IsAssignableFrom(t)) f.SetValue(script, Activator.CreateInstance(t));
 		}
 	}
@@ -165,6 +184,8 @@ public static partial class Scenes
 			foreach (tk2dTextMesh t in g.GetComponents<tk2dTextMesh>()) if (!string.IsNullOrEmpty(t.text)) shown.Add("\"" + t.text.Replace("\n", "\\n") + "\"");
 			foreach (UILabel t in g.GetComponents<UILabel>()) if (!string.IsNullOrEmpty(t.text)) shown.Add("\"" + t.text + "\"");
 			foreach (tk2dBaseSprite s in g.GetComponents<tk2dBaseSprite>()) if (!string.IsNullOrEmpty(s.spriteName)) shown.Add("[" + s.spriteName + "]");
+			// A 3D model (its art is not here): where it is in the world.
+			foreach (Renderer r in g.GetComponents<Renderer>()) if (r.enabled) shown.Add("<model at " + g.transform.position + ">");
 			if (shown.Count > 0) yield return PathOf(g) + ": " + string.Join(" ", shown);
 		}
 	}
