@@ -630,7 +630,7 @@ namespace InfiniteRunner.Game
                             }
                             else
                             {
-                                ShowGUI(GUIState.EndGame);
+                                endGame();
                             }
                       }
                     }
