@@ -1,6 +1,6 @@
 // The example plays the host engine's part and no more: it builds the named scene in code (Scenes),
 // runs its frames, delivers the player's taps and messages, and prints what is on screen.
-//   dotnet run --project example -- [SCENE] [--data DIR]
+//   dotnet run --project example -- [SCENE] [--data DIR] [--seed N]
 // Commands, one a line: tap NAME | send PATH METHOD [ARG] | wait SECONDS | look | quit
 using System;
 using System.IO;
@@ -14,6 +14,7 @@ static class Program
 		for (int i = 0; i < args.Length; i++)
 		{
 			if (args[i] == "--data" && i + 1 < args.Length) EngineHost.DataPath = Path.GetFullPath(args[++i]);
+			else if (args[i] == "--seed" && i + 1 < args.Length) UnityEngine.Random.seed = int.Parse(args[++i]);
 			else scene = args[i];
 		}
 		if (!Host.Start(scene)) return 1;

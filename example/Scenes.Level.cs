@@ -1,10 +1,115 @@
-// A level's scene (each level's scene and the endless ones), built in code.
+// A level's scene (each level's scene and the endless ones), built in code: the run's managers, the
+// rider, the track, the HUD and its panels, the story intro and outro, and the scenery.
+using System;
+using System.Collections.Generic;
+using InfiniteRunner.Game;
+using InfiniteRunner.InfiniteGenerator;
+using InfiniteRunner.Player;
 using UnityEngine;
 
 public static partial class Scenes
 {
 	static void BuildLevel(string name)
 	{
-		Managers(3);
+		GameObject camera = Obj("Main Camera", null, typeof(Camera), typeof(tk2dCamera), typeof(CameraController));
+		camera.tag = "MainCamera";
+		Managers();
+		GameManager game = Script<GameManager>("GameManager");
+		if (name.StartsWith("level_endless_")) game.gaimAim = GameAim.Endless;
+		game.showTutorial = name == "level_E1_L1";
+		Script<PowerUpManager>("PowerUpManager");
+		Track(game.showTutorial);
+		AudioManagerInGame audio = Script<AudioManagerInGame>("AudioManagerInGame");
+		for (int i = 0; i < 5; i++) audio.gameObject.AddComponent<AudioSource>();
+		audio.backgroundMusicVolume = audio.soundEffectsVolume = 1f;
+
+		PopUpGUIController popup = Script<PopUpGUIController>("PopUp");
+		Fill(popup);
+		IAPStore store = Script<IAPStore>("IAPStore");
+		store.storeItemsPrefab = Prefab("StoreItem", typeof(IAPStoreItem));
+		Fill(store);
+		ReviveGUIController revive = Script<ReviveGUIController>("Revive");
+		Fill(revive);
+		IntroManager intro = Script<IntroManager>("IntroManager");
+		Story(intro);
+		Fill(intro);
+
+		GUIManagerInGame gui = Script<GUIManagerInGame>("HUD");
+		gui.iapPanel = store.gameObject;
+		gui.revivePanel = revive.gameObject;
+		gui.popupScreen = popup.gameObject;
+		Fill(gui);
+
+		game.outroSequenceSuccess = Outro("OutroSuccess", true);
+		game.outroSequenceFailure = Outro("OutroFailure", false);
+		Scenery();
+
+		Dictionary<ClickTypeInGame, GameObject> holders = new Dictionary<ClickTypeInGame, GameObject>
+		{
+			{ ClickTypeInGame.Pause, gui.pauseButton },
+			{ ClickTypeInGame.Resume, gui.pausePanel },
+			{ ClickTypeInGame.Restart, gui.pausePanel },
+			{ ClickTypeInGame.EndGame, gui.pausePanel },
+			{ ClickTypeInGame.ToggleQualityUp, gui.pausePanel },
+			{ ClickTypeInGame.ToggleQualityDown, gui.pausePanel },
+			{ ClickTypeInGame.ToggleShadows, gui.pausePanel },
+			{ ClickTypeInGame.Revive, revive.gameObject },
+			{ ClickTypeInGame.EndGameFromRevive, revive.gameObject },
+			{ ClickTypeInGame.ShareFacebook, intro.facebookShareLevelCompleted },
+			{ ClickTypeInGame.ShareFacebookHighScore, intro.facebookShareEndlessHighScore },
+		};
+		GameObject others = Obj("Buttons", gui.transform);
+		Buttons<GUIClickEventReceiverInGame, ClickTypeInGame>(c => holders.TryGetValue(c, out GameObject g) ? g : others);
+	}
+
+	/// <summary>The story: two intro steps (the second a quiz) and one step for each outro.</summary>
+	static void Story(IntroManager intro)
+	{
+		intro.failureString = "failure.DriveDistance";
+		intro.introSteps = new[]
+		{
+			Step("IntroBackground1", "intro.step1", TextBubbleColor.Throttle_yellow, SpeechBubbleTipPosition.LeftL, "ThrottleBike2"),
+			Step("IntroBackground1", "intro.step2", TextBubbleColor.Modo_blue, SpeechBubbleTipPosition.CenterL, "Modo2"),
+		};
+		intro.introSteps[1].answers = new[]
+		{
+			new IntroStepAnswer { answerText = "intro.answer1" },
+			new IntroStepAnswer { answerText = "intro.answer2", isCorrect = true },
+			new IntroStepAnswer { answerText = "intro.answer3" },
+		};
+		intro.outroSuccessOptions = new[] { Step("OutroBackground", "outro.success", TextBubbleColor.Vinnie_red, SpeechBubbleTipPosition.RightL, "VinnieBike2") };
+		intro.outroFailureOptions = new[] { Step("OutroBackground", "outro.failure", TextBubbleColor.Karbunkle_Gray, SpeechBubbleTipPosition.RightR, "Karbunkle") };
+	}
+
+	static IntroStep Step(string background, string text, TextBubbleColor color, SpeechBubbleTipPosition tip, string character)
+	{
+		CharacterStep who = new CharacterStep { characterPrefab = character, startingPosition = new Vector3(-2f, 0f, 0f), animationIn = CharacterStepAnimationIn.FadeAll, animationOut = CharacterStepAnimationOut.Fade };
+		return new IntroStep { backgroundImage = background, characterText = text, textBackColor = color, textBackTipPosition = tip, characters = new[] { who }, characterInstances = new GameObject[0], answers = new IntroStepAnswer[0] };
+	}
+
+	/// <summary>The cut-scene that ends a run, with a marker for the rider and the two other bikers.</summary>
+	static OutroSequenceControl Outro(string name, bool success)
+	{
+		OutroSequenceControl outro = Script<OutroSequenceControl>(name);
+		outro.isSuccess = success;
+		Fill(outro);
+		outro.animation = outro.gameObject.AddComponent<Animation>();
+		outro.gameObject.SetActive(false);
+		return outro;
+	}
+
+	/// <summary>Scenery by the road: billboards facing the camera, a turning dish, the seasonal materials.</summary>
+	static void Scenery()
+	{
+		Transform scenery = Obj("Scenery", null, typeof(ShaderManager), typeof(perfCounter), typeof(LensFlareMover)).transform;
+		Obj("Billboard", scenery, typeof(MeshRenderer), typeof(CameraFacingBillboard));
+		CameraFacingBillboardTurning sign = Obj("TurningSign", scenery, typeof(MeshRenderer), typeof(CameraFacingBillboardTurning)).GetComponent<CameraFacingBillboardTurning>();
+		sign.turnSpeed = 90f;
+		sign.rotObject = Obj("Wheel", sign.transform);
+		Obj("Dish", scenery, typeof(MeshRenderer), typeof(DishTurn));
+		MaterialRandomiser building = Obj("Building", scenery, typeof(MeshRenderer), typeof(MaterialRandomiser)).GetComponent<MaterialRandomiser>();
+		building.materials = new[] { new Material { name = "Brick" }, new Material { name = "Glass" } };
+		building.holidayMaterials = new[] { new Material { name = "BrickLights" }, new Material { name = "GlassLights" } };
+		building.probability = new[] { 1f, 3f };
 	}
 }

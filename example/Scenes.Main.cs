@@ -3,6 +3,7 @@
 using System;
 using System.Collections.Generic;
 using InfiniteRunner.Game;
+using InfiniteRunner.Player;
 using MiniGames;
 using UnityEngine;
 
@@ -11,12 +12,9 @@ public static partial class Scenes
 	// The map art: one map per episode with a path to each level (the static data has 2 x 12 levels).
 	const int Maps = 2, PathsPerMap = 12;
 
-	/// <summary>The objects every scene starts with: the camera and the managers of the player's data.</summary>
-	static void Managers(int audioSources)
+	/// <summary>The managers every scene has: the player's data, the server, the static data, missions and social.</summary>
+	static void Managers()
 	{
-		GameObject camera = Obj("Main Camera", null, typeof(Camera), typeof(tk2dCamera));
-		camera.tag = "MainCamera";
-		for (int i = 0; i < audioSources; i++) camera.AddComponent<AudioSource>();
 		Script<ParseDataManager>("ParseDataManager");
 		Script<StaticData>("StaticData").characterPrefabs = Riders();
 		Script<DataManager>("DataManager");
@@ -27,7 +25,10 @@ public static partial class Scenes
 
 	static void BuildMain()
 	{
-		Managers(3);
+		GameObject camera = Obj("Main Camera", null, typeof(Camera), typeof(tk2dCamera));
+		camera.tag = "MainCamera";
+		for (int i = 0; i < 3; i++) camera.AddComponent<AudioSource>();
+		Managers();
 		AudioManagerMainMenu audio = Script<AudioManagerMainMenu>("AudioManagerMainMenu");
 		audio.backgroundMusicVolume = audio.soundEffectsVolume = 1f;
 
@@ -168,7 +169,19 @@ public static partial class Scenes
 		GameObject[] riders = new GameObject[names.Length];
 		for (int i = 0; i < names.Length; i++)
 		{
-			riders[i] = Prefab(names[i], typeof(InfiniteRunner.Player.PlayerController), typeof(InfiniteRunner.Player.PlayerAnimation), typeof(OutroSequencePlayerControl));
+			GameObject rider = Asset(names[i], typeof(MeshRenderer), typeof(Animation), typeof(PlayerController), typeof(OutroSequencePlayerControl), typeof(RoadCracker));
+			rider.GetComponent<OutroSequencePlayerControl>().enabled = false;
+			PlayerController player = rider.GetComponent<PlayerController>();
+			player.laserPrefab = Asset("PlayerLaser", typeof(MeshRenderer), typeof(laserBulletScript), typeof(DeathTriggerPlayerBullet));
+			player.laserPrefab.GetComponent<laserBulletScript>().speed = 40f;
+			player.laserPrefab.GetComponent<DeathTriggerPlayerBullet>().explosion = Asset("Explosion", typeof(MeshRenderer), typeof(CrackedRoad));
+			player.coinMagnet = Obj("CoinMagnet", rider.transform, typeof(BoxCollider), typeof(CoinMagnetTrigger));
+			player.coinMagnet.layer = LayerMask.NameToLayer("CoinMagnet");
+			RoadCracker cracker = rider.GetComponent<RoadCracker>();
+			cracker.crack = Asset("RoadCrack", typeof(MeshRenderer), typeof(CrackedRoad));
+			cracker.topLevel = rider;
+			FillTree(rider);
+			riders[i] = rider;
 		}
 		return riders;
 	}

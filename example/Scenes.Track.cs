@@ -11,7 +11,7 @@ using UnityEngine;
 
 public static partial class Scenes
 {
-	static void Track()
+	static void Track(bool tutorial)
 	{
 		InfiniteObjectGenerator generator = Obj("Track", null, typeof(InfiniteObjectManager), typeof(InfiniteObjectHistory), typeof(InfiniteObjectGenerator)).GetComponent<InfiniteObjectGenerator>();
 		GameObject platform = Model("Road", typeof(PlatformObject));
@@ -34,7 +34,15 @@ public static partial class Scenes
 		car.GetComponent<MovingObstacleObject>().forwardSpeed = -5f;
 		Obj("Bumper", car.transform, typeof(MovingObstacleTrigger)).GetComponent<MovingObstacleTrigger>().parent = car.GetComponent<MovingObstacleObject>();
 		Obj("Hit", car.transform, typeof(DeathTriggerObjectCollision));
-		generator.obstaclePrefabs = new[] { barrier, wall, pit, ramp, bend, car, Goon(), Boss(), Digger() };
+		List<GameObject> obstacles = new List<GameObject> { barrier, wall, pit, ramp, bend, car, Goon(), Boss(), Digger() };
+		// The tutorial level's prompts wait along the road.
+		foreach (TutorialStep step in tutorial ? new[] { TutorialStep.swipeLeft, TutorialStep.swipeRight, TutorialStep.swipeUp, TutorialStep.swipeDown, TutorialStep.attack, TutorialStep.goon } : new TutorialStep[0])
+		{
+			GameObject prompt = Collidable("Tutorial" + step, 0.3f, typeof(ObstacleObject), typeof(BoxCollider), typeof(TutorialTrigger));
+			prompt.GetComponent<TutorialTrigger>().tutorialStep = step;
+			obstacles.Add(prompt);
+		}
+		generator.obstaclePrefabs = obstacles.ToArray();
 		generator.scenePrefabs = new[] { Scenario() };
 		foreach (GameObject[] prefabs in new[] { generator.platformPrefabs, generator.coinPrefabs, generator.powerUpPrefabs, generator.obstaclePrefabs, generator.scenePrefabs })
 		{

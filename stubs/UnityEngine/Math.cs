@@ -236,7 +236,10 @@ namespace UnityEngine
 
 	public static class Random
 	{
-		static readonly System.Random random = new System.Random();
+		static System.Random random = new System.Random();
+
+		/// <summary>Starts the sequence again from this seed (the host sets it for a repeatable run).</summary>
+		public static int seed { set { random = new System.Random(value); } }
 
 		/// <summary>0 to 1, both included.</summary>
 		public static float value { get { return (float)(random.Next(0, 16777217) / 16777216.0); } }

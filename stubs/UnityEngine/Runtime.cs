@@ -51,13 +51,17 @@ namespace UnityEngine
 	{
 		static readonly Dictionary<string, Object> loaded = new Dictionary<string, Object>();
 
-		/// <summary>A blank placeholder asset of that name: the game's art and models are not here.</summary>
+		/// <summary>
+		/// A blank placeholder asset of that name: the game's art is not here. A GameObject holds a
+		/// blank sprite, as the game's prefabs are made of sprites.
+		/// </summary>
 		public static Object Load(string path, Type systemTypeInstance)
 		{
 			string key = systemTypeInstance.Name + ":" + path;
 			if (!loaded.TryGetValue(key, out Object asset))
 			{
 				asset = systemTypeInstance == typeof(GameObject) ? EngineHost.CreateAsset(path) : (Object)Activator.CreateInstance(systemTypeInstance, true);
+				if (asset is GameObject g) g.AddComponent<tk2dSprite>();
 				asset.name = path;
 				loaded[key] = asset;
 			}
