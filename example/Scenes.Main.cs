@@ -39,12 +39,19 @@ public static partial class Scenes
 
 		IAPStore store = Script<IAPStore>("IAPStore");
 		store.storeItemsPrefab = Prefab("StoreItem", typeof(IAPStoreItem));
+		IAPStoreItem row = store.storeItemsPrefab.GetComponent<IAPStoreItem>();
+		Art(row, "buyButton", "Button_Buy", "shareButton", "Button_Share", "ownedButton", "Button_Owned");
+		row.ownedButton.SetActive(false);
 		Fill(store);
 		AdvertisementPopUp offer = Script<AdvertisementPopUp>("AdvertisementPopUp");
 		Fill(offer);
+		Under(offer.panelParent, offer, "characterParent", "titleText", "descriptionText", "buttonLeft", "buttonRight", "item1Parent", "item2Parent", "item3Parent");
+		OfferArt();
 		HighScorePanel scores = Script<HighScorePanel>("HighScorePanel");
 		scores.highScorePrefab = Prefab("HighScoreRow", typeof(HighScoreEntry));
+		Art(scores.highScorePrefab.GetComponent<HighScoreEntry>(), "playerHighlight", "HighScore_Player");
 		Fill(scores);
+		Art(scores, "FriendsInvitePanel", "HighScore_InviteFriends", "FriendsInvitePanel2", "HighScore_InviteMore");
 
 		GUIManagerMainMenu menu = Script<GUIManagerMainMenu>("MainMenu");
 		menu.highScorePanel = scores.gameObject;
@@ -52,19 +59,42 @@ public static partial class Scenes
 		menu.gallerypopupPanel = gallery.gameObject;
 		menu.iapPanel = store.gameObject;
 		menu.storePanelPickupPrefab = Prefab("PowerUpRow", typeof(GUIStorePickup));
+		Art(menu.storePanelPickupPrefab.GetComponent<GUIStorePickup>(), "buyButton", "Button_Upgrade");
 		Fill(menu);
+		// The parts of a panel sit under it, so they show and hide with it.
+		Under(menu.storePanel, menu, "garageSelectedButton", "garageSelectButton", "storePanelScrollable", "storePanelPickupsParent", "storeTitleText", "storeMultiplierText", "storeTab1", "storeTab2", "storeBack1", "storeBack2", "storeBack3", "storeBuyButton", "storeCharacterPreviewTransform", "garageButtonLeft", "garageButtonRight", "tutorialArrowInsideGarage");
+		Under(menu.storeBuyButton, menu, "storeCost");
+		Under(menu.outOfLivesPanel, menu, "outOfLivesPanelPlus", "outOfLivesPanelTimeText");
+		Under(menu.powerUpRequiredPanel, menu, "powerUpRequiredPanelTop", "powerUpRequiredPanelBottom", "powerUpRequiredText", "powerUpRequiredCharacter", "powerUpRequiredSpeechBox", "powerUpRequiredSpeechTip");
+		Under(menu.episodePanel, menu, "tutorialArrowLevel1", "tutorialArrowLevel2", "tutorialArrowLevel3", "tutorialArrowGarage");
+		Under(menu.bottomBarPanel, menu, "tutorialArrowBottomBar", "tutorialArrowBottomBarRequiredPowerup");
+		Art(menu, "loadingPanel", "Loading", "buyingLoadingPanel", "Loading_Buying", "garageSelectButton", "Garage_Select", "garageSelectedButton", "Garage_Selected", "storeBuyButton", "Garage_Buy",
+			"audioMusicOn", "Music_On", "audioMusicOff", "Music_Off", "audioSFXOn", "SFX_On", "audioSFXOff", "SFX_Off");
+		menu.buyingLoadingPanel.SetActive(false);
+		// The tutorial arrows start hidden; each blinks in its own tutorial step.
+		foreach (string arrow in new[] { "tutorialArrowLevel1", "tutorialArrowLevel2", "tutorialArrowLevel3", "tutorialArrowGarage", "tutorialArrowBottomBar", "tutorialArrowInsideGarage", "tutorialArrowBottomBarRequiredPowerup" })
+		{
+			Art(menu, arrow, "Tutorial_Arrow");
+			Get(menu, arrow).SetActive(false);
+		}
 		MenuBarManager bar = menu.menuBar.AddComponent<MenuBarManager>();
 		bar.iapStorePanel = store.gameObject;
 		bar.galleryPanel = Obj("galleryPanel", bar.transform);
 		bar.galleryItemsParent = Obj("galleryItemsParent", bar.galleryPanel.transform);
 		bar.galleryItemPrefab = Prefab("GalleryItem", typeof(tk2dTextMesh));
 		Fill(bar);
+		Art(bar, "socialPanel", "Menu_Social", "messagesPanel", "Menu_Messages");
 
 		EpisodeManager episodes = Script<EpisodeManager>("EpisodeManager");
 		episodes.markerPrefab = Prefab("Marker", typeof(LevelMarker), typeof(BoxCollider));
 		episodes.episodeListPrefab = Prefab("EpisodeListItem", typeof(EpisodeListItem));
+		Art(episodes.episodeListPrefab.GetComponent<EpisodeListItem>(), "lockIcon", "Episode_Lock", "selectedColor", "Episode_Selected");
 		Map(episodes, menu.episodePanel.transform);
 		Fill(episodes, menu.episodePanel.transform);
+		// The episode's banner (shown for a while on each change) and the lock notice with its text.
+		Under(episodes.episodeTransitionObject, episodes, "episodeNumberTextObject", "episodeNameTextObject");
+		Under(episodes.episodeLockedObject, episodes, "episodeLockedText");
+		Art(episodes, "nextButton", "Map_Next", "prevButton", "Map_Prev");
 		Obj("Icon", episodes.garageButton.transform, typeof(tk2dSprite));
 
 		Dictionary<ClickTypeMainMenu, GameObject> holders = new Dictionary<ClickTypeMainMenu, GameObject>
@@ -107,6 +137,29 @@ public static partial class Scenes
 		Buttons<GUIClickEventReceiverMainMenu, ClickTypeMainMenu>(c => holders.TryGetValue(c, out GameObject g) ? g : others);
 	}
 
+	static void Under(GameObject parent, Component script, params string[] fields)
+	{
+		foreach (string field in fields) Get(script, field).transform.parent = parent.transform;
+	}
+
+	/// <summary>Gives the blank objects of these fields a sprite: pairs of field and sprite name.</summary>
+	static void Art(Component script, params string[] fieldsAndSprites)
+	{
+		for (int i = 0; i < fieldsAndSprites.Length; i += 2) Get(script, fieldsAndSprites[i]).GetComponent<tk2dSprite>().SetSprite(fieldsAndSprites[i + 1]);
+	}
+
+	/// <summary>The offers' characters and items (loaded by name from the resources) show their name; a price tag shows the price.</summary>
+	static void OfferArt()
+	{
+		foreach (string name in new[] { "Modo1", "Modo2", "Throttle2Rev", "Vinnie1_ad", "Lives", "5Lives", "12THC1500Coins", "16THC500Coins", "100THC", "4THC2000Coins", "200THC", "250THC5000coins", "coinDoublerNoAds", "20000coins", "1000THC10000coins", "COINDOUBLER", "NoAds", "Cost8THC", "CostMoney" })
+		{
+			GameObject art = (GameObject)Resources.Load(name, typeof(GameObject));
+			if (art.GetComponent<tk2dSprite>() == null) art.AddComponent<tk2dSprite>().SetSprite(name);
+		}
+		GameObject price = (GameObject)Resources.Load("CostMoney", typeof(GameObject));
+		if (price.GetComponent<tk2dTextMesh>() == null) price.AddComponent<tk2dTextMesh>();
+	}
+
 	/// <summary>The map art the episode map shows: Map1.. with Path0.. for each level, and where markers go.</summary>
 	static void Map(EpisodeManager episodes, Transform panel)
 	{
@@ -135,7 +188,7 @@ public static partial class Scenes
 		Fill(games.triviaGUIManager);
 
 		games.sayingsGameManager = Script<SayingGameManager>("PhraseMatch", games.transform);
-		Fill(games.sayingsGameManager);
+		Fill(games.sayingsGameManager, Obj("Result", games.sayingsGameManager.transform).transform);
 		string[] faces = { "Throttle", "Modo", "Vinnie", "Charlie", "Limburger", "Karbunkle" };
 		GameObject faceGroup = Obj("Faces", games.sayingsGameManager.transform);
 		GameObject phraseGroup = Obj("Phrases", games.sayingsGameManager.transform);

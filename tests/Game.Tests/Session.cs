@@ -2,7 +2,9 @@
 using System;
 using System.IO;
 using System.Linq;
+using InfiniteRunner.Game;
 using Parse;
+using Soomla.Store;
 using UnityEngine;
 using Xunit;
 
@@ -17,6 +19,19 @@ public abstract class Session : IDisposable
 		EngineHost.DataPath = DataFolder;
 		ParseClient.DataFolder = Path.Combine(DataFolder, "parse-server");
 		EngineHost.Exceptions.Clear();
+		DataManager.now = () => DateTime.UtcNow;
+		SoomlaStore.TestPayNextMarketPurchase = false;
+	}
+
+	/// <summary>The player's data of the running scene.</summary>
+	protected static DataManager Data { get { return DataManager.instance; } }
+
+	/// <summary>A player who has been at that tutorial step since the last start: MAIN started again after setting it.</summary>
+	protected void StartAt(TutorialIntroState state)
+	{
+		Start("MAIN");
+		Data.setTutorialIntroState(state);
+		Start("MAIN");
 	}
 
 	/// <summary>Loads a scene (a new start of the program when it is MAIN again).</summary>

@@ -435,7 +435,7 @@ namespace InfiniteRunner.Game
 			if(!levelStarting) {
 				levelStarting = true;
 				DataManager.instance.setGUIStateReturn(10);
-				StartCoroutine(loadLevelDelayed(1.5f, "endless"));
+				StartCoroutine(loadLevelDelayed(1.5f, "level_endless_E" + (dataManager.getCurrentEpisode() + 1)));
 			}
 		}
 

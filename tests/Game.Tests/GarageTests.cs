@@ -1,0 +1,69 @@
+// The garage (job 3): riders one by one, buying and selecting a rider, upgrading power-ups with coins.
+using InfiniteRunner.Game;
+using UnityEngine;
+using Xunit;
+
+public class GarageTests : Session
+{
+	const string Garage = "MainMenu/storePanel/";
+	const string Laser = Garage + "storePanelPickupsParent/PowerUpRow(Clone)[1]";
+
+	[Fact]
+	public void GarageBuysSelectsRidersAndUpgradesPowerUps()
+	{
+		Start("MAIN");
+		Data.AdjustTotalCoins(5300, true);
+		StartAt(TutorialIntroState.tutorialDone);
+		Do("tap Store");
+		Assert.Equal("\"Throttle\"", Shown(Garage + "storeTitleText"));
+		Assert.Equal("\"x1.0\"", Shown(Garage + "storeMultiplierText"));
+		Assert.Equal("[Garage_Selected]", Shown(Garage + "garageSelectedButton"));
+		Assert.Null(Shown(Garage + "storeBuyButton"));
+
+		Do("send MainMenu nextCharacter");
+		Assert.Equal("\"Modo\"", Shown(Garage + "storeTitleText"));
+		Assert.Equal("\"x1.5\"", Shown(Garage + "storeMultiplierText"));
+		Assert.Equal("\"5000\"", Shown(Garage + "storeBuyButton/storeCost"));
+		Assert.Equal(Data.GetCharacterColor1(1), Scenes.Find(Garage + "storeTab1").GetComponent<tk2dSlicedSprite>().color);
+		Do("tap StorePurchase");
+		Assert.Equal("\"300\"", Shown("MainMenu/coinsText"));
+		Assert.Equal(-1, Data.GetCharacterCost(1));
+		Assert.Equal(1, Data.GetSelectedCharacter());
+		Assert.Null(Shown(Garage + "storeBuyButton"));
+
+		Do("send MainMenu previousCharacter");
+		Assert.Equal("[Garage_Select]", Shown(Garage + "garageSelectButton"));
+		Do("tap SelectCurrentBiker");
+		Assert.Equal(0, Data.GetSelectedCharacter());
+		Assert.Equal("[Garage_Selected]", Shown(Garage + "garageSelectedButton"));
+
+		Do("send " + Laser + " buyItem");
+		Assert.Equal(1, Data.GetPowerUpLevel(0, (int)PowerUpTypes.Laser));
+		Assert.Equal("\"200\"", Shown("MainMenu/coinsText"));
+		Assert.Equal("[ProgressBar_Solo_R]", Shown(Laser + "/pickupLevel1"));
+		Assert.Equal("\"300\"", Shown(Laser + "/pickupCostText"));
+	}
+
+	[Fact]
+	public void TooFewCoinsOffersTHCInsteadOfBuying()
+	{
+		Start("MAIN");
+		Data.AdjustTotalCoins(50, true);
+		StartAt(TutorialIntroState.tutorialDone);
+		Do("tap Store");
+		Do("send MainMenu nextCharacter");
+		Do("tap StorePurchase");
+		Assert.Equal("\"Not Enough Coins\"", Shown("AdvertisementPopUp/panelParent/titleText"));
+		Assert.Equal(5000, Data.GetCharacterCost(1));
+		Assert.Equal(0, Data.GetSelectedCharacter());
+		Do("send AdvertisementPopUp LeftButtonPressed");
+		Assert.Null(Shown("AdvertisementPopUp/panelParent/titleText"));
+
+		Do("send MainMenu previousCharacter");
+		Do("send " + Laser + " buyItem");
+		Assert.Equal(0, Data.GetPowerUpLevel(0, (int)PowerUpTypes.Laser));
+		Assert.Equal(50, Data.GetTotalCoins(true));
+		Do("send AdvertisementPopUp RightButtonPressed");
+		Assert.Equal("\"4 THC\"", Shown("IAPStore/storeItemsParent/StoreItem(Clone)[0]/itemTitleText"));
+	}
+}

@@ -1,0 +1,106 @@
+// The episode map and starting a level from it (jobs 1 and 2).
+using InfiniteRunner.Game;
+using UnityEngine;
+using Xunit;
+
+public class MapTests : Session
+{
+	public const string Markers = "MainMenu/episodePanel/mapCamera/mapParent/map/markerParent/Marker(Clone)";
+	const string Episodes = "MainMenu/episodePanel/episodeListParent/EpisodeListItem(Clone)";
+
+	[Fact]
+	public void MapShowsTheEpisodesLevelsAndPagesOnceTheTutorialIsDone()
+	{
+		Start("MAIN");
+		Data.setLevelCompleted(0, 0);
+		StartAt(TutorialIntroState.level1Completed);
+		// Level 1 completed (shrunk, takes no taps), level 2 unlocked, the others locked and hidden.
+		LevelMarker completed = Scenes.Find(Markers + "[0]").GetComponent<LevelMarker>();
+		Assert.Equal(0.6f, completed.imageParent.transform.localScale.x, 3);
+		Assert.False(completed.GetComponent<BoxCollider>().enabled);
+		Assert.Equal("[Map_Marker]", Shown(Markers + "[1]/image"));
+		Assert.Null(Shown(Markers + "[2]/image"));
+		Assert.Equal("\"8%\"", Shown(Episodes + "[0]/episodePercentageText"));
+		Assert.Equal("[Episode_Lock]", Shown(Episodes + "[1]/lockIcon"));
+
+		Do("send EpisodeManager nextEpisodeScreen");
+		Assert.Equal(0, Data.getCurrentEpisode());
+
+		Data.setTutorialIntroState(TutorialIntroState.tutorialDone);
+		Do("send EpisodeManager nextEpisodeScreen");
+		Assert.Equal(1, Data.getCurrentEpisode());
+		Assert.Equal("\"Goons Everywhere\"", Shown("MainMenu/episodePanel/episodeNameTextObject2"));
+		Assert.Equal("\"More episodes are coming soon!\"", Shown("MainMenu/episodePanel/episodeLockedObject/episodeLockedText"));
+		Assert.Null(Shown(Markers + "[0]/image"));
+		Do("send EpisodeManager previousEpisodeScreen");
+		Do("wait 2");
+		Assert.Equal(0, Data.getCurrentEpisode());
+		Assert.Null(Shown("MainMenu/episodePanel/episodeLockedObject/episodeLockedText"));
+		Assert.Equal("[Map_Marker]", Shown(Markers + "[1]/image"));
+	}
+
+	[Fact]
+	public void MarkerStartsItsLevelForALife()
+	{
+		Start("MAIN");
+		Do("send PopUp buttonOKPressed");
+		Do("send " + Markers + "[0] gotoLevel");
+		Assert.Equal(4, Data.GetLives());
+		Do("wait 1.6");
+		Assert.Equal("[Loading]", Shown("MainMenu/loadingPanel"));
+		Do("wait 3.5");
+		Assert.Equal("level_E1_L1", EngineHost.CurrentScene);
+		Assert.Equal(0, Data.getCurrentLevel());
+	}
+
+	[Fact]
+	public void EveryFifthGameAnOfferComesFirst()
+	{
+		Start("MAIN");
+		Data.addToSpend(20f);
+		for (int i = 0; i < 4; i++) Data.setLevelCompleted(0, i);
+		Data.setGamesWithoutIAP(3);
+		StartAt(TutorialIntroState.tutorialDone);
+		Do("send " + Markers + "[4] gotoLevel");
+		Assert.Equal(4, Data.GetLives());
+		Assert.Null(Shown("AdvertisementPopUp/panelParent/titleText"));
+
+		StartAt(TutorialIntroState.tutorialDone);
+		Do("send " + Markers + "[4] gotoLevel");
+		Assert.Equal("\"Bonus THC!\"", Shown("AdvertisementPopUp/panelParent/titleText"));
+		Assert.Equal(0, Data.getGamesWithoutIAP());
+		Assert.Equal(4, Data.GetLives());
+		Do("send AdvertisementPopUp LeftButtonPressed");
+		Do("wait 5.1");
+		Assert.Equal("level_E1_L5", EngineHost.CurrentScene);
+		Assert.Equal(3, Data.GetLives());
+	}
+
+	[Fact]
+	public void WithoutLivesTheOutOfLivesOfferLeadsToTheLivesStore()
+	{
+		Start("MAIN");
+		Do("send PopUp buttonOKPressed");
+		Data.AdjustLives(-5);
+		Do("send " + Markers + "[0] gotoLevel");
+		Assert.Equal("\"Out of Lives!\"", Shown("AdvertisementPopUp/panelParent/titleText"));
+		Do("wait 6");
+		Assert.Equal("MAIN", EngineHost.CurrentScene);
+		Do("send AdvertisementPopUp RightButtonPressed");
+		Assert.Null(Shown("AdvertisementPopUp/panelParent/titleText"));
+		Assert.Equal("\"1 Life\"", Shown("IAPStore/storeItemsParent/StoreItem(Clone)[0]/itemTitleText"));
+		Assert.Equal("[Button_Buy]", Shown("IAPStore/storeItemsParent/StoreItem(Clone)[1]/buyButton"));
+	}
+
+	[Theory]
+	[InlineData(TutorialIntroState.welcomeShown, "MAIN")]
+	[InlineData(TutorialIntroState.tutorialDone, "level_endless_E1")]
+	public void EndlessOnceTheTutorialIsDone(TutorialIntroState state, string scene)
+	{
+		StartAt(state);
+		Do("tap StartEndlessGame");
+		Do("wait 5.1");
+		Assert.Equal(scene, EngineHost.CurrentScene);
+		Assert.Equal(5, Data.GetLives());
+	}
+}
