@@ -88,7 +88,7 @@ namespace InfiniteRunner.Game
 			{
 				lives = (int)Math.Min(MAX_LIVES, lives + regained);
 				saveData.SetLong("lifeTime", start + regained * LIFE_INTERVAL.Ticks);
-				saveData.SetInt("lives", lives);
+				SetLives(lives);
 			}
 			return lives;
 		}
@@ -100,7 +100,17 @@ namespace InfiniteRunner.Game
 			{
 				saveData.SetLong("lifeTime", now().Ticks);
 			}
-			saveData.SetInt("lives", Math.Clamp(lives + amount, 0, MAX_LIVES));
+			SetLives(Math.Clamp(lives + amount, 0, MAX_LIVES));
+		}
+
+		/// <summary>Saves the count and shows it on the main menu's lives counter.</summary>
+		private void SetLives(int lives)
+		{
+			saveData.SetInt("lives", lives);
+			if (GUIManagerMainMenu.instance != null)
+			{
+				GUIManagerMainMenu.instance.setLivesCount(lives);
+			}
 		}
 
 		/// <summary>Time until the next life, zero at MAX_LIVES.</summary>
