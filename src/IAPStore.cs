@@ -406,9 +406,7 @@ public StoreType storeType = StoreType.ALL;
             }
             else
             {
-                // With OTHERSFIRST every item reaching this branch is listed in the first pass,
-                // including ones whose ID contains "thc", "coins" or "life".
-                if (storeType == StoreType.OTHERSFIRST)
+                if (storeType == StoreType.OTHERSFIRST && !pvi.ID.Contains("thc") && !pvi.ID.Contains("coins") && !pvi.ID.Contains("lives") && !pvi.ID.Contains("life"))
                 {
                     addItem(pvi, objectsIndex);
                 }

@@ -1,11 +1,14 @@
 // Stand-in for the SOOMLA Store plug-in: the game's virtual economy with real balances kept in a file on this machine,
 // purchases with virtual items, and an app store that is not here, so it answers every market purchase "unpaid"
-// (cancelled) unless a test's own call pays for it (not the real SDK).
+// (cancelled) unless a test's own call pays for it (not the real SDK). As from a real store, purchase answers come on a
+// later frame (through the engine's frame loop), not inside Buy.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
 using System.Text.Json;
+using System.Threading;
+using System.Threading.Tasks;
 
 namespace Soomla.Store
 {
@@ -187,7 +190,7 @@ namespace Soomla.Store
 			}
 			target.Take(Amount);
 			AssociatedItem.Give(1);
-			if (StoreEvents.OnItemPurchased != null) StoreEvents.OnItemPurchased(AssociatedItem, payload);
+			SoomlaStore.Later(() => { if (StoreEvents.OnItemPurchased != null) StoreEvents.OnItemPurchased(AssociatedItem, payload); });
 		}
 	}
 
@@ -214,15 +217,18 @@ namespace Soomla.Store
 
 		internal override void Buy(string payload)
 		{
-			if (!SoomlaStore.TestPayNextMarketPurchase)
-			{
-				if (StoreEvents.OnMarketPurchaseCancelled != null) StoreEvents.OnMarketPurchaseCancelled(AssociatedItem);
-				return;
-			}
+			bool paid = SoomlaStore.TestPayNextMarketPurchase;
 			SoomlaStore.TestPayNextMarketPurchase = false;
-			AssociatedItem.Give(1);
-			if (StoreEvents.OnMarketPurchase != null) StoreEvents.OnMarketPurchase(AssociatedItem, payload, new Dictionary<string, string>());
-			if (StoreEvents.OnItemPurchased != null) StoreEvents.OnItemPurchased(AssociatedItem, payload);
+			SoomlaStore.Later(() => {
+				if (!paid)
+				{
+					if (StoreEvents.OnMarketPurchaseCancelled != null) StoreEvents.OnMarketPurchaseCancelled(AssociatedItem);
+					return;
+				}
+				AssociatedItem.Give(1);
+				if (StoreEvents.OnMarketPurchase != null) StoreEvents.OnMarketPurchase(AssociatedItem, payload, new Dictionary<string, string>());
+				if (StoreEvents.OnItemPurchased != null) StoreEvents.OnItemPurchased(AssociatedItem, payload);
+			});
 		}
 	}
 
@@ -303,6 +309,14 @@ namespace Soomla.Store
 		public static void RestoreTransactions()
 		{
 			if (StoreEvents.OnRestoreTransactionsFinished != null) StoreEvents.OnRestoreTransactionsFinished(true);
+		}
+
+		/// <summary>
+		/// Runs a purchase's answer on the scheduler of the code that bought (the engine's frame loop), after Buy has returned.
+		/// </summary>
+		internal static void Later(Action answer)
+		{
+			Task.Factory.StartNew(answer, CancellationToken.None, TaskCreationOptions.None, TaskScheduler.Current);
 		}
 
 		internal static int GetBalance(string itemId)
