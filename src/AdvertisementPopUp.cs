@@ -353,6 +353,15 @@ public class AdvertisementPopUp : MonoBehaviour
 			text4 = "CostMoney";
 			marketItem = ((Soomla.Store.PurchaseWithMarket)Soomla.Store.StoreInfo.GetPurchasableItemWithProductId("com.caldafen.iap.coin_doubler").PurchaseType).MarketItem;
 			break;
+		case AdvertisementTypes.ADDONPACK:
+			this.titleText.text = SmartLocalization.LanguageManager.Instance.GetTextValue("advertisement.NoAdsTitle");
+			this.descriptionText.text = SmartLocalization.LanguageManager.Instance.GetTextValue("advertisement.NoAdsDescription");
+			this.buttonLeft.text = SmartLocalization.LanguageManager.Instance.GetTextValue("advertisement.THCStoryPackPass");
+			this.buttonRight.text = SmartLocalization.LanguageManager.Instance.GetTextValue("advertisement.NoAdsButtonRight");
+			text2 = "NoAds";
+			text4 = "CostMoney";
+			marketItem = ((Soomla.Store.PurchaseWithMarket)BMFMIAPStoreAssets.NO_ADS_LTVG.PurchaseType).MarketItem;
+			break;
 		}
 		this.panelParent.SetActive(true);
 		// If the named prefab is not in a Resources folder, Resources.Load returns null and
@@ -428,6 +437,7 @@ public class AdvertisementPopUp : MonoBehaviour
 	{
 		switch (this.adType)
 		{
+		case AdvertisementTypes.ADDONPACK:
 		case AdvertisementTypes.OutOfLives:
 			this.panelParent.SetActive(false);
 			break;
@@ -578,6 +588,9 @@ public class AdvertisementPopUp : MonoBehaviour
 			break;
 		case AdvertisementTypes.LowTHCHighCoin:
 			((Soomla.Store.PurchasableVirtualItem)BMFMIAPStoreAssets.LOW_THC_HIGH_COINS_PACK).Buy("Test");
+			break;
+		case AdvertisementTypes.ADDONPACK:
+			BMFMIAPStoreAssets.NO_ADS_LTVG.Buy("Test");
 			break;
 
 		}

@@ -315,15 +315,11 @@ public class BMFMIAPStoreAssets : IStoreAssets
 
 	/** products without SOOMLA store categories **/
 	public const string LIFE_DISCOUNT_PACK_ID = @"com.caldafen.iap.life_discount_pack";
-	/// <summary>
-	/// The price is named in this good's own ID rather than a currency ID, so buying it spends 8
-	/// units of this same item.
-	/// </summary>
 	public static VirtualGood LIFE_DISCOUNT_PACK = new SingleUseVG (
 		                                               "5 Lives", // name
 		                                               "Lives Discount Pack", // description
                                                         LIFE_DISCOUNT_PACK_ID, // item id
-		                                               new PurchaseWithVirtualItem (LIFE_DISCOUNT_PACK_ID, 8)// purchase Cost -> using life_discount_pack item
+		                                               new PurchaseWithVirtualItem (GEM_CURRENCY_ITEM_ID, 8)// purchase Cost -> using Gem currency
 	                                               );
 
 	/// <summary>
