@@ -1180,6 +1180,7 @@ namespace InfiniteRunner.Game
 		}
 		
 		public void showNoAdsAd() {
+			AdvertisementPopUp.instance.showDialog(AdvertisementTypes.ADDONPACK);
 		}
 		
 	}
