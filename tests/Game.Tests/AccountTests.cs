@@ -1,0 +1,82 @@
+// The online account (job 9): sign-up with a biker name on the first start, log-in on later starts, the
+// save file uploaded; the leaderboards (job 8): an episode's scores ranked, the player's row marked.
+using System.Collections.Generic;
+using System.IO;
+using InfiniteRunner.Game;
+using Parse;
+using UnityEngine;
+using Xunit;
+
+public class AccountTests : Session
+{
+	const string Rows = "HighScorePanel/highScoreParent/HighScoreRow(Clone)";
+
+	string Server { get { return Path.Combine(DataFolder, "parse-server"); } }
+
+	/// <summary>A new start of the program: nobody is signed in to the server yet.</summary>
+	void SignOut()
+	{
+		ParseClient.DataFolder = Server;
+	}
+
+	[Fact]
+	public void FirstStartSignsUpLaterStartsLogInAndTheSaveIsUploaded()
+	{
+		Start("MAIN");
+		string user = Data.getUserName();
+		Assert.Matches("^Biker [A-Z]{4}$", Data.getBikerName());
+		Assert.Equal(user, ParseUser.CurrentUser.Username);
+		Assert.Contains(Data.getBikerName(), File.ReadAllText(Path.Combine(Server, "user-" + user + ".json")));
+		Assert.DoesNotContain("bikerName", File.ReadAllText(Path.Combine(DataFolder, "userdata.dat")));
+
+		Do("wait 11");
+		Do("tap AudioMusicOff");
+		Assert.Equal(File.ReadAllBytes(Path.Combine(DataFolder, "userdata.dat")), File.ReadAllBytes(Path.Combine(Server, "file-" + user + "-userdata.dat")));
+
+		SignOut();
+		Start("MAIN");
+		Assert.Equal(user, ParseUser.CurrentUser.Username);
+		Assert.Single(Directory.GetFiles(Server, "user-*"));
+		Assert.False(Data.getAudioMusicOn());
+		Assert.Null(Shown("PopUp/title"));
+	}
+
+	void Rival(string name, long score)
+	{
+		ParseUser rival = new ParseUser { Username = name, Password = "secret" };
+		rival.SignUpAsync().Wait();
+		rival["bikername"] = name;
+		rival.SaveAsync().Wait();
+		ParseCloud.CallFunctionAsync<string>("uploadGameScore", new Dictionary<string, object> { { "score", score }, { "currentLevel", 1 }, { "bikerused", 0 } }).Wait();
+	}
+
+	[Fact]
+	public void LeaderboardsRankTheEpisodesScoresAndMarkThePlayersRow()
+	{
+		Rival("Rider A", 900);
+		Rival("Rider B", 300);
+		SignOut();
+		StartAt(TutorialIntroState.tutorialDone);
+		Data.ResetRunValues();
+		Data.AddToScore(500);
+		EngineHost.Run(() => Data.GameOver(false));
+		Assert.Equal(500, Data.GetHighScore(0));
+
+		Do("tap DropDownMenuToggle");
+		Do("tap HighScoresOpen");
+		Do("wait 0.1");
+		Assert.Equal("\"Streets on Fire\"", Shown("HighScorePanel/EpisodeNameText"));
+		Assert.Equal("\"1\" \"Rider A\" \"900\"", Shown(Rows + "[0]/rankText") + " " + Shown(Rows + "[0]/nameText") + " " + Shown(Rows + "[0]/scoreText"));
+		Assert.Equal("\"" + Data.getBikerName() + "\"", Shown(Rows + "[1]/nameText"));
+		Assert.Equal("\"3\"", Shown(Rows + "[2]/rankText"));
+		Assert.Null(Shown(Rows + "[0]/playerHighlight"));
+		Assert.Equal("[HighScore_Player]", Shown(Rows + "[1]/playerHighlight"));
+
+		Do("tap HighScoresFriends");
+		Do("wait 0.1");
+		Assert.Equal("\"" + Data.getBikerName() + "\"", Shown(Rows + "/nameText"));
+		Assert.Equal("[HighScore_InviteMore]", Shown("HighScorePanel/FriendsInvitePanel2"));
+		Do("tap HighScoresClose");
+		Assert.Null(Shown(Rows + "/nameText"));
+	}
+}
