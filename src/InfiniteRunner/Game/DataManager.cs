@@ -223,9 +223,22 @@ namespace InfiniteRunner.Game
 		public TutorialIntroState getTutorialIntroState() { return (TutorialIntroState)saveData.GetInt("tutorialIntroState"); }
 		public void setTutorialIntroState(TutorialIntroState state) { saveData.SetInt("tutorialIntroState", (int)state); }
 		public bool getAudioMusicOn() { return saveData.GetInt("audioMusicOn", 1) == 1; }
-		public void setAudioMusicOn(bool on) { saveData.SetInt("audioMusicOn", on ? 1 : 0); }
+		public void setAudioMusicOn(bool on) { saveData.SetInt("audioMusicOn", on ? 1 : 0); UpdateVolumes(); }
 		public bool getAudioSFXOn() { return saveData.GetInt("audioSFXOn", 1) == 1; }
-		public void setAudioSFXOn(bool on) { saveData.SetInt("audioSFXOn", on ? 1 : 0); }
+		public void setAudioSFXOn(bool on) { saveData.SetInt("audioSFXOn", on ? 1 : 0); UpdateVolumes(); }
+
+		/// <summary>The main menu's toggles and sources follow a changed setting at once.</summary>
+		private void UpdateVolumes()
+		{
+			if (GUIManagerMainMenu.instance != null)
+			{
+				GUIManagerMainMenu.instance.updateVolumes();
+			}
+			if (AudioManagerMainMenu.instance != null)
+			{
+				AudioManagerMainMenu.instance.updateVolumes();
+			}
+		}
 		public bool HasAdsDisabled() { return BMFMIAPStoreAssets.NO_ADS_LTVG.GetBalance() > 0; }
 		public void RestorePurchases() { SoomlaStore.RestoreTransactions(); }
 		/// <summary>Adds a market purchase's price to the real money spent, kept in cents.</summary>
