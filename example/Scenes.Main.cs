@@ -68,6 +68,7 @@ public static partial class Scenes
 		Under(menu.powerUpRequiredPanel, menu, "powerUpRequiredPanelTop", "powerUpRequiredPanelBottom", "powerUpRequiredText", "powerUpRequiredCharacter", "powerUpRequiredSpeechBox", "powerUpRequiredSpeechTip");
 		Under(menu.episodePanel, menu, "tutorialArrowLevel1", "tutorialArrowLevel2", "tutorialArrowLevel3", "tutorialArrowGarage");
 		Under(menu.bottomBarPanel, menu, "tutorialArrowBottomBar", "tutorialArrowBottomBarRequiredPowerup");
+		Under(menu.missionsPanel, menu, "missionsBackToMainMenuButton", "missionsBackToEndGameButton", "missionsScoreMultiplier", "missionsActiveMission1", "missionsActiveMission2", "missionsActiveMission3");
 		Art(menu, "loadingPanel", "Loading", "buyingLoadingPanel", "Loading_Buying", "garageSelectButton", "Garage_Select", "garageSelectedButton", "Garage_Selected", "storeBuyButton", "Garage_Buy",
 			"audioMusicOn", "Music_On", "audioMusicOff", "Music_Off", "audioSFXOn", "SFX_On", "audioSFXOff", "SFX_Off");
 		menu.buyingLoadingPanel.SetActive(false);

@@ -239,6 +239,7 @@ namespace InfiniteRunner.Game
 				AudioManagerMainMenu.instance.updateVolumes();
 			}
 		}
+
 		public bool HasAdsDisabled() { return BMFMIAPStoreAssets.NO_ADS_LTVG.GetBalance() > 0; }
 		public void RestorePurchases() { SoomlaStore.RestoreTransactions(); }
 		/// <summary>Adds a market purchase's price to the real money spent, kept in cents.</summary>
