@@ -88,7 +88,7 @@ namespace InfiniteRunner.Game
 			{
 				lives = (int)Math.Min(MAX_LIVES, lives + regained);
 				saveData.SetLong("lifeTime", start + regained * LIFE_INTERVAL.Ticks);
-				saveData.SetInt("lives", lives);
+				SetLives(lives);
 			}
 			return lives;
 		}
@@ -100,7 +100,17 @@ namespace InfiniteRunner.Game
 			{
 				saveData.SetLong("lifeTime", now().Ticks);
 			}
-			saveData.SetInt("lives", Math.Clamp(lives + amount, 0, MAX_LIVES));
+			SetLives(Math.Clamp(lives + amount, 0, MAX_LIVES));
+		}
+
+		/// <summary>Saves the count and shows it on the main menu's lives counter.</summary>
+		private void SetLives(int lives)
+		{
+			saveData.SetInt("lives", lives);
+			if (GUIManagerMainMenu.instance != null)
+			{
+				GUIManagerMainMenu.instance.setLivesCount(lives);
+			}
 		}
 
 		/// <summary>Time until the next life, zero at MAX_LIVES.</summary>
@@ -213,9 +223,23 @@ namespace InfiniteRunner.Game
 		public TutorialIntroState getTutorialIntroState() { return (TutorialIntroState)saveData.GetInt("tutorialIntroState"); }
 		public void setTutorialIntroState(TutorialIntroState state) { saveData.SetInt("tutorialIntroState", (int)state); }
 		public bool getAudioMusicOn() { return saveData.GetInt("audioMusicOn", 1) == 1; }
-		public void setAudioMusicOn(bool on) { saveData.SetInt("audioMusicOn", on ? 1 : 0); }
+		public void setAudioMusicOn(bool on) { saveData.SetInt("audioMusicOn", on ? 1 : 0); UpdateVolumes(); }
 		public bool getAudioSFXOn() { return saveData.GetInt("audioSFXOn", 1) == 1; }
-		public void setAudioSFXOn(bool on) { saveData.SetInt("audioSFXOn", on ? 1 : 0); }
+		public void setAudioSFXOn(bool on) { saveData.SetInt("audioSFXOn", on ? 1 : 0); UpdateVolumes(); }
+
+		/// <summary>The main menu's toggles and sources follow a changed setting at once.</summary>
+		private void UpdateVolumes()
+		{
+			if (GUIManagerMainMenu.instance != null)
+			{
+				GUIManagerMainMenu.instance.updateVolumes();
+			}
+			if (AudioManagerMainMenu.instance != null)
+			{
+				AudioManagerMainMenu.instance.updateVolumes();
+			}
+		}
+
 		public bool HasAdsDisabled() { return BMFMIAPStoreAssets.NO_ADS_LTVG.GetBalance() > 0; }
 		public void RestorePurchases() { SoomlaStore.RestoreTransactions(); }
 		/// <summary>Adds a market purchase's price to the real money spent, kept in cents.</summary>
