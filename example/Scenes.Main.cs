@@ -150,14 +150,9 @@ public static partial class Scenes
 		for (int i = 0; i < fieldsAndSprites.Length; i += 2) Get(script, fieldsAndSprites[i]).GetComponent<tk2dSprite>().SetSprite(fieldsAndSprites[i + 1]);
 	}
 
-	/// <summary>The offers' characters and items (loaded by name from the resources) show their name; a price tag shows the price.</summary>
+	/// <summary>The offers' price tag (loaded by name from the resources) shows the price.</summary>
 	static void OfferArt()
 	{
-		foreach (string name in new[] { "Modo1", "Modo2", "Throttle2Rev", "Vinnie1_ad", "Lives", "5Lives", "12THC1500Coins", "16THC500Coins", "100THC", "4THC2000Coins", "200THC", "250THC5000coins", "coinDoublerNoAds", "20000coins", "1000THC10000coins", "COINDOUBLER", "NoAds", "Cost8THC", "CostMoney" })
-		{
-			GameObject art = (GameObject)Resources.Load(name, typeof(GameObject));
-			if (art.GetComponent<tk2dSprite>() == null) art.AddComponent<tk2dSprite>().SetSprite(name);
-		}
 		GameObject price = (GameObject)Resources.Load("CostMoney", typeof(GameObject));
 		if (price.GetComponent<tk2dTextMesh>() == null) price.AddComponent<tk2dTextMesh>();
 	}
