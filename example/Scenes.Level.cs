@@ -2,6 +2,7 @@
 // rider, the track, the HUD and its panels, the story intro and outro, and the scenery.
 using System;
 using System.Collections.Generic;
+using System.Reflection;
 using InfiniteRunner.Game;
 using InfiniteRunner.InfiniteGenerator;
 using InfiniteRunner.Player;
@@ -22,6 +23,11 @@ public static partial class Scenes
 		AudioManagerInGame audio = Script<AudioManagerInGame>("AudioManagerInGame");
 		for (int i = 0; i < 5; i++) audio.gameObject.AddComponent<AudioSource>();
 		audio.backgroundMusicVolume = audio.soundEffectsVolume = 1f;
+		// Each clip named after its field (the sounds are not here).
+		foreach (FieldInfo f in typeof(AudioManagerInGame).GetFields())
+		{
+			if (f.FieldType == typeof(AudioClip)) f.SetValue(audio, new AudioClip { name = f.Name });
+		}
 
 		PopUpGUIController popup = Script<PopUpGUIController>("PopUp");
 		Fill(popup);
@@ -33,12 +39,16 @@ public static partial class Scenes
 		IntroManager intro = Script<IntroManager>("IntroManager");
 		Story(intro);
 		Fill(intro);
+		intro.nextButtonObject.GetComponent<tk2dSprite>().SetSprite("Intro_Next");
+		intro.skipButtonObject.GetComponent<tk2dSprite>().SetSprite("Intro_Skip");
 
 		GUIManagerInGame gui = Script<GUIManagerInGame>("HUD");
 		gui.iapPanel = store.gameObject;
 		gui.revivePanel = revive.gameObject;
 		gui.popupScreen = popup.gameObject;
 		Fill(gui);
+		Hud(gui);
+		revive.singleButton.GetComponent<tk2dSprite>().SetSprite("Revive_Button");
 
 		game.outroSequenceSuccess = Outro("OutroSuccess", true);
 		game.outroSequenceFailure = Outro("OutroFailure", false);
@@ -60,6 +70,47 @@ public static partial class Scenes
 		};
 		GameObject others = Obj("Buttons", gui.transform);
 		Buttons<GUIClickEventReceiverInGame, ClickTypeInGame>(c => holders.TryGetValue(c, out GameObject g) ? g : others);
+		// Each button on a panel shows its click type.
+		foreach (GameObject g in EngineHost.Objects)
+		{
+			GUIClickEventReceiverInGame button = g.GetComponent<GUIClickEventReceiverInGame>();
+			if (button != null && g.transform.parent != others.transform) g.AddComponent<tk2dSprite>().SetSprite(button.clickType.ToString());
+		}
+	}
+
+	// The HUD's parts by the panel that holds them, so they show and hide with it.
+	static readonly string[][] HudPanels =
+	{
+		new[] { "inGameTopPanel", "inGameScore", "inGameCoins", "inGameSecondaryCoins" },
+		new[] { "inGameLeftPanel", "riderImage", "inGameActivePowerUp", "inGameActivePowerUpAmount" },
+		new[] { "inGameRightPanel", "progressImage", "progressPointer", "speedText" },
+		new[] { "pausePanel", "pauseScore", "pauseCoins", "pauseSecondaryCoins", "pauseAimText", "pauseAimInstanceParent", "pauseAlpha" },
+		new[] { "endGamePanel", "endGameScore", "endGameCoins", "endGameSecondaryCoins" },
+		new[] { "inGameAimPanel", "inGameAimText", "inGameAimItemPreview" },
+		new[] { "inGameMissionsPanel", "inGameMissionsMissionComplete" },
+		new[] { "tutorialPanel", "tutorialPanelArrowsLeft", "tutorialPanelArrowsRight", "tutorialPanelArrowsUp", "tutorialPanelArrowsDown", "tutorialPanelFinger", "tutorialShootPanel", "tutorialGoonPanel", "tutorialLabel" },
+		new[] { "tutorialShootPanel", "tutorialShootArrow", "tutorialShootText1", "tutorialShootText2", "tutorialShootText3", "tutorialShootTap" },
+		new[] { "tutorialGoonPanel", "tutorialGoonText1", "tutorialGoonText2", "tutorialGoonTap" },
+	};
+
+	/// <summary>The HUD's panels with their parts, and the tutorial's prompts (hidden until their step shows them).</summary>
+	static void Hud(GUIManagerInGame gui)
+	{
+		foreach (string[] panel in HudPanels)
+		{
+			for (int i = 1; i < panel.Length; i++) Get(gui, panel[i]).transform.parent = Get(gui, panel[0]).transform;
+		}
+		foreach (string arrows in new[] { "Left", "Right", "Up", "Down" }) Get(gui, "tutorialPanelArrows" + arrows).GetComponent<tk2dSprite>().SetSprite("Tutorial_Swipe" + arrows);
+		gui.tutorialShootArrow.SetSprite("Tutorial_ShotArrow");
+		gui.tutorialShootTap.GetComponent<tk2dSprite>().SetSprite("Tutorial_Tap");
+		gui.tutorialGoonTap.GetComponent<tk2dSprite>().SetSprite("Tutorial_Tap");
+		string[] texts = { "Grab a laser power-up", "Your shots show here", "Tap to shoot!", "Goons ahead! Shoot them down", "" };
+		GameObject[] prompts = { gui.tutorialShootText1, gui.tutorialShootText2, gui.tutorialShootText3, gui.tutorialGoonText1, gui.tutorialGoonText2, gui.tutorialShootArrow.gameObject };
+		for (int i = 0; i < prompts.Length; i++)
+		{
+			if (i < texts.Length) prompts[i].GetComponent<tk2dTextMesh>().text = texts[i];
+			prompts[i].SetActive(false);
+		}
 	}
 
 	/// <summary>The story: two intro steps (the second a quiz) and one step for each outro.</summary>

@@ -53,7 +53,7 @@ namespace UnityEngine
 
 		/// <summary>
 		/// A blank placeholder asset of that name: the game's art is not here. A GameObject holds a
-		/// blank sprite, as the game's prefabs are made of sprites.
+		/// sprite of its name, as the game's prefabs are made of sprites.
 		/// </summary>
 		public static Object Load(string path, Type systemTypeInstance)
 		{
@@ -61,7 +61,7 @@ namespace UnityEngine
 			if (!loaded.TryGetValue(key, out Object asset))
 			{
 				asset = systemTypeInstance == typeof(GameObject) ? EngineHost.CreateAsset(path) : (Object)Activator.CreateInstance(systemTypeInstance, true);
-				if (asset is GameObject g) g.AddComponent<tk2dSprite>();
+				if (asset is GameObject g) g.AddComponent<tk2dSprite>().spriteName = path;
 				asset.name = path;
 				loaded[key] = asset;
 			}
