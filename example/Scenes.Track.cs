@@ -35,11 +35,18 @@ public static partial class Scenes
 		Obj("Bumper", car.transform, typeof(MovingObstacleTrigger)).GetComponent<MovingObstacleTrigger>().parent = car.GetComponent<MovingObstacleObject>();
 		Obj("Hit", car.transform, typeof(DeathTriggerObjectCollision));
 		List<GameObject> obstacles = new List<GameObject> { barrier, wall, pit, ramp, bend, car, Goon(), Boss(), Digger() };
-		// The tutorial level's prompts wait along the road.
-		foreach (TutorialStep step in tutorial ? new[] { TutorialStep.swipeLeft, TutorialStep.swipeRight, TutorialStep.swipeUp, TutorialStep.swipeDown, TutorialStep.attack, TutorialStep.goon } : new TutorialStep[0])
+		// The tutorial level's prompts wait along the road, one after another every 80 units.
+		TutorialStep[] steps = tutorial ? new[] { TutorialStep.swipeLeft, TutorialStep.swipeRight, TutorialStep.swipeUp, TutorialStep.swipeDown, TutorialStep.attack, TutorialStep.goon } : new TutorialStep[0];
+		for (int i = 0; i < steps.Length; i++)
 		{
-			GameObject prompt = Collidable("Tutorial" + step, 0.3f, typeof(ObstacleObject), typeof(BoxCollider), typeof(TutorialTrigger));
-			prompt.GetComponent<TutorialTrigger>().tutorialStep = step;
+			GameObject prompt = Collidable("Tutorial" + steps[i], 0f, typeof(ObstacleObject), typeof(BoxCollider), typeof(TutorialTrigger));
+			prompt.GetComponent<TutorialTrigger>().tutorialStep = steps[i];
+			// Forced at its distance, never elsewhere.
+			prompt.GetComponent<AppearanceProbability>().occurProbabilities.values = new List<DistanceValue>
+			{
+				new DistanceValue { startDistance = 30 + 80 * i, startValue = float.MaxValue, endDistance = 30 + 80 * i, endValue = float.MaxValue },
+				new DistanceValue { startDistance = 31 + 80 * i, startValue = 0, endDistance = float.MaxValue, endValue = 0 },
+			};
 			obstacles.Add(prompt);
 		}
 		generator.obstaclePrefabs = obstacles.ToArray();
@@ -73,6 +80,13 @@ public static partial class Scenes
 		return new DistanceValueList { values = new List<DistanceValue> { new DistanceValue { startDistance = 0, startValue = value, endDistance = float.MaxValue, endValue = value } } };
 	}
 
+	/// <summary>A rule that keeps the object from appearing again within that distance of its last appearance.</summary>
+	static void AtMostEvery(GameObject g, int distance)
+	{
+		CollidableAppearanceRules rules = g.AddComponent<CollidableAppearanceRules>();
+		rules.avoidRules.Add(new ScoreObjectCountRule(distance, false, 0, new DistanceValue { endDistance = float.MaxValue }, false));
+	}
+
 	static GameObject PowerUp(PowerUpTypes type)
 	{
 		GameObject g = Collidable("PowerUp" + type, 0.3f, typeof(PowerUpObject), typeof(BoxCollider), typeof(PowerUpAppearanceRules));
@@ -91,8 +105,10 @@ public static partial class Scenes
 		goon.laserPrefab = Laser(typeof(DeathTriggerEnemyBullet));
 		goon.explosion = Model("Explosion", typeof(CrackedRoad));
 		goon.startMoveSquaredDistance = 900f;
+		goon.lastSquareMagnitudeShoot = 400f;
 		goon.forwardSpeed = 5f;
-		goon.horizontalSpeed = 2f;
+		goon.moveTowardsPlayer = true;
+		goon.horizontalSpeed = 0.1f;
 		goon.behaviour = GoonBehaviour.trackPlayerAndShoot;
 		goon.isDestructible = true;
 		return g;
@@ -116,12 +132,14 @@ public static partial class Scenes
 		boss.oilPrefab = Model("OilSlick", typeof(DeathTriggerPit));
 		boss.laserPrefab = Laser(typeof(DeathTriggerEnemyBullet));
 		boss.explosion = Model("Explosion", typeof(CrackedRoad));
-		boss.bossZPositionByDistance = Values(20f);
+		boss.bossZPositionByDistance = Values(0f);
 		boss.startMoveSquaredDistance = 900f;
+		boss.lastSquareMagnitudeShoot = 900f;
 		boss.forwardSpeed = 5f;
 		boss.behaviour = BossBehaviour.shootUntilPlayerIdle;
 		boss.health = 3;
 		boss.isDestructible = true;
+		AtMostEvery(g, 5000);
 		return g;
 	}
 
@@ -145,6 +163,7 @@ public static partial class Scenes
 			claw.clawPosition = positions[i];
 			claw.spiderDigger = g;
 		}
+		AtMostEvery(g, 5000);
 		return g;
 	}
 
