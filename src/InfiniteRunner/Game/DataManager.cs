@@ -15,7 +15,7 @@ namespace InfiniteRunner.Game
 	public class DataManager : MonoBehaviour
 	{
 		public static DataManager instance;
-		/// <summary>The clock the lives regenerate by; nothing else reads the time.</summary>
+		/// <summary>The clock the lives regenerate by, and the level's season (GameManager) is read from.</summary>
 		public static Func<DateTime> now = () => DateTime.UtcNow;
 
 		private const int MAX_LIVES = 5;

@@ -45,11 +45,10 @@ namespace InfiniteRunner.Game
 		private bool playerDead;
 		private bool gameOverSuccess;
 		private int opponentsDefeated;
-		private int itemsCollected;
 		private TutorialStep tutorialStep = TutorialStep.finished;
 
-		/// <summary>Christmas in December.</summary>
-		public SeasonTheme GetSeasonTheme { get { return System.DateTime.Now.Month == 12 ? SeasonTheme.Christmas : SeasonTheme.None; } }
+		/// <summary>Christmas in December (by DataManager's clock).</summary>
+		public SeasonTheme GetSeasonTheme { get { return DataManager.now().Month == 12 ? SeasonTheme.Christmas : SeasonTheme.None; } }
 		public bool FreeRevives { get { return showTutorial; } }
 		public bool GameOverSuccess { get { return gameOverSuccess; } }
 		/// <summary>The rider is on the move: the run has started, is not paused and has not ended.</summary>
@@ -149,7 +148,6 @@ namespace InfiniteRunner.Game
 			playerDead = false;
 			gameOverSuccess = false;
 			opponentsDefeated = 0;
-			itemsCollected = 0;
 			tutorialStep = TutorialStep.finished;
 			dataManager.ResetRunValues();
 			PowerUpManager.instance.ResetValues();
@@ -307,18 +305,11 @@ namespace InfiniteRunner.Game
 			GameOver(GameOverType.FullHeightObstacle, true);
 		}
 
-		/// <summary>A goon was destroyed: it counts for the goals that defeat opponents.</summary>
+		/// <summary>A goon was destroyed: it counts for the goals that defeat opponents (every goon type is a yellow jacket).</summary>
 		public void OpponentDefeated(GoonType goonType)
 		{
 			opponentsDefeated++;
 			GUIManagerInGame.instance.showAimDialogOnEnemyDefeat(opponentsDefeated);
-		}
-
-		/// <summary>An item of a CollectItems goal (a hot dog) was picked up.</summary>
-		public void ItemCollected()
-		{
-			itemsCollected++;
-			GUIManagerInGame.instance.showAimDialogOnPickup(itemsCollected);
 		}
 
 		/// <summary>The tutorial is at this step: a prompt step shows its prompt; attack2 and goon2 wait for the rider's attack.</summary>
@@ -372,21 +363,17 @@ namespace InfiniteRunner.Game
 			return getLevelProgressCount() / GoalNumber();
 		}
 
-		/// <summary>The count the goal is measured by (opponents, items, coins, distance); a beaten boss meets the goal at once.</summary>
+		/// <summary>The count the goal is measured by (opponents, coins, distance); a beaten boss meets the goal at once.</summary>
 		public int getLevelProgressCount()
 		{
 			switch (gaimAim)
 			{
 				case GameAim.DefeatOpponents:
 				case GameAim.DefeatOpponentsYellow:
-				case GameAim.DefeatOpponentsNewsVans:
-				case GameAim.DestroyBillboards:
 					return opponentsDefeated;
 				case GameAim.DefeatBoss:
 					return (EnemyObstacleObjectBossRunner.instance != null && EnemyObstacleObjectBossRunner.instance.isDeafeated)
 						|| (SpiderDiggerObstacleObject.instance != null && SpiderDiggerObstacleObject.instance.IsDefeated) ? GoalNumber() : 0;
-				case GameAim.CollectItems:
-					return itemsCollected;
 				case GameAim.CollectCoins:
 					return dataManager.GetLevelCoins(true);
 				default:
