@@ -52,8 +52,7 @@ namespace InfiniteRunner.Game
                     GameManager.instance.TryRevive();
                     break;
                 case ClickTypeInGame.EndGameFromRevive:
-                    DataManager.instance.GameOver(false);
-                    GUIManagerInGame.instance.ShowGUI(GUIState.EndGame);
+                    GUIManagerInGame.instance.endGame();
                     break;
                 case ClickTypeInGame.ToggleShadows:
                     break;

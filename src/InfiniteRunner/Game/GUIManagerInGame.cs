@@ -910,7 +910,7 @@ namespace InfiniteRunner.Game
             guiState = state;
         }
 
-        void endGame(bool dummy = false)
+        public void endGame(bool dummy = false)
         {
             // The end panel is shown before the run is recorded as over and the outro starts.
             ShowGUI(GUIState.EndGame);

@@ -384,8 +384,11 @@ namespace InfiniteRunner.InfiniteObjects
 					if (magnitude < 400f && (!(motorSound != null) || !motorSound.isPlaying))
 					{
 						motorSound = AudioManagerInGame.instance.PlaySoundEffect(SoundEffects.GoonDriving);
+						if (motorSound != null)
+						{
 						maxMotorVolume = motorSound.volume;
 						motorSound.volume = maxMotorVolume * (400f - base.transform.position.magnitude) / 400f;
+						}
 					}
 					else if (motorSound != null)
 					{
