@@ -1,0 +1,78 @@
+// Job 18: pause, resume, restart and exit through their pop-ups.
+using InfiniteRunner.Game;
+using Xunit;
+
+public class PauseTests : LevelSession
+{
+	[Fact]
+	public void PauseHoldsTheRunAndShowsTheGoalUntilResumed()
+	{
+		Level("level_E1_L1");
+		Ride();
+		Do("wait 9");
+		Do("tap Pause");
+		Assert.Equal("[Resume]", Shown("HUD/pausePanel/Resume"));
+		Assert.Null(Shown("HUD/pauseButton/Pause"));
+		Assert.Equal("\"Ride 500 metres without crashing!\"", Shown("HUD/pausePanel/pauseAimText"));
+		int score = Number("HUD/inGameTopPanel/inGameScore");
+		Do("wait 2");
+		Assert.Equal(score, Number("HUD/inGameTopPanel/inGameScore"));
+
+		Do("tap Resume");
+		Do("wait 1.2");
+		Assert.Null(Shown("HUD/pausePanel/pauseAimText"));
+		Assert.Equal("[Pause]", Shown("HUD/pauseButton/Pause"));
+		Assert.True(Number("HUD/inGameTopPanel/inGameScore") > score);
+	}
+
+	[Fact]
+	public void RestartAsksThenStartsTheLevelAgain()
+	{
+		Level("level_E1_L1");
+		Ride();
+		Hit(Next("Coin(Clone)"));
+		Do("tap Pause");
+		Do("tap Restart");
+		Assert.Equal("\"" + Text("popup.restartTitle") + "\"", Shown("PopUp/title"));
+		Do("send PopUp buttonOKPressed");
+		Assert.Null(Shown("PopUp/title"));
+		Assert.Equal("\"3\"", Shown("HUD/countDownText"));
+		Assert.Equal(0, DataManager.instance.GetScore());
+		Assert.Equal(0, DataManager.instance.GetLevelCoins(true));
+		Do("wait 4.3");
+		Assert.Null(Shown("HUD/pausePanel/Resume"));
+		Assert.True(Number("HUD/inGameTopPanel/inGameScore") > 0);
+		Assert.Equal("\"0\"", Shown("HUD/inGameTopPanel/inGameCoins"));
+	}
+
+	[Fact]
+	public void ExitAsksThenEndsTheRunWithItsCoins()
+	{
+		Level("level_E1_L1");
+		Ride();
+		Hit(Next("Coin(Clone)"));
+		Do("tap Pause");
+		Do("tap EndGame");
+		Assert.Equal("\"" + Text("popup.exitTitle") + "\"", Shown("PopUp/title"));
+		Do("send PopUp buttonCancelPressed");
+		Do("wait 1.2");
+		Assert.Null(Shown("PopUp/title"));
+		Assert.True(GameManager.instance.IsRunning);
+
+		Do("tap Pause");
+		Do("tap EndGame");
+		Do("send PopUp buttonOKPressed");
+		Do("wait 3");
+		Assert.Equal("\"LEVEL FAILED\"", Shown("IntroManager/successFailImage"));
+		Assert.Equal("\"1\"", Shown("IntroManager/panelCoinsText"));
+		Assert.Equal(1, DataManager.instance.GetTotalCoins(true));
+		Do("wait 2");
+		Do("send IntroManager next");
+		Assert.NotNull(Scenes.Find("MainMenu"));
+	}
+
+	static string Text(string key)
+	{
+		return SmartLocalization.LanguageManager.Instance.GetTextValue(key);
+	}
+}
