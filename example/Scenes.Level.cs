@@ -38,6 +38,8 @@ public static partial class Scenes
 		Fill(revive);
 		IntroManager intro = Script<IntroManager>("IntroManager");
 		Story(intro);
+		// An endless run has no story: it starts with the countdown.
+		if (game.gaimAim == GameAim.Endless) intro.introSteps = new IntroStep[0];
 		Fill(intro);
 		intro.nextButtonObject.GetComponent<tk2dSprite>().SetSprite("Intro_Next");
 		intro.skipButtonObject.GetComponent<tk2dSprite>().SetSprite("Intro_Skip");
