@@ -43,6 +43,13 @@ public abstract class LevelSession : Session
 		Do("send " + path + " OnTriggerEnter Throttle(Clone)");
 	}
 
+	/// <summary>The rider runs into a wall, and the screen fades to the revive offer.</summary>
+	protected void Crash()
+	{
+		Hit(Next("Wall(Clone)", true));
+		Do("wait 0.6");
+	}
+
 	/// <summary>The number an object shows.</summary>
 	protected int Number(string path)
 	{
