@@ -37,6 +37,8 @@ public class EnemyTests : LevelSession
 		Assert.Null(Shown(goon));
 		Assert.Equal("\"1/5 Goons\"", Shown("HUD/inGameAimPanel/inGameAimText"));
 		Assert.Equal(1, GameManager.instance.getLevelProgressCount());
+		Do("wait 0.6");
+		Assert.Null(Shown("Explosion(Clone)"));
 	}
 
 	[Theory]

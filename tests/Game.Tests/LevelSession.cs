@@ -5,8 +5,20 @@ using InfiniteRunner.Game;
 using InfiniteRunner.Player;
 using UnityEngine;
 
-public abstract class LevelSession : Session
+public abstract class LevelSession : Session, IDisposable
 {
+	/// <summary>A day outside December, unless a test sets its own: the season changes music and materials.</summary>
+	protected LevelSession()
+	{
+		DataManager.now = () => new DateTime(2026, 6, 1, 12, 0, 0, DateTimeKind.Utc);
+	}
+
+	public new void Dispose()
+	{
+		DataManager.now = () => DateTime.UtcNow;
+		base.Dispose();
+	}
+
 	/// <summary>
 	/// Starts the level with the track's random numbers from seed. With setup, a first start gives
 	/// the player's data to set, and the level starts again on that data, as it does from MAIN.
@@ -40,7 +52,7 @@ public abstract class LevelSession : Session
 	/// <summary>The rider runs into the object at that path.</summary>
 	protected void Hit(string path)
 	{
-		Do("send " + path + " OnTriggerEnter Throttle(Clone)");
+		Do("send " + path + " OnTriggerEnter " + PlayerController.instance.name);
 	}
 
 	/// <summary>The rider runs into a wall, and the screen fades to the revive offer.</summary>
