@@ -418,12 +418,12 @@ namespace InfiniteRunner.Game
             if (play)
             {
                 this.pauseAudio = false;
-                this.motorBikeAudioPause = false;
+                this.pauseBikeAudio = false;
             }
             else
             {
                 this.pauseAudio = true;
-                this.motorBikeAudioPause = true;
+                this.pauseBikeAudio = true;
 
                 for (int i = 0; i < this.soundEffectsAudio.Length; i++)
                 {
