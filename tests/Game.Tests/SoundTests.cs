@@ -13,32 +13,36 @@ public class SoundTests : LevelSession
 
 	static string Playing(int i)
 	{
-		return Source(i).isPlaying && Source(i).volume > 0 ? Source(i).clip.name : null;
+		return Source(i).isPlaying && Source(i).volume > 0 && Source(i).clip != null ? Source(i).clip.name : null;
 	}
 
 	[Theory]
-	[InlineData(0, "bikeStartEngine1")]
-	[InlineData(2, "bikeStartEngine3")]
-	public void TheMusicFollowsTheRunAndTheEngineItsRider(int rider, string engine)
+	[InlineData(0, "1")]
+	[InlineData(2, "3")]
+	public void TheMusicFollowsTheRunAndTheEngineItsRider(int rider, string bike)
 	{
-		Level("level_E1_L2", 1, d => d.SetSelectedCharacter(rider));
+		Level("level_E1_L1", 1, d => d.SetSelectedCharacter(rider));
 		Do("wait 0.5");
 		Assert.Null(Playing(0));
 		Assert.Null(Playing(1));
 		Ride();
 		Assert.Equal("backgroundMusic", Playing(0));
-		Assert.Equal(engine, Playing(1));
+		Assert.Equal("bikeStartEngine" + bike, Playing(1));
 		Do("tap Pause");
 		Do("wait 1.1");
 		Assert.Null(Playing(0));
+		Assert.Null(Playing(1));
 		Do("tap Resume");
 		Do("wait 0.2");
 		Assert.Equal("backgroundMusic", Playing(0));
+		Assert.Equal("bikeGoing" + bike, Playing(1));
 		Crash();
 		Assert.Equal("backgroundMusicRevive", Playing(0));
-		Do("tap EndGameFromRevive");
-		Do("wait 1.1");
-		Assert.Null(Playing(0));
+		Do("wait 0.5");
+		Assert.Null(Playing(1));
+		Do("tap Revive");
+		Assert.Equal("backgroundMusic", Playing(0));
+		Assert.Equal("bikeStartEngine" + bike, Playing(1));
 	}
 
 	[Theory]
@@ -49,9 +53,9 @@ public class SoundTests : LevelSession
 	{
 		Level("level_E1_L2", 1, d => { d.setAudioMusicOn(music); d.setAudioSFXOn(effects); });
 		Ride();
-		Hit(Next("Wall(Clone)", true));
 		Assert.Equal(music ? "backgroundMusic" : null, Playing(0));
 		Assert.Equal(effects ? "bikeStartEngine1" : null, Playing(1));
+		Hit(Next("Wall(Clone)", true));
 		Assert.Equal(effects, new[] { 2, 3, 4 }.Any(i => Playing(i) == "crashHighObstacleSFX"));
 	}
 }

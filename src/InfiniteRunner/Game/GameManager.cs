@@ -227,6 +227,7 @@ namespace InfiniteRunner.Game
 		private void EndRun(GameOverType gameOverType)
 		{
 			GUIManagerInGame.instance.GameOver();
+			AudioManagerInGame.instance.SetMotorbikeState(MotorBikeSoundState.Off);
 			if (gameOverType == GameOverType.Success || gameOverType == GameOverType.Failure)
 			{
 				gameOverSuccess = gameOverType == GameOverType.Success;
@@ -285,6 +286,7 @@ namespace InfiniteRunner.Game
 			ReviveGUIController.instance.hidePopup();
 			GUIManagerInGame.instance.revivePanel.SetActive(false);
 			AudioManagerInGame.instance.BackToNormalMusic();
+			AudioManagerInGame.instance.SetMotorbikeState(MotorBikeSoundState.Starting);
 			if (OnPlayerSpawn != null)
 			{
 				OnPlayerSpawn();
