@@ -15,11 +15,9 @@ public static partial class Scenes
 		GameObject camera = Obj("Main Camera", null, typeof(Camera), typeof(tk2dCamera), typeof(CameraController));
 		camera.tag = "MainCamera";
 		Managers();
-		GameManager game = Script<GameManager>("GameManager");
-		if (name.StartsWith("level_endless_")) game.gaimAim = GameAim.Endless;
-		game.showTutorial = name == "level_E1_L1";
+		bool endless = name.StartsWith("level_endless_"), tutorial = name == "level_E1_L1";
 		Script<PowerUpManager>("PowerUpManager");
-		Track(game.showTutorial);
+		Track(tutorial);
 		AudioManagerInGame audio = Script<AudioManagerInGame>("AudioManagerInGame");
 		for (int i = 0; i < 5; i++) audio.gameObject.AddComponent<AudioSource>();
 		audio.backgroundMusicVolume = audio.soundEffectsVolume = 1f;
@@ -39,7 +37,7 @@ public static partial class Scenes
 		IntroManager intro = Script<IntroManager>("IntroManager");
 		Story(intro);
 		// An endless run has no story: it starts with the countdown.
-		if (game.gaimAim == GameAim.Endless) intro.introSteps = new IntroStep[0];
+		if (endless) intro.introSteps = new IntroStep[0];
 		Fill(intro);
 		intro.nextButtonObject.GetComponent<tk2dSprite>().SetSprite("Intro_Next");
 		intro.skipButtonObject.GetComponent<tk2dSprite>().SetSprite("Intro_Skip");
@@ -50,7 +48,11 @@ public static partial class Scenes
 		gui.popupScreen = popup.gameObject;
 		Fill(gui);
 		Hud(gui);
-		revive.singleButton.GetComponent<tk2dSprite>().SetSprite("Revive_Button");
+
+		// After the story, the HUD and the track: its Start starts them.
+		GameManager game = Script<GameManager>("GameManager");
+		if (endless) game.gaimAim = GameAim.Endless;
+		game.showTutorial = tutorial;
 
 		game.outroSequenceSuccess = Outro("OutroSuccess", true);
 		game.outroSequenceFailure = Outro("OutroFailure", false);

@@ -81,14 +81,9 @@ namespace InfiniteRunner.Game
 			{
 				OnPlayerSpawn();
 			}
-			StartCoroutine(BeginLevel());
-		}
-
-		// One frame later, once every object of the scene has run its Start: the first stretch of
-		// track, then the story intro, whose end starts the camera's intro move and the countdown.
-		private IEnumerator BeginLevel()
-		{
-			yield return null;
+			// The first stretch of track, then the story intro, whose end starts the camera's intro
+			// move and the countdown. The scene puts this object after the intro and the HUD, so
+			// they have run their Start.
 			InfiniteObjectGenerator.instance.StartGeneration();
 			IntroManager.instance.startIntro();
 		}
