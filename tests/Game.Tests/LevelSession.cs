@@ -55,10 +55,10 @@ public abstract class LevelSession : Session, IDisposable
 		Do("send " + path + " OnTriggerEnter " + PlayerController.instance.name);
 	}
 
-	/// <summary>The rider runs into a wall, and the screen fades to the revive offer.</summary>
+	/// <summary>The rider runs into a wall or a pit, and the screen fades to the revive offer.</summary>
 	protected void Crash()
 	{
-		Hit(Next("Wall(Clone)", true));
+		Hit(Scenes.PathOf(EngineHost.Objects.First(g => g.activeInHierarchy && (g.name == "Wall(Clone)" || g.name == "Pit(Clone)"))));
 		Do("wait 0.6");
 	}
 

@@ -51,11 +51,14 @@ public class SoundTests : LevelSession
 	[InlineData(true, false)]
 	public void TheSettingsSilenceTheMusicOrTheEffects(bool music, bool effects)
 	{
-		Level("level_E1_L2", 1, d => { d.setAudioMusicOn(music); d.setAudioSFXOn(effects); });
+		Level("level_E1_L2", 8, d => { d.setAudioMusicOn(music); d.setAudioSFXOn(effects); });
 		Ride();
 		Assert.Equal(music ? "backgroundMusic" : null, Playing(0));
 		Assert.Equal(effects ? "bikeStartEngine1" : null, Playing(1));
-		Hit(Next("Wall(Clone)", true));
+		// The boss starts to drive (its engine is an effect).
+		Do("wait 3");
+		Assert.Equal(effects, new[] { 2, 3, 4 }.Any(i => Playing(i) == "goonsQuadSpeed1"));
+		Crash();
 		Assert.Equal(effects, new[] { 2, 3, 4 }.Any(i => Playing(i) == "crashHighObstacleSFX"));
 	}
 }
