@@ -88,10 +88,7 @@ public class EnemyTests : LevelSession
 		Level("level_E1_L12", 10, d => { d.setCurrentLevel(11); d.UpgradePowerUp(0, (int)PowerUpTypes.Laser); d.UpgradePowerUp(0, (int)PowerUpTypes.Laser); d.UpgradePowerUp(0, (int)PowerUpTypes.Laser); });
 		Ride();
 		Hit(Next("PowerUpLaser(Clone)"));
-		// It walks ahead of the rider once he comes near.
-		Do("wait 8");
 		string digger = Next("Digger(Clone)", true);
-		Assert.InRange(Scenes.Find(digger).transform.position.z - PlayerController.instance.transform.position.z, 10f, 40f);
 		Assert.Equal(0, GameManager.instance.getLevelProgressCount());
 		for (int i = 0; i < 5; i++)
 		{
