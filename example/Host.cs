@@ -45,7 +45,15 @@ public static class Host
 	/// <summary>Runs the frames of that much time.</summary>
 	public static void Wait(float seconds)
 	{
-		for (float t = 0; t < seconds; t += FrameTime) EngineHost.Frame(FrameTime);
+		for (float t = 0; t < seconds; t += FrameTime) Frame();
+	}
+
+	// A scene loaded at the end of a frame is first drawn after its Start: run that frame too.
+	static void Frame()
+	{
+		string scene = EngineHost.CurrentScene;
+		EngineHost.Frame(FrameTime);
+		if (EngineHost.CurrentScene != scene) EngineHost.Frame(FrameTime);
 	}
 
 	static IEnumerable<string> Deliver(GameObject target, string method, string arg, string name)
@@ -53,7 +61,7 @@ public static class Host
 		if (target == null) return new[] { "error: no active object '" + name + "'" };
 		if (!Scenes.TryMessage(target, method, arg, out object value)) return new[] { "error: '" + name + "' has no " + method + (arg == null ? "" : "(" + arg + ")") };
 		EngineHost.Run(() => target.SendMessage(method, value));
-		EngineHost.Frame(FrameTime);
+		Frame();
 		return new string[0];
 	}
 }
