@@ -386,8 +386,8 @@ namespace InfiniteRunner.InfiniteObjects
 						motorSound = AudioManagerInGame.instance.PlaySoundEffect(SoundEffects.GoonDriving);
 						if (motorSound != null)
 						{
-						maxMotorVolume = motorSound.volume;
-						motorSound.volume = maxMotorVolume * (400f - base.transform.position.magnitude) / 400f;
+							maxMotorVolume = motorSound.volume;
+							motorSound.volume = maxMotorVolume * (400f - base.transform.position.magnitude) / 400f;
 						}
 					}
 					else if (motorSound != null)
