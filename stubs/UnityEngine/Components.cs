@@ -13,17 +13,12 @@ namespace UnityEngine
 	public class Collider : Component
 	{
 		public bool enabled { get; set; } = true;
-		public bool isTrigger { get; set; }
 
 		/// <summary>No physics here: the collider's own position stands for its bounds.</summary>
 		public Vector3 ClosestPointOnBounds(Vector3 position) { return transform.position; }
 	}
 
-	public class BoxCollider : Collider
-	{
-		public Vector3 center { get; set; }
-		public Vector3 size { get; set; } = Vector3.one;
-	}
+	public class BoxCollider : Collider { }
 
 	public class Rigidbody : Component
 	{

@@ -77,7 +77,6 @@ namespace UnityEngine
 		static void RunFrame(float dt)
 		{
 			Time.frameCount++;
-			Time.unscaledDeltaTime = dt;
 			Time.deltaTime = dt * Time.timeScale;
 			Time.time += Time.deltaTime;
 

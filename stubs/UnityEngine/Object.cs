@@ -84,8 +84,6 @@ namespace UnityEngine
 		// awoken: Awake has run; live: OnEnable has run and OnDisable not since; started: Start has run.
 		internal bool awoken, live, started;
 
-		public bool isActiveAndEnabled { get { return live; } }
-
 		public Coroutine StartCoroutine(IEnumerator routine) { return Coroutines.Start(this, routine, null); }
 
 		public Coroutine StartCoroutine(string methodName)

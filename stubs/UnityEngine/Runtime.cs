@@ -20,8 +20,6 @@ namespace UnityEngine
 			}
 		}
 
-		public static string loadedLevelName { get { return EngineHost.CurrentScene; } }
-
 		/// <summary>The named scene replaces this one at the end of the frame.</summary>
 		public static void LoadLevel(string name) { EngineHost.RequestLoad(name); }
 
@@ -32,7 +30,6 @@ namespace UnityEngine
 	public static class Time
 	{
 		public static float deltaTime { get; internal set; }
-		public static float unscaledDeltaTime { get; internal set; }
 		public static float time { get; internal set; }
 		public static float timeScale { get; set; } = 1f;
 		public static float fixedDeltaTime { get; set; } = 0.02f;
