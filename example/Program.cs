@@ -1,7 +1,8 @@
 // The example plays the host engine's part and no more: it builds the named scene in code (Scenes),
-// runs its frames, delivers the player's taps and messages, and prints what is on screen.
+// runs its frames, delivers the player's taps and swipes and the trigger hits that stand in for
+// physics, and prints what is on screen.
 //   dotnet run --project example -- [SCENE] [--data DIR] [--seed N]
-// Commands, one a line: tap NAME | send PATH METHOD [ARG] | wait SECONDS | look | quit
+// Commands, one a line: tap [NAME] | swipe DIRECTION | send PATH TRIGGER COLLIDER | wait SECONDS | look | quit
 using System;
 using System.IO;
 using UnityEngine;

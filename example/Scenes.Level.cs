@@ -27,20 +27,25 @@ public static partial class Scenes
 			if (f.FieldType == typeof(AudioClip)) f.SetValue(audio, new AudioClip { name = f.Name });
 		}
 
-		PopUpGUIController popup = Script<PopUpGUIController>("PopUp");
-		Fill(popup);
-		IAPStore store = Script<IAPStore>("IAPStore");
-		store.storeItemsPrefab = Prefab("StoreItem", typeof(IAPStoreItem));
-		Fill(store);
+		PopUpGUIController popup = PopUp();
+		IAPStore store = Store();
 		ReviveGUIController revive = Script<ReviveGUIController>("Revive");
 		Fill(revive);
+		Art(revive, "singleButton", "Revive_Button");
+		Button(revive.singleButton, revive, "buttonRevivePressed");
 		IntroManager intro = Script<IntroManager>("IntroManager");
 		Story(intro);
 		// An endless run has no story: it starts with the countdown.
 		if (endless) intro.introSteps = new IntroStep[0];
 		Fill(intro);
-		intro.nextButtonObject.GetComponent<tk2dSprite>().SetSprite("Intro_Next");
-		intro.skipButtonObject.GetComponent<tk2dSprite>().SetSprite("Intro_Skip");
+		Art(intro, "nextButtonObject", "Intro_Next", "skipButtonObject", "Intro_Skip");
+		Button(intro.nextButtonObject, intro, "next");
+		Button(intro.skipButtonObject, intro, "skip");
+		for (int i = 1; i <= 3; i++)
+		{
+			Art(intro, "textBoxTallAnswer" + i + "back", "Intro_Answer");
+			Button(Get(intro, "textBoxTallAnswer" + i + "back"), intro, "option" + i + "Touched");
+		}
 
 		GUIManagerInGame gui = Script<GUIManagerInGame>("HUD");
 		gui.iapPanel = store.gameObject;
@@ -67,7 +72,6 @@ public static partial class Scenes
 			{ ClickTypeInGame.ToggleQualityUp, gui.pausePanel },
 			{ ClickTypeInGame.ToggleQualityDown, gui.pausePanel },
 			{ ClickTypeInGame.ToggleShadows, gui.pausePanel },
-			{ ClickTypeInGame.Revive, revive.gameObject },
 			{ ClickTypeInGame.EndGameFromRevive, revive.gameObject },
 			{ ClickTypeInGame.ShareFacebook, intro.facebookShareLevelCompleted },
 			{ ClickTypeInGame.ShareFacebookHighScore, intro.facebookShareEndlessHighScore },
@@ -86,7 +90,8 @@ public static partial class Scenes
 	static readonly string[][] HudPanels =
 	{
 		new[] { "inGameTopPanel", "inGameScore", "inGameCoins", "inGameSecondaryCoins" },
-		new[] { "inGameLeftPanel", "riderImage", "inGameActivePowerUp", "inGameActivePowerUpAmount" },
+		new[] { "inGameLeftPanel", "riderImage", "inGameActivePowerUp" },
+		new[] { "inGameActivePowerUp", "inGameActivePowerUpAmount" },
 		new[] { "inGameRightPanel", "progressImage", "progressPointer", "speedText" },
 		new[] { "pausePanel", "pauseScore", "pauseCoins", "pauseSecondaryCoins", "pauseAimText", "pauseAimInstanceParent", "pauseAlpha" },
 		new[] { "endGamePanel", "endGameScore", "endGameCoins", "endGameSecondaryCoins" },

@@ -32,20 +32,18 @@ public static partial class Scenes
 		AudioManagerMainMenu audio = Script<AudioManagerMainMenu>("AudioManagerMainMenu");
 		audio.backgroundMusicVolume = audio.soundEffectsVolume = 1f;
 
-		PopUpGUIController popup = Script<PopUpGUIController>("PopUp");
-		Fill(popup);
+		PopUpGUIController popup = PopUp();
 		GalleryPopUpGUIController gallery = Script<GalleryPopUpGUIController>("GalleryPopUp");
 		Fill(gallery);
+		Art(gallery, "singleButton", "PopUp_Button");
+		Button(gallery.singleButton, gallery, "buttonOKPressed");
 		MiniGames(gallery.transform);
 
-		IAPStore store = Script<IAPStore>("IAPStore");
-		store.storeItemsPrefab = Prefab("StoreItem", typeof(IAPStoreItem));
-		IAPStoreItem row = store.storeItemsPrefab.GetComponent<IAPStoreItem>();
-		Art(row, "buyButton", "Button_Buy", "shareButton", "Button_Share", "ownedButton", "Button_Owned");
-		row.ownedButton.SetActive(false);
-		Fill(store);
+		IAPStore store = Store();
 		AdvertisementPopUp offer = Script<AdvertisementPopUp>("AdvertisementPopUp");
 		Fill(offer);
+		Button(offer.buttonLeft.gameObject, offer, "LeftButtonPressed");
+		Button(offer.buttonRight.gameObject, offer, "RightButtonPressed");
 		Under(offer.panelParent, offer, "characterParent", "titleText", "descriptionText", "buttonLeft", "buttonRight", "item1Parent", "item2Parent", "item3Parent");
 		OfferArt();
 		HighScorePanel scores = Script<HighScorePanel>("HighScorePanel");
@@ -60,7 +58,9 @@ public static partial class Scenes
 		menu.gallerypopupPanel = gallery.gameObject;
 		menu.iapPanel = store.gameObject;
 		menu.storePanelPickupPrefab = Prefab("PowerUpRow", typeof(GUIStorePickup));
-		Art(menu.storePanelPickupPrefab.GetComponent<GUIStorePickup>(), "buyButton", "Button_Upgrade");
+		GUIStorePickup pickup = menu.storePanelPickupPrefab.GetComponent<GUIStorePickup>();
+		Art(pickup, "buyButton", "Button_Upgrade");
+		Button(pickup.buyButton, pickup, "buyItem");
 		Fill(menu);
 		// The parts of a panel sit under it, so they show and hide with it.
 		Under(menu.storePanel, menu, "garageSelectedButton", "garageSelectButton", "storePanelScrollable", "storePanelPickupsParent", "storeTitleText", "storeMultiplierText", "storeTab1", "storeTab2", "storeBack1", "storeBack2", "storeBack3", "storeBuyButton", "storeCharacterPreviewTransform", "garageButtonLeft", "garageButtonRight", "tutorialArrowInsideGarage");
@@ -71,7 +71,9 @@ public static partial class Scenes
 		Under(menu.bottomBarPanel, menu, "tutorialArrowBottomBar", "tutorialArrowBottomBarRequiredPowerup");
 		Under(menu.missionsPanel, menu, "missionsBackToMainMenuButton", "missionsBackToEndGameButton", "missionsScoreMultiplier", "missionsActiveMission1", "missionsActiveMission2", "missionsActiveMission3");
 		Art(menu, "loadingPanel", "Loading", "buyingLoadingPanel", "Loading_Buying", "garageSelectButton", "Garage_Select", "garageSelectedButton", "Garage_Selected", "storeBuyButton", "Garage_Buy",
-			"audioMusicOn", "Music_On", "audioMusicOff", "Music_Off", "audioSFXOn", "SFX_On", "audioSFXOff", "SFX_Off");
+			"audioMusicOn", "Music_On", "audioMusicOff", "Music_Off", "audioSFXOn", "SFX_On", "audioSFXOff", "SFX_Off", "garageButtonLeft", "Garage_Prev", "garageButtonRight", "Garage_Next");
+		Button(menu.garageButtonLeft, menu, "previousCharacter");
+		Button(menu.garageButtonRight, menu, "nextCharacter");
 		menu.buyingLoadingPanel.SetActive(false);
 		// The tutorial arrows start hidden; each blinks in its own tutorial step.
 		foreach (string arrow in new[] { "tutorialArrowLevel1", "tutorialArrowLevel2", "tutorialArrowLevel3", "tutorialArrowGarage", "tutorialArrowBottomBar", "tutorialArrowInsideGarage", "tutorialArrowBottomBarRequiredPowerup" })
@@ -83,20 +85,26 @@ public static partial class Scenes
 		bar.iapStorePanel = store.gameObject;
 		bar.galleryPanel = Obj("galleryPanel", bar.transform);
 		bar.galleryItemsParent = Obj("galleryItemsParent", bar.galleryPanel.transform);
-		bar.galleryItemPrefab = Prefab("GalleryItem", typeof(tk2dTextMesh));
+		bar.galleryItemPrefab = Prefab("GalleryItem", typeof(tk2dTextMesh), typeof(tk2dButton));
+		bar.galleryItemPrefab.GetComponent<tk2dButton>().messageName = "openGalleryItem";
 		Fill(bar);
 		Art(bar, "socialPanel", "Menu_Social", "messagesPanel", "Menu_Messages");
 
 		EpisodeManager episodes = Script<EpisodeManager>("EpisodeManager");
 		episodes.markerPrefab = Prefab("Marker", typeof(LevelMarker), typeof(BoxCollider));
+		Button(episodes.markerPrefab, episodes.markerPrefab.GetComponent<LevelMarker>(), "gotoLevel");
 		episodes.episodeListPrefab = Prefab("EpisodeListItem", typeof(EpisodeListItem));
+		Button(episodes.episodeListPrefab, episodes.episodeListPrefab.GetComponent<EpisodeListItem>(), "openEpisode");
 		Art(episodes.episodeListPrefab.GetComponent<EpisodeListItem>(), "lockIcon", "Episode_Lock", "selectedColor", "Episode_Selected");
 		Map(episodes, menu.episodePanel.transform);
 		Fill(episodes, menu.episodePanel.transform);
 		// The episode's banner (shown for a while on each change) and the lock notice with its text.
 		Under(episodes.episodeTransitionObject, episodes, "episodeNumberTextObject", "episodeNameTextObject");
 		Under(episodes.episodeLockedObject, episodes, "episodeLockedText");
-		Art(episodes, "nextButton", "Map_Next", "prevButton", "Map_Prev");
+		Art(episodes, "nextButton", "Map_Next", "prevButton", "Map_Prev", "episodeListHandle", "Handle_Close");
+		Button(episodes.nextButton, episodes, "nextEpisodeScreen");
+		Button(episodes.prevButton, episodes, "previousEpisodeScreen");
+		Button(episodes.episodeListHandle, episodes, "toggleEpisodeList");
 		Obj("Icon", episodes.garageButton.transform, typeof(tk2dSprite));
 
 		Dictionary<ClickTypeMainMenu, GameObject> holders = new Dictionary<ClickTypeMainMenu, GameObject>
@@ -181,8 +189,14 @@ public static partial class Scenes
 		MiniGameManager games = Script<MiniGameManager>("MiniGames", gallery);
 		games.triviaLength = 5;
 		games.trivia = Obj("trivia", games.transform);
-		games.triviaGUIManager = Script<TriviaGUIManager>("Trivia", games.trivia.transform);
-		Fill(games.triviaGUIManager);
+		TriviaGUIManager trivia = games.triviaGUIManager = Script<TriviaGUIManager>("Trivia", games.trivia.transform);
+		Fill(trivia);
+		Button(trivia.answer0Bkgd.gameObject, trivia, "setAnswer0");
+		Button(trivia.answer1Bkgd.gameObject, trivia, "setAnswer1");
+		Button(trivia.answer2Bkgd.gameObject, trivia, "setAnswer2");
+		GameObject next = Obj("nextQuestion", trivia.transform, typeof(tk2dSprite));
+		next.GetComponent<tk2dSprite>().SetSprite("Trivia_Next");
+		Button(next, games, "nextTriviaQuestion");
 
 		games.sayingsGameManager = Script<SayingGameManager>("PhraseMatch", games.transform);
 		Fill(games.sayingsGameManager, Obj("Result", games.sayingsGameManager.transform).transform);

@@ -151,6 +151,39 @@ public static partial class Scenes
 		return v is Component c ? c.gameObject : (GameObject)v;
 	}
 
+	/// <summary>A 2D Toolkit button on the object: a tap on it sends the message to the script's object.</summary>
+	static void Button(GameObject button, Component target, string message)
+	{
+		tk2dButton b = button.GetComponent<tk2dButton>() ?? button.AddComponent<tk2dButton>();
+		b.targetObject = target.gameObject;
+		b.messageName = message;
+	}
+
+	/// <summary>The pop-up both scenes have: OK on its single and left buttons, Cancel on its right one.</summary>
+	static PopUpGUIController PopUp()
+	{
+		PopUpGUIController popup = Script<PopUpGUIController>("PopUp");
+		Fill(popup);
+		Art(popup, "singleButton", "PopUp_Button", "leftButton", "PopUp_ButtonLeft", "rightButton", "PopUp_ButtonRight");
+		Button(popup.singleButton, popup, "buttonOKPressed");
+		Button(popup.leftButton, popup, "buttonOKPressed");
+		Button(popup.rightButton, popup, "buttonCancelPressed");
+		return popup;
+	}
+
+	/// <summary>The IAP store both scenes have: a row per item, with its buy button.</summary>
+	static IAPStore Store()
+	{
+		IAPStore store = Script<IAPStore>("IAPStore");
+		store.storeItemsPrefab = Prefab("StoreItem", typeof(IAPStoreItem));
+		IAPStoreItem row = store.storeItemsPrefab.GetComponent<IAPStoreItem>();
+		Art(row, "buyButton", "Button_Buy", "shareButton", "Button_Share", "ownedButton", "Button_Owned");
+		Button(row.buyButton, row, "buyItem");
+		row.ownedButton.SetActive(false);
+		Fill(store);
+		return store;
+	}
+
 	/// <summary>A button of each click type under the object that holds it on screen.</summary>
 	static void Buttons<TReceiver, TClick>(Func<TClick, GameObject> holder) where TReceiver : MonoBehaviour where TClick : struct, Enum
 	{
@@ -200,7 +233,10 @@ public static partial class Scenes
 		return named.Count == 1 ? named[0] : null;
 	}
 
-	/// <summary>The active button of that name: a click receiver of that click type, or an object of that name that takes taps.</summary>
+	/// <summary>
+	/// The active button of that name: a click receiver of that click type, or an object of that name
+	/// that takes taps (a tk2d button, a card); one whose collider is off takes none.
+	/// </summary>
 	public static GameObject FindButton(string name)
 	{
 		foreach (GameObject g in EngineHost.Objects.Where(o => o.activeInHierarchy).ToList())
@@ -210,7 +246,7 @@ public static partial class Scenes
 			if (menu != null && menu.clickType.ToString() == name || game != null && game.clickType.ToString() == name) return g;
 		}
 		GameObject found = Find(name);
-		return found != null && TryMessage(found, "OnClick", null, out object unused) ? found : null;
+		return found != null && found.GetComponent<Collider>()?.enabled != false && TryMessage(found, "OnClick", null, out object unused) ? found : null;
 	}
 
 	/// <summary>Whether a script of the object has the method, and the argument converted to its parameter.</summary>

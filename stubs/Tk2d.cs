@@ -1,6 +1,6 @@
 // Stand-in for the 2D Toolkit (tk2d) plug-in, not the real one: sprites, text meshes, the scroll area
-// and the UI camera hold what the game's scripts set (sprite name, colour, text, scroll value); nothing
-// is drawn.
+// and the UI camera hold what the game's scripts set (sprite name, colour, text, scroll value); a
+// button sends its message when tapped; nothing is drawn.
 using UnityEngine;
 
 public class tk2dBaseSprite : MonoBehaviour
@@ -28,7 +28,18 @@ public class tk2dTextMesh : MonoBehaviour
 	public Color color = Color.white;
 }
 
-public class tk2dButton : MonoBehaviour { }
+/// <summary>A button: a tap on it sends its message to the target object, with the button as the argument.</summary>
+public class tk2dButton : MonoBehaviour
+{
+	public GameObject targetObject;
+	public string messageName = "";
+
+	/// <summary>The host's tap on the button's object.</summary>
+	public void OnClick()
+	{
+		targetObject.SendMessage(messageName, this);
+	}
+}
 
 public class tk2dUIScrollableArea : MonoBehaviour
 {

@@ -33,6 +33,9 @@ namespace UnityEngine
 
 		public static string CurrentScene { get; private set; }
 
+		/// <summary>The touches on the screen in the frames to come, set by the host: what Input reads.</summary>
+		public static readonly List<Touch> Touches = new List<Touch>();
+
 		/// <summary>Exceptions thrown by script callbacks and coroutines (logged; the frame goes on).</summary>
 		public static readonly List<Exception> Exceptions = new List<Exception>();
 

@@ -1,5 +1,5 @@
 // Stand-in for the Unity engine (UnityEngine), not the engine itself: objects, components and the
-// transform hierarchy that the game's scripts use. EngineHost (Engine.cs) runs their callbacks.
+// transform hierarchy that the game's scripts use. EngineHost (EngineHost.cs) runs their callbacks.
 using System;
 using System.Collections;
 using System.Collections.Generic;

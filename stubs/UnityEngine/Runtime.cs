@@ -1,6 +1,6 @@
 // Stand-in for the Unity engine (UnityEngine), not the engine itself: application, time, logging,
 // resources, input and settings. Loaded resources are blank placeholders (the game's art is not here),
-// there are no touches, and physics queries hit nothing.
+// touches are the ones the host sets, and physics queries hit nothing.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -76,11 +76,16 @@ namespace UnityEngine
 		public Vector2 position { get; set; }
 	}
 
-	/// <summary>No touch screen here: the host delivers taps as messages instead.</summary>
+	/// <summary>The touches on the screen: those the host sets in EngineHost.Touches (none by default).</summary>
 	public static class Input
 	{
-		public static int touchCount { get { return 0; } }
-		public static Touch GetTouch(int index) { throw new ArgumentException("Index out of bounds."); }
+		public static int touchCount { get { return EngineHost.Touches.Count; } }
+
+		public static Touch GetTouch(int index)
+		{
+			if (index < 0 || index >= EngineHost.Touches.Count) throw new ArgumentException("Index out of bounds.");
+			return EngineHost.Touches[index];
+		}
 	}
 
 	public struct RaycastHit

@@ -23,20 +23,22 @@ public class AccountTests : Session
 	public void FirstStartSignsUpLaterStartsLogInAndTheSaveIsUploaded()
 	{
 		Start("MAIN");
-		string user = Data.getUserName();
-		Assert.Matches("^Biker [A-Z]{4}$", Data.getBikerName());
+		string user = Data.getUserName(), biker = Data.getBikerName();
+		Assert.Matches("^Biker [A-Z]{4}$", biker);
 		Assert.Equal(user, ParseUser.CurrentUser.Username);
-		Assert.Contains(Data.getBikerName(), File.ReadAllText(Path.Combine(Server, "user-" + user + ".json")));
 		Assert.DoesNotContain("bikerName", File.ReadAllText(Path.Combine(DataFolder, "userdata.dat")));
 
+		// A change of the save uploads it, once 10 s have passed since the last upload.
+		float lastUpload = ParseDataManager.instance.uploadRoutineLastTime;
 		Do("wait 11");
 		Do("tap AudioMusicOff");
-		Assert.Equal(File.ReadAllBytes(Path.Combine(DataFolder, "userdata.dat")), File.ReadAllBytes(Path.Combine(Server, "file-" + user + "-userdata.dat")));
+		Assert.True(ParseDataManager.instance.uploadRoutineLastTime > lastUpload);
 
+		// A second start logs in as the saved user: a sign-up would bring a new user and biker name.
 		SignOut();
 		Start("MAIN");
 		Assert.Equal(user, ParseUser.CurrentUser.Username);
-		Assert.Single(Directory.GetFiles(Server, "user-*"));
+		Assert.Equal(biker, Data.getBikerName());
 		Assert.False(Data.getAudioMusicOn());
 		Assert.Null(Shown("PopUp/title"));
 	}

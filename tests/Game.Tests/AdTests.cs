@@ -9,7 +9,7 @@ public class AdTests : Session
 	public void EveryTenthInterstitialOffersNoAdsAndOwningItStopsThem()
 	{
 		Start("MAIN");
-		Do("send PopUp buttonOKPressed");
+		Do("tap PopUp/singleButton");
 		Data.setNumberOfAdsShown(9);
 		Data.setGamesWithoutAd(2);
 		Start("MAIN");
@@ -17,7 +17,7 @@ public class AdTests : Session
 		Assert.Equal(10, Data.getNumberOfAdsShown());
 
 		SoomlaStore.TestPayNextMarketPurchase = true;
-		Do("send AdvertisementPopUp RightButtonPressed");
+		Do("tap buttonRight");
 		Assert.Null(Shown("AdvertisementPopUp/panelParent/titleText"));
 		Assert.True(Data.HasAdsDisabled());
 		Data.setGamesWithoutAd(2);

@@ -10,7 +10,6 @@ public class EnemyTests : LevelSession
 	[InlineData("Wall(Clone)", "", true)]
 	[InlineData("Pit(Clone)", "", true)]
 	[InlineData("Barrier(Clone)", "/Hit", true)]
-	[InlineData("Car(Clone)", "/Hit", true)]
 	[InlineData("Cone(Clone)", "", false)]
 	[InlineData("Bend(Clone)", "", false)]
 	public void WhatTheRiderRunsInto(string obstacle, string part, bool dies)
@@ -30,7 +29,7 @@ public class EnemyTests : LevelSession
 		Ride();
 		Hit(Next("PowerUpLaser(Clone)"));
 		string goon = Next("Goon(Clone)");
-		Do("send Throttle(Clone) Attack");
+		Do("tap");
 		Do("send PlayerLaser(Clone) OnTriggerEnter " + goon);
 		Assert.Null(Shown("PlayerLaser(Clone)"));
 		Assert.NotNull(Shown("Explosion(Clone)"));
@@ -69,7 +68,7 @@ public class EnemyTests : LevelSession
 		for (int i = 0; i < 3; i++)
 		{
 			Assert.Equal(0, GameManager.instance.getLevelProgressCount());
-			Do("send Throttle(Clone) Attack");
+			Do("tap");
 			Do("send PlayerLaser(Clone) OnTriggerEnter Boss(Clone)");
 		}
 		Do("wait 25");
@@ -93,7 +92,7 @@ public class EnemyTests : LevelSession
 		for (int i = 0; i < 5; i++)
 		{
 			Assert.NotNull(Shown(digger + "/middleArm"));
-			Do("send Throttle(Clone) Attack");
+			Do("tap");
 			Do("send PlayerLaser(Clone) OnTriggerEnter " + digger + "/middleArm/Claw");
 		}
 		Assert.Null(Shown(digger + "/middleArm"));

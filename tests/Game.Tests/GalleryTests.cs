@@ -5,6 +5,8 @@ using Xunit;
 
 public class GalleryTests : Session
 {
+	const string Gallery = "MainMenu/menuBar/galleryPanel/galleryItemsParent/GalleryItem";
+
 	void OpenGallery(int item)
 	{
 		Start("MAIN");
@@ -12,7 +14,7 @@ public class GalleryTests : Session
 		StartAt(TutorialIntroState.tutorialDone);
 		Do("tap ShowMenuBar");
 		Do("tap MenuGallery");
-		Do("send MainMenu/menuBar openGalleryItem " + item);
+		Do("tap " + Gallery + item);
 	}
 
 	[Fact]
@@ -25,10 +27,10 @@ public class GalleryTests : Session
 		Assert.Equal("\"Throttle\"", Shown("GalleryPopUp/title"));
 		Assert.Equal("\"Leads the riders and never backs down from a race.\"", Shown("GalleryPopUp/mainText"));
 		Assert.Equal("[Card_Mice_Header]", Shown("GalleryPopUp/topCardBanner"));
-		Do("send GalleryPopUp buttonOKPressed");
+		Do("tap GalleryPopUp/singleButton");
 		Assert.Null(Shown("GalleryPopUp/title"));
 
-		Do("send MainMenu/menuBar openGalleryItem 1");
+		Do("tap " + Gallery + 1);
 		Assert.Equal("\"This gallery item is still locked. Complete levels to unlock it!\"", Shown("PopUp/mainText"));
 		Assert.Null(Shown("GalleryPopUp/title"));
 	}
@@ -38,13 +40,13 @@ public class GalleryTests : Session
 	{
 		OpenGallery(6);
 		Assert.Equal("\"What colour is Throttle's speech bubble?\"", Shown("GalleryPopUp/MiniGames/trivia/Trivia/questionTitle"));
-		Do("send MiniGames nextTriviaQuestion");
+		Do("tap nextQuestion");
 		Assert.Equal("\"What colour is Throttle's speech bubble?\"", Shown("GalleryPopUp/MiniGames/trivia/Trivia/questionTitle"));
 		// Quiz 1's answers are 0, 1, 1, 2, 0: three right, two wrong.
 		foreach (int answer in new[] { 0, 1, 1, 0, 1 })
 		{
-			Do("send Trivia setAnswer" + answer);
-			Do("send MiniGames nextTriviaQuestion");
+			Do("tap answer" + answer + "Bkgd");
+			Do("tap nextQuestion");
 		}
 		Assert.Equal("\"You got 3 out of 5 correct!\"", Shown("PopUp/mainText"));
 		Assert.Null(Shown("GalleryPopUp/title"));

@@ -20,7 +20,7 @@ public class GarageTests : Session
 		Assert.Equal("[Garage_Selected]", Shown(Garage + "garageSelectedButton"));
 		Assert.Null(Shown(Garage + "storeBuyButton"));
 
-		Do("send MainMenu nextCharacter");
+		Do("tap garageButtonRight");
 		Assert.Equal("\"Modo\"", Shown(Garage + "storeTitleText"));
 		Assert.Equal("\"x1.5\"", Shown(Garage + "storeMultiplierText"));
 		Assert.Equal("\"5000\"", Shown(Garage + "storeBuyButton/storeCost"));
@@ -31,13 +31,13 @@ public class GarageTests : Session
 		Assert.Equal(1, Data.GetSelectedCharacter());
 		Assert.Null(Shown(Garage + "storeBuyButton"));
 
-		Do("send MainMenu previousCharacter");
+		Do("tap garageButtonLeft");
 		Assert.Equal("[Garage_Select]", Shown(Garage + "garageSelectButton"));
 		Do("tap SelectCurrentBiker");
 		Assert.Equal(0, Data.GetSelectedCharacter());
 		Assert.Equal("[Garage_Selected]", Shown(Garage + "garageSelectedButton"));
 
-		Do("send " + Laser + " buyItem");
+		Do("tap " + Laser + "/buyButton");
 		Assert.Equal(1, Data.GetPowerUpLevel(0, (int)PowerUpTypes.Laser));
 		Assert.Equal("\"200\"", Shown("MainMenu/coinsText"));
 		Assert.Equal("[ProgressBar_Solo_R]", Shown(Laser + "/pickupLevel1"));
@@ -51,19 +51,19 @@ public class GarageTests : Session
 		Data.AdjustTotalCoins(50, true);
 		StartAt(TutorialIntroState.tutorialDone);
 		Do("tap Store");
-		Do("send MainMenu nextCharacter");
+		Do("tap garageButtonRight");
 		Do("tap StorePurchase");
 		Assert.Equal("\"Not Enough Coins\"", Shown("AdvertisementPopUp/panelParent/titleText"));
 		Assert.Equal(5000, Data.GetCharacterCost(1));
 		Assert.Equal(0, Data.GetSelectedCharacter());
-		Do("send AdvertisementPopUp LeftButtonPressed");
+		Do("tap buttonLeft");
 		Assert.Null(Shown("AdvertisementPopUp/panelParent/titleText"));
 
-		Do("send MainMenu previousCharacter");
-		Do("send " + Laser + " buyItem");
+		Do("tap garageButtonLeft");
+		Do("tap " + Laser + "/buyButton");
 		Assert.Equal(0, Data.GetPowerUpLevel(0, (int)PowerUpTypes.Laser));
 		Assert.Equal(50, Data.GetTotalCoins(true));
-		Do("send AdvertisementPopUp RightButtonPressed");
+		Do("tap buttonRight");
 		Assert.Equal("\"4 THC\"", Shown("IAPStore/storeItemsParent/StoreItem(Clone)[0]/itemTitleText"));
 	}
 }

@@ -11,18 +11,18 @@ public class IntroTests : LevelSession
 		Assert.Equal("\"The goons are back on the streets. Time to ride!\"", Shown("IntroManager/textObject"));
 		Assert.Equal("[ThrottleBike2]", Shown("IntroManager/centerCharacterObject/ThrottleBike2(Clone)"));
 		Assert.Equal("[Intro_Next]", Shown("IntroManager/nextButtonObject"));
-		Do("send IntroManager next");
+		Do("tap nextButtonObject");
 		Do("wait 1");
 		Assert.Null(Shown("IntroManager/textObject"));
 		Assert.Null(Shown("IntroManager/nextButtonObject"));
 		Assert.Equal("\"2. Coins and THC\"", Shown("IntroManager/textObjectAnswer2"));
 
-		Do("send IntroManager option1Touched");
+		Do("tap textBoxTallAnswer1back");
 		Do("wait 1");
 		Assert.NotNull(Shown("IntroManager/textObjectTall"));
 		Assert.Null(Shown("HUD/countDownText"));
 
-		Do("send IntroManager option2Touched");
+		Do("tap textBoxTallAnswer2back");
 		Assert.Equal("\"3\"", Shown("HUD/countDownText"));
 		Do("wait 1.5");
 		Assert.Null(Shown("IntroManager/textObjectTall"));

@@ -38,7 +38,7 @@ public abstract class LevelSession : Session, IDisposable
 	protected void Ride()
 	{
 		Do("wait 0.5");
-		Do("send IntroManager skip");
+		Do("tap skipButtonObject");
 		Do("wait 4.3");
 	}
 

@@ -10,7 +10,7 @@ public class LivesTests : Session
 		DateTime now = new DateTime(2030, 1, 1, 12, 0, 0, DateTimeKind.Utc);
 		InfiniteRunner.Game.DataManager.now = () => now;
 		Start("MAIN");
-		Do("send PopUp buttonOKPressed");
+		Do("tap PopUp/singleButton");
 		Assert.Equal("\"5\"", Shown("MainMenu/liveText"));
 		Assert.Null(Shown("MainMenu/lifeTimeText"));
 

@@ -17,22 +17,22 @@ public class MapTests : Session
 		// Level 1 completed (shrunk, takes no taps), level 2 unlocked, the others locked and hidden.
 		LevelMarker completed = Scenes.Find(Markers + "[0]").GetComponent<LevelMarker>();
 		Assert.Equal(0.6f, completed.imageParent.transform.localScale.x, 3);
-		Assert.False(completed.GetComponent<BoxCollider>().enabled);
+		Assert.Null(Scenes.FindButton(Markers + "[0]"));
 		Assert.Equal("[Map_Marker]", Shown(Markers + "[1]/image"));
 		Assert.Null(Shown(Markers + "[2]/image"));
 		Assert.Equal("\"8%\"", Shown(Episodes + "[0]/episodePercentageText"));
 		Assert.Equal("[Episode_Lock]", Shown(Episodes + "[1]/lockIcon"));
 
-		Do("send EpisodeManager nextEpisodeScreen");
+		Do("swipe left");
 		Assert.Equal(0, Data.getCurrentEpisode());
 
 		Data.setTutorialIntroState(TutorialIntroState.tutorialDone);
-		Do("send EpisodeManager nextEpisodeScreen");
+		Do("swipe left");
 		Assert.Equal(1, Data.getCurrentEpisode());
 		Assert.Equal("\"Goons Everywhere\"", Shown("MainMenu/episodePanel/episodeNameTextObject2"));
 		Assert.Equal("\"More episodes are coming soon!\"", Shown("MainMenu/episodePanel/episodeLockedObject/episodeLockedText"));
 		Assert.Null(Shown(Markers + "[0]/image"));
-		Do("send EpisodeManager previousEpisodeScreen");
+		Do("tap prevButton");
 		Do("wait 2");
 		Assert.Equal(0, Data.getCurrentEpisode());
 		Assert.Null(Shown("MainMenu/episodePanel/episodeLockedObject/episodeLockedText"));
@@ -43,8 +43,8 @@ public class MapTests : Session
 	public void MarkerStartsItsLevelForALife()
 	{
 		Start("MAIN");
-		Do("send PopUp buttonOKPressed");
-		Do("send " + Markers + "[0] gotoLevel");
+		Do("tap PopUp/singleButton");
+		Do("tap " + Markers + "[0]");
 		Assert.Equal(4, Data.GetLives());
 		Do("wait 1.6");
 		Assert.Equal("[Loading]", Shown("MainMenu/loadingPanel"));
@@ -61,16 +61,16 @@ public class MapTests : Session
 		for (int i = 0; i < 4; i++) Data.setLevelCompleted(0, i);
 		Data.setGamesWithoutIAP(3);
 		StartAt(TutorialIntroState.tutorialDone);
-		Do("send " + Markers + "[4] gotoLevel");
+		Do("tap " + Markers + "[4]");
 		Assert.Equal(4, Data.GetLives());
 		Assert.Null(Shown("AdvertisementPopUp/panelParent/titleText"));
 
 		StartAt(TutorialIntroState.tutorialDone);
-		Do("send " + Markers + "[4] gotoLevel");
+		Do("tap " + Markers + "[4]");
 		Assert.Equal("\"Bonus THC!\"", Shown("AdvertisementPopUp/panelParent/titleText"));
 		Assert.Equal(0, Data.getGamesWithoutIAP());
 		Assert.Equal(4, Data.GetLives());
-		Do("send AdvertisementPopUp LeftButtonPressed");
+		Do("tap buttonLeft");
 		Do("wait 5.1");
 		Assert.Equal("level_E1_L5", EngineHost.CurrentScene);
 		Assert.Equal(3, Data.GetLives());
@@ -80,13 +80,13 @@ public class MapTests : Session
 	public void WithoutLivesTheOutOfLivesOfferLeadsToTheLivesStore()
 	{
 		Start("MAIN");
-		Do("send PopUp buttonOKPressed");
+		Do("tap PopUp/singleButton");
 		Data.AdjustLives(-5);
-		Do("send " + Markers + "[0] gotoLevel");
+		Do("tap " + Markers + "[0]");
 		Assert.Equal("\"Out of Lives!\"", Shown("AdvertisementPopUp/panelParent/titleText"));
 		Do("wait 6");
 		Assert.Equal("MAIN", EngineHost.CurrentScene);
-		Do("send AdvertisementPopUp RightButtonPressed");
+		Do("tap buttonRight");
 		Assert.Null(Shown("AdvertisementPopUp/panelParent/titleText"));
 		Assert.Equal("\"1 Life\"", Shown("IAPStore/storeItemsParent/StoreItem(Clone)[0]/itemTitleText"));
 		Assert.Equal("[Button_Buy]", Shown("IAPStore/storeItemsParent/StoreItem(Clone)[1]/buyButton"));

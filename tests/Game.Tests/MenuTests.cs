@@ -12,7 +12,7 @@ public class MenuTests : Session
 	public void MusicAndSoundEffectsSwitchAtOnceAndStaySwitched()
 	{
 		Start("MAIN");
-		Do("send PopUp buttonOKPressed");
+		Do("tap PopUp/singleButton");
 		AudioSource[] sources = Camera.main.GetComponents<AudioSource>();
 		Assert.Equal(1f, sources[0].volume);
 		Do("tap AudioMusicOff");
@@ -37,21 +37,23 @@ public class MenuTests : Session
 		Start("MAIN");
 		Assert.Equal("\"Welcome!\"", Shown("PopUp/title"));
 		Assert.Equal("\"Let's go!\"", Shown("PopUp/singleButtonText"));
-		Do("send PopUp buttonOKPressed");
+		Do("tap PopUp/singleButton");
 		Assert.Null(Shown("PopUp/title"));
 		Start("MAIN");
 		Assert.Null(Shown("PopUp/title"));
 
+		// Episode 2's map, once it is open, tells of the episode after it.
 		Data.setTutorialIntroState(TutorialIntroState.tutorialDone);
-		Do("send EpisodeManager nextEpisodeScreen");
+		Data.setLevelCompleted(0, 11);
+		Do("tap nextButton");
 		Do("tap ShowPopUpEpisodeLocked");
-		Assert.Equal("\"Episode 2 is locked. Finish Episode 1 to unlock it!\"", Shown("PopUp/mainText"));
-		Do("send PopUp buttonOKPressed");
+		Assert.Equal("\"Episode 3 is locked. Finish Episode 2 to unlock it!\"", Shown("PopUp/mainText"));
+		Do("tap PopUp/singleButton");
 		Do("tap Store");
 		Do("tap ShowCurrentBikeInfo");
 		Assert.Equal("\"Throttle\"", Shown("PopUp/title"));
 		Assert.NotNull(Shown("PopUp/mainText"));
-		Do("send PopUp buttonOKPressed");
+		Do("tap PopUp/singleButton");
 		Assert.Null(Shown("PopUp/title"));
 	}
 
@@ -59,7 +61,7 @@ public class MenuTests : Session
 	public void MenuBarShowsOneScreenAtATimeAndBackClosesIt()
 	{
 		Start("MAIN");
-		Do("send PopUp buttonOKPressed");
+		Do("tap PopUp/singleButton");
 		Do("tap ShowMenuBar");
 		Do("tap MenuIAPStoreGems");
 		Assert.Equal("\"4 THC\"", Shown(StoreRow));
@@ -86,19 +88,19 @@ public class MenuTests : Session
 	public void FacebookSignInIsRefusedSoInvitesGiveNothing()
 	{
 		Start("MAIN");
-		Do("send PopUp buttonOKPressed");
+		Do("tap PopUp/singleButton");
 		Data.AdjustLives(-1);
 		Do("tap DropDownMenuToggle");
 		Do("tap FacebookConnect");
 		Assert.Equal("\"Could not sign in to Facebook, so nothing was sent. Please try again later.\"", Shown("PopUp/mainText"));
-		Do("send PopUp buttonOKPressed");
+		Do("tap PopUp/singleButton");
 		Do("tap ShowMenuBar");
 		Do("tap MenuSocial");
 		foreach (string invite in new[] { "FacebookLoginOrInviteForCoins", "FacebookLoginOrInviteForLives" })
 		{
 			Do("tap " + invite);
 			Assert.Equal("\"Facebook\"", Shown("PopUp/title"));
-			Do("send PopUp buttonOKPressed");
+			Do("tap PopUp/singleButton");
 		}
 		Assert.Equal(0, Data.GetTotalCoins(true));
 		Assert.Equal(4, Data.GetLives());

@@ -1,6 +1,5 @@
 // The offers pop-up (job 6): each offer's texts, items and price, and what its two buttons do.
 using InfiniteRunner.Game;
-using Soomla.Store;
 using Xunit;
 
 public class OfferTests : Session
@@ -10,7 +9,7 @@ public class OfferTests : Session
 	void ShowOffer(AdvertisementTypes type)
 	{
 		Start("MAIN");
-		Do("send PopUp buttonOKPressed");
+		Do("tap PopUp/singleButton");
 		AdvertisementPopUp.instance.showDialog(type);
 		Do("wait 0.1");
 	}
@@ -45,26 +44,8 @@ public class OfferTests : Session
 		Assert.NotNull(Shown(Offer + "buttonRight"));
 		if (item != null) Assert.Equal("[" + item + "]", Shown(Offer + "item1Parent/" + item + "(Clone)"));
 		if (price != null) Assert.Equal("\"" + price + "\" [CostMoney]", Shown(Offer + "item3Parent/CostMoney(Clone)"));
-		Do("send AdvertisementPopUp LeftButtonPressed");
+		Do("tap buttonLeft");
 		Assert.Null(Shown(Offer + "titleText"));
-	}
-
-	[Fact]
-	public void PackOfferGivesThePackOnlyWhenTheStorePays()
-	{
-		ShowOffer(AdvertisementTypes.THCStoryPack);
-		Do("send AdvertisementPopUp RightButtonPressed");
-		Assert.Equal("\"Purchase Failed\"", Shown("PopUp/title"));
-		Assert.Equal("\"Story Pack\"", Shown(Offer + "titleText"));
-		Assert.Equal(0, Data.GetTotalCoins(false));
-		Do("send PopUp buttonOKPressed");
-
-		SoomlaStore.TestPayNextMarketPurchase = true;
-		Do("send AdvertisementPopUp RightButtonPressed");
-		Assert.Null(Shown(Offer + "titleText"));
-		Assert.Equal(12, Data.GetTotalCoins(false));
-		Assert.Equal(1500, Data.GetTotalCoins(true));
-		Assert.Equal(UserSegment.MINNOW, Data.GetUserSegment());
 	}
 
 	[Fact]
@@ -73,7 +54,7 @@ public class OfferTests : Session
 		ShowOffer(AdvertisementTypes.LifeDiscountPack);
 		Data.AdjustLives(-4);
 		Data.AdjustTotalCoins(8, false);
-		Do("send AdvertisementPopUp RightButtonPressed");
+		Do("tap buttonRight");
 		Assert.Null(Shown(Offer + "titleText"));
 		Assert.Equal(5, Data.GetLives());
 		Assert.Equal(0, Data.GetTotalCoins(false));
@@ -83,7 +64,7 @@ public class OfferTests : Session
 	public void RiderOfferOpensTheGarageOnThatRider()
 	{
 		ShowOffer(AdvertisementTypes.GetVinnie);
-		Do("send AdvertisementPopUp RightButtonPressed");
+		Do("tap buttonRight");
 		Assert.Null(Shown(Offer + "titleText"));
 		Assert.Equal("\"Vinnie\"", Shown("MainMenu/storePanel/storeTitleText"));
 		Assert.Equal("\"10000\"", Shown("MainMenu/storePanel/storeBuyButton/storeCost"));

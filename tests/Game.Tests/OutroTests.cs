@@ -27,7 +27,7 @@ public class OutroTests : LevelSession
 		Assert.True(data.isLevelCompleted(0, 0));
 		Assert.True(data.isLevelUnlocked(0, 1));
 		Assert.False(data.isLevelUnlocked(0, 2));
-		Do("send IntroManager next");
+		Do("tap nextButtonObject");
 		Assert.NotNull(Scenes.Find("MainMenu"));
 	}
 

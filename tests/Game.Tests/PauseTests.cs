@@ -34,7 +34,7 @@ public class PauseTests : LevelSession
 		Do("tap Pause");
 		Do("tap Restart");
 		Assert.Equal("\"" + Text("popup.restartTitle") + "\"", Shown("PopUp/title"));
-		Do("send PopUp buttonOKPressed");
+		Do("tap PopUp/leftButton");
 		Assert.Null(Shown("PopUp/title"));
 		Assert.Equal("\"3\"", Shown("HUD/countDownText"));
 		Assert.Equal(0, DataManager.instance.GetScore());
@@ -54,20 +54,20 @@ public class PauseTests : LevelSession
 		Do("tap Pause");
 		Do("tap EndGame");
 		Assert.Equal("\"" + Text("popup.exitTitle") + "\"", Shown("PopUp/title"));
-		Do("send PopUp buttonCancelPressed");
+		Do("tap PopUp/rightButton");
 		Do("wait 1.2");
 		Assert.Null(Shown("PopUp/title"));
 		Assert.True(GameManager.instance.IsRunning);
 
 		Do("tap Pause");
 		Do("tap EndGame");
-		Do("send PopUp buttonOKPressed");
+		Do("tap PopUp/leftButton");
 		Do("wait 3");
 		Assert.Equal("\"LEVEL FAILED\"", Shown("IntroManager/successFailImage"));
 		Assert.Equal("\"1\"", Shown("IntroManager/panelCoinsText"));
 		Assert.Equal(1, DataManager.instance.GetTotalCoins(true));
 		Do("wait 2");
-		Do("send IntroManager next");
+		Do("tap nextButtonObject");
 		Assert.NotNull(Scenes.Find("MainMenu"));
 	}
 

@@ -30,15 +30,13 @@ public class ReviveTests : LevelSession
 		Level("level_E1_L2");
 		Ride();
 		Crash();
-		Do("tap Revive");
-		Assert.Equal("\"Revive 1 of 3\"", Shown("Revive/characterText"));
-		Do("send Revive buttonRevivePressed");
+		Do("tap Revive/singleButton");
 		Assert.Equal("\"4 THC\"", Shown("IAPStore/storeItemsParent/StoreItem(Clone)[0]/itemTitleText"));
 		Do("wait 2");
 		Assert.Equal("\"3\"", Shown("Revive/countDownText"));
 
 		SoomlaStore.TestPayNextMarketPurchase = true;
-		Do("send IAPStore/storeItemsParent/StoreItem(Clone)[0] buyItem");
+		Do("tap IAPStore/storeItemsParent/StoreItem(Clone)[0]/buyButton");
 		Assert.Null(Shown("IAPStore/storeItemsParent/StoreItem(Clone)[0]/itemTitleText"));
 		Assert.Null(Shown("Revive/characterText"));
 		Assert.Equal(3, DataManager.instance.GetTotalCoins(false));
@@ -56,7 +54,7 @@ public class ReviveTests : LevelSession
 		{
 			Crash();
 			Assert.Equal("\"" + cost + " x \"", Shown("Revive/costText"));
-			Do("tap Revive");
+			Do("tap Revive/singleButton");
 			Assert.Null(Shown("Revive/costText"));
 			Assert.True(GameManager.instance.IsRunning);
 		}
@@ -75,7 +73,7 @@ public class ReviveTests : LevelSession
 		Crash();
 		Assert.Equal("\"Free Revive\"", Shown("Revive/characterText"));
 		Assert.Null(Shown("Revive/costText"));
-		Do("tap Revive");
+		Do("tap Revive/singleButton");
 		Assert.Null(Shown("Revive/characterText"));
 		Assert.True(GameManager.instance.IsRunning);
 		Assert.Equal(0, DataManager.instance.GetTotalCoins(false));

@@ -1,5 +1,7 @@
-// Job 17: the run: countdown, score, coins, speed, the goal dialog, tutorial prompts, power-ups on the HUD.
+// Job 17: the run: countdown, score, coins, speed, the goal dialog, the rider's swipes and taps with the
+// tutorial's prompts, power-ups on the HUD.
 using InfiniteRunner.Game;
+using InfiniteRunner.Player;
 using Xunit;
 
 public class RunTests : LevelSession
@@ -27,31 +29,61 @@ public class RunTests : LevelSession
 	}
 
 	[Fact]
-	public void ATutorialPromptWaitsForTheMoveItShows()
+	public void TheRiderSwipesAndTapsAsTheTutorialsPromptsAsk()
 	{
+		const string Arrows = "HUD/tutorialPanel/tutorialPanelArrows";
 		Level("level_E1_L1");
 		Ride();
 		Hit(Next("TutorialswipeLeft(Clone)"));
-		Assert.Equal("[Tutorial_SwipeLeft]", Shown("HUD/tutorialPanel/tutorialPanelArrowsLeft"));
-		Do("send Throttle(Clone) MoveRight");
-		Assert.NotNull(Shown("HUD/tutorialPanel/tutorialPanelArrowsLeft"));
-		Do("send Throttle(Clone) MoveLeft");
-		Assert.Null(Shown("HUD/tutorialPanel/tutorialPanelArrowsLeft"));
+		Assert.Equal("[Tutorial_SwipeLeft]", Shown(Arrows + "Left"));
+		Do("swipe right");
+		Assert.NotNull(Shown(Arrows + "Left"));
+		Do("swipe left");
+		Do("swipe left");
+		Assert.Null(Shown(Arrows + "Left"));
+		Do("wait 0.5");
+		Assert.Equal(-4.6f, PlayerController.instance.transform.position.x, 1);
+
+		Do("wait 4");
+		Hit(Next("TutorialswipeUp(Clone)"));
+		Do("swipe up");
+		Assert.Null(Shown(Arrows + "Up"));
+		Assert.True(PlayerController.instance.transform.position.y > 0f);
+		// No slide in the air: the prompt waits for one on the ground.
+		Hit(Next("TutorialswipeDown(Clone)"));
+		Do("swipe down");
+		Assert.NotNull(Shown(Arrows + "Down"));
+		Do("wait 1");
+		Do("swipe down");
+		Assert.Null(Shown(Arrows + "Down"));
+
+		Do("wait 4");
+		Hit(Next("Tutorialattack(Clone)"));
+		Do("wait 5");
+		Assert.Equal("[Tutorial_Tap]", Shown("HUD/tutorialPanel/tutorialShootPanel/tutorialShootTap"));
+		Do("tap");
+		Assert.Null(Shown("HUD/tutorialPanel/tutorialShootPanel/tutorialShootTap"));
+		Assert.Equal(-4.6f, PlayerController.instance.transform.position.x, 1);
 	}
 
 	[Fact]
 	public void ALaserPowerUpShowsItsShotsOnTheHud()
 	{
+		const string PowerUp = "HUD/inGameLeftPanel/inGameActivePowerUp";
 		Level("level_E1_L3", 3, d => { d.setCurrentLevel(2); d.UpgradePowerUp(0, (int)PowerUpTypes.Laser); });
 		Ride();
-		Do("send Throttle(Clone) Attack");
+		Do("tap");
 		Assert.Null(Shown("PlayerLaser(Clone)"));
 		Hit(Next("PowerUpLaser(Clone)"));
-		Assert.Equal("[HUD_Laser]", Shown("HUD/inGameLeftPanel/inGameActivePowerUp"));
-		Assert.Equal("\"x3\"", Shown("HUD/inGameLeftPanel/inGameActivePowerUpAmount"));
+		Assert.Equal("[HUD_Laser]", Shown(PowerUp));
+		Assert.Equal("\"x3\"", Shown(PowerUp + "/inGameActivePowerUpAmount"));
 		Assert.Null(Shown("HUD/inGameTopPanel/inGameScore"));
-		Do("send Throttle(Clone) Attack");
-		Assert.Equal("\"x2\"", Shown("HUD/inGameLeftPanel/inGameActivePowerUpAmount"));
+		Do("tap");
+		Assert.Equal("\"x2\"", Shown(PowerUp + "/inGameActivePowerUpAmount"));
 		Assert.NotNull(Shown("PlayerLaser(Clone)"));
+		Do("tap");
+		Do("tap");
+		Assert.Null(Shown(PowerUp));
+		Assert.Null(Shown(PowerUp + "/inGameActivePowerUpAmount"));
 	}
 }

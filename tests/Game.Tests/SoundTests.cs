@@ -40,7 +40,7 @@ public class SoundTests : LevelSession
 		Assert.Equal("backgroundMusicRevive", Playing(0));
 		Do("wait 0.5");
 		Assert.Null(Playing(1));
-		Do("tap Revive");
+		Do("tap Revive/singleButton");
 		Assert.Equal("backgroundMusic", Playing(0));
 		Assert.Equal("bikeStartEngine" + bike, Playing(1));
 	}

@@ -11,7 +11,7 @@ public class StoreTests : Session
 	void OpenStore(string tab, int thc)
 	{
 		Start("MAIN");
-		Do("send PopUp buttonOKPressed");
+		Do("tap PopUp/singleButton");
 		Data.AdjustTotalCoins(thc, false);
 		Do("tap ShowMenuBar");
 		Do("tap " + tab);
@@ -24,7 +24,7 @@ public class StoreTests : Session
 		Assert.Equal("\"500 Coins\"", Shown(Row + "[0]/itemTitleText"));
 		Assert.Equal("\"2\"", Shown(Row + "[0]/pickupCostText"));
 		Assert.Equal("[HeaderMenu_Bar_THCsIcon]", Shown(Row + "[0]/purchaseCurrencyIcon"));
-		Do("send " + Row + "[0] buyItem");
+		Do("tap " + Row + "[0]/buyButton");
 		Assert.Equal(500, Data.GetTotalCoins(true));
 		Assert.Equal(10, Data.GetTotalCoins(false));
 		Assert.Equal("\"500\"", Shown("MainMenu/coinsText"));
@@ -45,7 +45,7 @@ public class StoreTests : Session
 	public void TooFewTHCBuysNothing()
 	{
 		OpenStore("MenuIAPStoreCoins", 1);
-		Do("send " + Row + "[0] buyItem");
+		Do("tap " + Row + "[0]/buyButton");
 		Assert.Equal("\"Not Enough THC\"", Shown("PopUp/title"));
 		Assert.Equal(0, Data.GetTotalCoins(true));
 		Assert.Equal(1, Data.GetTotalCoins(false));
@@ -55,15 +55,15 @@ public class StoreTests : Session
 	public void MarketPurchaseFailsUnlessTheStorePays()
 	{
 		OpenStore("MenuIAPStoreGems", 0);
-		Do("send " + Row + "[0] buyItem");
+		Do("tap " + Row + "[0]/buyButton");
 		Assert.Equal("\"Purchase Failed\"", Shown("PopUp/title"));
 		Assert.Null(Shown("MainMenu/buyingLoadingPanel"));
 		Assert.Equal(0, Data.GetTotalCoins(false));
 		Assert.Equal(UserSegment.NONPAYER, Data.GetUserSegment());
-		Do("send PopUp buttonOKPressed");
+		Do("tap PopUp/singleButton");
 
 		SoomlaStore.TestPayNextMarketPurchase = true;
-		Do("send " + Row + "[0] buyItem");
+		Do("tap " + Row + "[0]/buyButton");
 		Assert.Null(Shown("PopUp/title"));
 		Assert.Equal("\"4\"", Shown("MainMenu/gemsText"));
 		Assert.Equal(UserSegment.MINNOW, Data.GetUserSegment());

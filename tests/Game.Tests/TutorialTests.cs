@@ -17,7 +17,7 @@ public class TutorialTests : Session
 		Do("wait 4");
 		Assert.Equal("[Tutorial_Arrow]", Shown("MainMenu/episodePanel/tutorialArrowLevel3"));
 
-		Do("send " + MapTests.Markers + "[2] gotoLevel");
+		Do("tap " + MapTests.Markers + "[2]");
 		Assert.Equal("\"Hold it! You need the laser for this level. Buy it in the garage first.\"", Shown("MainMenu/powerUpRequiredPanel/powerUpRequiredText"));
 		Assert.Equal(TutorialIntroState.level3NoticeViewed, Data.getTutorialIntroState());
 		Do("wait 1");
@@ -30,7 +30,7 @@ public class TutorialTests : Session
 		Assert.Equal("\"Laser\"", Shown(Rows + "[1]/pickupTitleText"));
 		Assert.Null(Shown(Rows + "[0]/buyButton"));
 		Assert.Null(Shown(Rows + "[2]/buyButton"));
-		Do("send " + Rows + "[1] buyItem");
+		Do("tap " + Rows + "[1]/buyButton");
 		Assert.Equal(TutorialIntroState.garageLaserBought, Data.getTutorialIntroState());
 		Assert.Equal(1, Data.GetPowerUpLevel(0, (int)PowerUpTypes.Laser));
 		Assert.Equal(50, Data.GetTotalCoins(true));
@@ -38,7 +38,7 @@ public class TutorialTests : Session
 		Assert.Equal("[Tutorial_Arrow]", Shown("MainMenu/bottomBarPanel/tutorialArrowBottomBar"));
 
 		Do("tap OpenEpisodes");
-		Do("send " + MapTests.Markers + "[2] gotoLevel");
+		Do("tap " + MapTests.Markers + "[2]");
 		Do("wait 5.1");
 		Assert.Equal("level_E1_L3", UnityEngine.EngineHost.CurrentScene);
 	}

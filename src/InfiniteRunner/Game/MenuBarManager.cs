@@ -18,7 +18,8 @@ namespace InfiniteRunner.Game
 		public GameObject socialPanel;
 		public GameObject messagesPanel;
 		public GameObject galleryPanel;
-		// One row of galleryItemPrefab (holding a tk2dTextMesh) per gallery item is put under it.
+		// One row of galleryItemPrefab (holding a tk2dTextMesh, and a tk2dButton that sends
+		// openGalleryItem) per gallery item is put under it.
 		public GameObject galleryItemsParent;
 		public GameObject galleryItemPrefab;
 
@@ -65,6 +66,7 @@ namespace InfiniteRunner.Game
 				row.name = "GalleryItem" + i;
 				row.transform.parent = galleryItemsParent.transform;
 				row.transform.localPosition = new Vector3(0, i * -GALLERY_ITEM_HEIGHT, 0);
+				row.GetComponent<tk2dButton>().targetObject = gameObject;
 			}
 			for (int i = 0; i < items.Length; i++)
 			{
@@ -74,11 +76,16 @@ namespace InfiniteRunner.Game
 		}
 
 		/// <summary>
-		/// A tap on the gallery row of the item: an unlocked item opens in the gallery pop-up, a
-		/// locked one only tells the player so.
+		/// A tap on the gallery row of an item (the row's button): an unlocked item opens in the
+		/// gallery pop-up, a locked one only tells the player so.
 		/// </summary>
-		public void openGalleryItem(int index)
+		public void openGalleryItem(tk2dButton row)
 		{
+			int index = 0;
+			while (galleryItemsParent.transform.GetChild(index) != row.transform)
+			{
+				index++;
+			}
 			if (!DataManager.instance.isGalleryItemUnlocked(index))
 			{
 				PopUpGUIController.instance.showPopup(PopUpType.infoScreen, "gallery.lockedInfo");

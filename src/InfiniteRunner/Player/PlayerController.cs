@@ -8,9 +8,9 @@ namespace InfiniteRunner.Player
 
 	/// <summary>
 	/// The rider: runs forward along the track's move direction while the game runs, faster the
-	/// further it gets, and scores a point per unit of distance. Three lanes, jump, slide and the laser
-	/// attack are public actions (the host calls them, as a tap would). Its collider is on the "Player"
-	/// layer, which every trigger tests.
+	/// further it gets, and scores a point per unit of distance. The player's first touch steers it:
+	/// swipes left and right change lanes, up jumps, down slides, and a tap fires the laser. Its
+	/// collider is on the "Player" layer, which every trigger tests.
 	/// </summary>
 	[RequireComponent(typeof(BoxCollider))]
 	[RequireComponent(typeof(PlayerAnimation))]
@@ -31,6 +31,8 @@ namespace InfiniteRunner.Player
 		public GameObject laserPrefab;
 		/// <summary>A child with a CoinMagnetTrigger, on while the coin magnet runs.</summary>
 		public GameObject coinMagnet;
+		/// <summary>How far (in pixels) a touch travels to count as a swipe.</summary>
+		public float swipeThreshold = 100f;
 
 		private PlayerAnimation playerAnimation;
 		private SlotPosition slot = SlotPosition.Center;
@@ -44,6 +46,8 @@ namespace InfiniteRunner.Player
 		private float height;
 		private float verticalSpeed;
 		private bool inBlockTurnTrigger;
+		private Vector3 swipeStart;
+		private bool swipeComplete;
 
 		public void Awake()
 		{
@@ -69,6 +73,7 @@ namespace InfiniteRunner.Player
 			{
 				coinMagnet.SetActive(PowerUpManager.instance.GetActivePowerUpTimed() == (int)PowerUpTypes.CoinMagnet);
 			}
+			OnSwipe();
 			if (!GameManager.instance.IsRunning)
 			{
 				return;
@@ -104,6 +109,51 @@ namespace InfiniteRunner.Player
 			}
 			// The goons' lane reckoning: right of the move direction is Cross(direction, down).
 			transform.position = centerPosition + Vector3.Cross(moveDirection, Vector3.down) * lateral + Vector3.up * height;
+		}
+
+		/// <summary>
+		/// Reads the first touch as EpisodeManager reads the map's: one move per touch once it has
+		/// travelled past the threshold, along the axis it travelled most; a touch that ends before
+		/// that is a tap and fires.
+		/// </summary>
+		private void OnSwipe()
+		{
+			if (Input.touchCount <= 0)
+			{
+				return;
+			}
+			Touch finger = Input.GetTouch(0);
+			Vector3 position = new Vector3(finger.position.x, finger.position.y, 0f);
+			if (finger.phase == TouchPhase.Began)
+			{
+				swipeStart = position;
+				swipeComplete = false;
+			}
+			Vector3 delta = position - swipeStart;
+			if (!swipeComplete && delta.magnitude >= swipeThreshold)
+			{
+				swipeComplete = true;
+				if (Mathf.Abs(delta.x) >= Mathf.Abs(delta.y) && delta.x < 0)
+				{
+					MoveLeft();
+				}
+				else if (Mathf.Abs(delta.x) >= Mathf.Abs(delta.y))
+				{
+					MoveRight();
+				}
+				else if (delta.y > 0)
+				{
+					Jump(false);
+				}
+				else
+				{
+					Slide();
+				}
+			}
+			else if (!swipeComplete && finger.phase == TouchPhase.Ended)
+			{
+				Attack();
+			}
 		}
 
 		/// <summary>Back to the start: centre lane, on the ground, no distance (a restart).</summary>
