@@ -5,7 +5,6 @@
 // on its instances. Inspector values are given only where a job needs them. No art: names only.
 using System;
 using System.Collections.Generic;
-using System.Globalization;
 using System.Linq;
 using System.Reflection;
 using InfiniteRunner.Game;
@@ -35,8 +34,6 @@ public static partial class Scenes
 		{ "storeBack1", new[] { typeof(tk2dSlicedSprite) } },
 		{ "storeBack3", new[] { typeof(tk2dSlicedSprite) } },
 		{ "inGameAimPanel", new[] { typeof(tk2dSlicedSprite) } },
-		{ "nextButtonObject", new[] { typeof(tk2dButton) } },
-		{ "skipButtonObject", new[] { typeof(tk2dButton) } },
 		{ "textBoxTallAnswer1back", new[] { typeof(tk2dTiledSprite) } },
 		{ "textBoxTallAnswer2back", new[] { typeof(tk2dTiledSprite) } },
 		{ "textBoxTallAnswer3back", new[] { typeof(tk2dTiledSprite) } },
@@ -249,7 +246,7 @@ public static partial class Scenes
 		return found != null && found.GetComponent<Collider>()?.enabled != false && TryMessage(found, "OnClick", null, out object unused) ? found : null;
 	}
 
-	/// <summary>Whether a script of the object has the method, and the argument converted to its parameter.</summary>
+	/// <summary>Whether a script of the object has the method, and the argument (the path of a collider's object) as its parameter.</summary>
 	public static bool TryMessage(GameObject target, string method, string arg, out object value)
 	{
 		value = null;
@@ -263,19 +260,7 @@ public static partial class Scenes
 				ParameterInfo[] ps = m.GetParameters();
 				if (ps.Length == 0) return true;
 				if (arg == null) return false;
-				Type pt = ps[0].ParameterType;
-				try
-				{
-					if (pt == typeof(string)) value = arg;
-					else if (pt.IsEnum) value = Enum.Parse(pt, arg);
-					else if (pt.IsPrimitive) value = Convert.ChangeType(arg, pt, CultureInfo.InvariantCulture);
-					else if (typeof(Component).IsAssignableFrom(pt)) value = Find(arg)?.GetComponent(pt);
-					else if (pt == typeof(GameObject)) value = Find(arg);
-				}
-				catch (Exception e) when (e is FormatException || e is ArgumentException || e is OverflowException)
-				{
-					return false;
-				}
+				value = Find(arg)?.GetComponent(ps[0].ParameterType);
 				return value != null;
 			}
 		}

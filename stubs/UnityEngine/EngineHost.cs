@@ -55,9 +55,9 @@ namespace UnityEngine
 		public static GameObject CreateAsset(string name) { return new GameObject(name, false); }
 
 		/// <summary>While a scene is being put together its scripts get no callbacks; at the end, Awake and OnEnable run in creation order.</summary>
-		public static void BeginLoad() { loading++; }
+		internal static void BeginLoad() { loading++; }
 
-		public static void EndLoad()
+		internal static void EndLoad()
 		{
 			if (--loading > 0) return;
 			foreach (GameObject g in objects.ToArray()) RefreshOwn(g);
@@ -71,7 +71,7 @@ namespace UnityEngine
 			return built;
 		}
 
-		/// <summary>Runs one frame of dt seconds (scaled by Time.timeScale).</summary>
+		/// <summary>Runs one frame of dt seconds.</summary>
 		public static void Frame(float dt)
 		{
 			Run(() => RunFrame(dt));
@@ -80,7 +80,7 @@ namespace UnityEngine
 		static void RunFrame(float dt)
 		{
 			Time.frameCount++;
-			Time.deltaTime = dt * Time.timeScale;
+			Time.deltaTime = dt;
 			Time.time += Time.deltaTime;
 
 			foreach (MonoBehaviour mb in LiveScripts())
@@ -119,7 +119,6 @@ namespace UnityEngine
 				pendingScene = null;
 				if (SwitchScene(op.sceneName))
 				{
-					op.progress = 1f;
 					op.isDone = true;
 				}
 			}
@@ -135,7 +134,7 @@ namespace UnityEngine
 
 		internal static AsyncOperation RequestLoadAsync(string name)
 		{
-			pendingOperation = new AsyncOperation { sceneName = name, progress = 0.9f };
+			pendingOperation = new AsyncOperation { sceneName = name };
 			return pendingOperation;
 		}
 
@@ -383,7 +382,6 @@ namespace UnityEngine
 	{
 		internal string sceneName;
 		public bool isDone { get; internal set; }
-		public float progress { get; internal set; }
 		public bool allowSceneActivation { get; set; } = true;
 	}
 

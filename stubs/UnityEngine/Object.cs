@@ -59,8 +59,6 @@ namespace UnityEngine
 		public T[] GetComponents<T>() where T : Component { return go.GetComponents<T>(); }
 		public T GetComponentInParent<T>() where T : Component { return go.GetComponentInParent<T>(); }
 		public T GetComponentInChildren<T>() where T : Component { return go.GetComponentInChildren<T>(); }
-		public T[] GetComponentsInChildren<T>(bool includeInactive = false) where T : Component { return go.GetComponentsInChildren<T>(includeInactive); }
-		public void SendMessage(string methodName, object value = null) { go.SendMessage(methodName, value); }
 	}
 
 	public class Behaviour : Component
@@ -111,8 +109,6 @@ namespace UnityEngine
 
 		public int layer { get; set; }
 		public string tag { get; set; } = "Untagged";
-
-		public GameObject() : this("New Game Object") { }
 
 		public GameObject(string name) : this(name, true) { }
 
@@ -261,7 +257,6 @@ namespace UnityEngine
 		public Vector3 lossyScale { get { return parentT == null ? localScl : Vector3.Scale(parentT.lossyScale, localScl); } }
 		public Vector3 up { get { return rotation * Vector3.up; } set { rotation = Quaternion.FromToRotation(Vector3.up, value); } }
 		public Vector3 forward { get { return rotation * Vector3.forward; } set { rotation = Quaternion.LookRotation(value); } }
-		public Vector3 right { get { return rotation * Vector3.right; } }
 
 		public Vector3 TransformPoint(Vector3 point) { return position + rotation * Vector3.Scale(lossyScale, point); }
 
@@ -300,7 +295,7 @@ namespace UnityEngine
 		public Transform GetChild(int index) { return children[index]; }
 
 		/// <summary>Finds a child by name, or a descendant by a path such as "a/b".</summary>
-		public Transform Find(string name)
+		public Transform FindChild(string name)
 		{
 			Transform current = this;
 			foreach (string part in name.Split('/'))
@@ -312,8 +307,6 @@ namespace UnityEngine
 			}
 			return current;
 		}
-
-		public Transform FindChild(string name) { return Find(name); }
 
 		public int GetSiblingIndex() { return parentT == null ? 0 : parentT.children.IndexOf(this); }
 

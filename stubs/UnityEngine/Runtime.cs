@@ -31,9 +31,8 @@ namespace UnityEngine
 	{
 		public static float deltaTime { get; internal set; }
 		public static float time { get; internal set; }
-		public static float timeScale { get; set; } = 1f;
-		public static float fixedDeltaTime { get; set; } = 0.02f;
-		public static int frameCount { get; internal set; }
+		internal static float fixedDeltaTime = 0.02f;
+		internal static int frameCount;
 	}
 
 	public static class Debug
@@ -65,10 +64,10 @@ namespace UnityEngine
 			return asset;
 		}
 
-		public static AsyncOperation UnloadUnusedAssets() { return new AsyncOperation { isDone = true, progress = 1f }; }
+		public static AsyncOperation UnloadUnusedAssets() { return new AsyncOperation { isDone = true }; }
 	}
 
-	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
+	public enum TouchPhase { Began, Moved, Ended, Canceled }
 
 	public struct Touch
 	{
@@ -118,7 +117,7 @@ namespace UnityEngine
 
 	public static class QualitySettings
 	{
-		public static int level { get; private set; } = 3;
+		static int level = 3;
 		public static void IncreaseLevel(bool applyExpensiveChanges) { level = Math.Min(level + 1, 5); }
 		public static void DecreaseLevel(bool applyExpensiveChanges) { level = Math.Max(level - 1, 0); }
 	}

@@ -81,11 +81,7 @@ namespace InfiniteRunner.Game
 		/// </summary>
 		public void openGalleryItem(tk2dButton row)
 		{
-			int index = 0;
-			while (galleryItemsParent.transform.GetChild(index) != row.transform)
-			{
-				index++;
-			}
+			int index = row.transform.GetSiblingIndex();
 			if (!DataManager.instance.isGalleryItemUnlocked(index))
 			{
 				PopUpGUIController.instance.showPopup(PopUpType.infoScreen, "gallery.lockedInfo");
