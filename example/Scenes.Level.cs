@@ -29,6 +29,10 @@ public static partial class Scenes
 
 		PopUpGUIController popup = PopUp();
 		IAPStore store = Store();
+		// The THC store opened from the revive offer closes back to it.
+		GameObject close = Obj("closeButton", store.transform, typeof(tk2dSprite));
+		close.GetComponent<tk2dSprite>().SetSprite("Store_Close");
+		Button(close, store, "CloseReviveCostPanel");
 		ReviveGUIController revive = Script<ReviveGUIController>("Revive");
 		Fill(revive);
 		Art(revive, "singleButton", "Revive_Button");

@@ -34,6 +34,11 @@ public class ReviveTests : LevelSession
 		Assert.Equal("\"4 THC\"", Shown("IAPStore/storeItemsParent/StoreItem(Clone)[0]/itemTitleText"));
 		Do("wait 2");
 		Assert.Equal("\"3\"", Shown("Revive/countDownText"));
+		// Closed, the store hands back to the countdown; the revive opens it again.
+		Do("tap IAPStore/closeButton");
+		Do("wait 1.1");
+		Assert.Equal("\"2\"", Shown("Revive/countDownText"));
+		Do("tap Revive/singleButton");
 
 		SoomlaStore.TestPayNextMarketPurchase = true;
 		Do("tap IAPStore/storeItemsParent/StoreItem(Clone)[0]/buyButton");
