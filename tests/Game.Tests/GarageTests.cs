@@ -1,4 +1,5 @@
 // The garage (job 3): riders one by one, buying and selecting a rider, upgrading power-ups with coins.
+using System.Linq;
 using InfiniteRunner.Game;
 using UnityEngine;
 using Xunit;
@@ -56,6 +57,9 @@ public class GarageTests : Session
 		Assert.Equal("\"Not Enough Coins\"", Shown("AdvertisementPopUp/panelParent/titleText"));
 		Assert.Equal(5000, Data.GetCharacterCost(1));
 		Assert.Equal(0, Data.GetSelectedCharacter());
+		// Only trigger hits are sent: no command reaches what no button would.
+		Assert.StartsWith("error:", Host.Execute("send DataManager PurchaseCharacter 1").Single());
+		Assert.Equal(5000, Data.GetCharacterCost(1));
 		Do("tap buttonLeft");
 		Assert.Null(Shown("AdvertisementPopUp/panelParent/titleText"));
 

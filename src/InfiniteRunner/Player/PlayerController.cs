@@ -133,11 +133,12 @@ namespace InfiniteRunner.Player
 			if (!swipeComplete && delta.magnitude >= swipeThreshold)
 			{
 				swipeComplete = true;
-				if (Mathf.Abs(delta.x) >= Mathf.Abs(delta.y) && delta.x < 0)
+				bool sideways = Mathf.Abs(delta.x) >= Mathf.Abs(delta.y);
+				if (sideways && delta.x < 0)
 				{
 					MoveLeft();
 				}
-				else if (Mathf.Abs(delta.x) >= Mathf.Abs(delta.y))
+				else if (sideways)
 				{
 					MoveRight();
 				}
