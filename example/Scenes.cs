@@ -151,7 +151,7 @@ public static partial class Scenes
 	/// <summary>A 2D Toolkit button on the object: a tap on it sends the message to the script's object.</summary>
 	static void Button(GameObject button, Component target, string message)
 	{
-		tk2dButton b = button.GetComponent<tk2dButton>() ?? button.AddComponent<tk2dButton>();
+		tk2dButton b = button.AddComponent<tk2dButton>();
 		b.targetObject = target.gameObject;
 		b.messageName = message;
 	}
