@@ -42,9 +42,11 @@ public static partial class Scenes
 		// An endless run has no story: it starts with the countdown.
 		if (endless) intro.introSteps = new IntroStep[0];
 		Fill(intro);
-		Art(intro, "nextButtonObject", "Intro_Next", "skipButtonObject", "Intro_Skip");
+		Art(intro, "nextButtonObject", "Intro_Next", "skipButtonObject", "Intro_Skip", "failureSuggestionBackground", "Outro_Suggestion");
 		Button(intro.nextButtonObject, intro, "next");
 		Button(intro.skipButtonObject, intro, "skip");
+		// The failure outro's power-up suggestion leads to the garage.
+		Button(intro.failureSuggestionBackground, intro, "GoToGarage");
 		for (int i = 1; i <= 3; i++)
 		{
 			Art(intro, "textBoxTallAnswer" + i + "back", "Intro_Answer");

@@ -1,5 +1,6 @@
 // The main menu scene (MAIN), built in code: the menu's managers and panels, the episode map, the
-// garage, the IAP store, the pop-ups, the gallery with its mini-games and a button for each click type.
+// garage, the IAP store, the pop-ups, the gallery with its mini-games and a button for each click
+// type that leads somewhere here.
 using System;
 using System.Collections.Generic;
 using InfiniteRunner.Game;
@@ -143,8 +144,17 @@ public static partial class Scenes
 		{
 			holders[click] = bar.socialPanel;
 		}
+		// The buttons that lead back to a level's game have no place here, where there is none.
+		foreach (ClickTypeMainMenu click in new[] { ClickTypeMainMenu.MainMenuRestart, ClickTypeMainMenu.MainMenuFromStore, ClickTypeMainMenu.EndGameFromStore })
+		{
+			holders[click] = null;
+		}
 		GameObject others = Obj("Buttons", menu.transform);
 		Buttons<GUIClickEventReceiverMainMenu, ClickTypeMainMenu>(c => holders.TryGetValue(c, out GameObject g) ? g : others);
+		// The IAP store, also opened from an offer while the menu bar is closed, has a back button of its own.
+		GameObject back = Obj("MenuBack", store.transform, typeof(GUIClickEventReceiverMainMenu), typeof(tk2dSprite));
+		back.GetComponent<tk2dSprite>().SetSprite("Store_Back");
+		Set(back.GetComponent<GUIClickEventReceiverMainMenu>(), "clickType", ClickTypeMainMenu.MenuBack);
 	}
 
 	static void Under(GameObject parent, Component script, params string[] fields)

@@ -20,7 +20,11 @@ public static partial class Scenes
 
 		GameObject coin = Collidable("Coin", 1f, typeof(CoinObject), typeof(BoxCollider));
 		coin.layer = LayerMask.NameToLayer("Coin");
-		generator.coinPrefabs = new[] { coin };
+		// A piece of THC counts as THC, and comes rarer than coins.
+		GameObject thc = Collidable("THC", 0.1f, typeof(CoinObject), typeof(BoxCollider));
+		thc.layer = coin.layer;
+		thc.GetComponent<CoinObject>().primaryCoins = false;
+		generator.coinPrefabs = new[] { coin, thc };
 
 		generator.powerUpPrefabs = new[] { PowerUp(PowerUpTypes.Laser), PowerUp(PowerUpTypes.CoinMagnet), PowerUp(PowerUpTypes.Shield) };
 

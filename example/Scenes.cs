@@ -181,11 +181,12 @@ public static partial class Scenes
 		return store;
 	}
 
-	/// <summary>A button of each click type under the object that holds it on screen.</summary>
+	/// <summary>A button of each click type under the object that holds it on screen (none where that is null).</summary>
 	static void Buttons<TReceiver, TClick>(Func<TClick, GameObject> holder) where TReceiver : MonoBehaviour where TClick : struct, Enum
 	{
 		foreach (TClick click in Enum.GetValues(typeof(TClick)))
 		{
+			if (holder(click) == null) continue;
 			TReceiver receiver = Script<TReceiver>(click.ToString(), holder(click).transform);
 			Set(receiver, "clickType", click);
 		}

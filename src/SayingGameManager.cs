@@ -86,6 +86,8 @@ public class SayingGameManager : MonoBehaviour
 	{
 		_answerIndex = 0;
 		_score = 0;
+		_selectedButtonOne = null;
+		_selectedButtonTwo = null;
 		textMesh.transform.parent.gameObject.SetActive(false);
 	}
 

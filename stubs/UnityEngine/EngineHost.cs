@@ -2,7 +2,8 @@
 // player loop for whoever hosts the game (the example, the tests). It keeps the scene's objects,
 // calls Awake, OnEnable, Start, FixedUpdate, Update, OnDisable and OnDestroy, resumes coroutines,
 // runs task continuations on the frame loop, destroys objects at the end of the frame and switches
-// scenes through SceneBuilder. It draws nothing and simulates no physics.
+// scenes through SceneBuilder. It draws nothing and simulates no physics beyond moving a rigidbody by
+// its velocity.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -99,6 +100,12 @@ namespace UnityEngine
 				fixedTime -= Time.fixedDeltaTime;
 				Time.deltaTime = Time.fixedDeltaTime;
 				foreach (MonoBehaviour mb in LiveScripts()) if (mb.live && mb.started) Call(mb, "FixedUpdate");
+				// The one piece of physics: a rigidbody moves by its velocity (no gravity, no collisions).
+				foreach (GameObject g in Objects.Where(o => o.activeInHierarchy).ToList())
+				{
+					Rigidbody body = g.GetComponent<Rigidbody>();
+					if (body != null) g.transform.position += body.velocity * Time.fixedDeltaTime;
+				}
 			}
 			Time.deltaTime = frameDelta;
 

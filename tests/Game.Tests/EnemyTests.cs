@@ -14,7 +14,7 @@ public class EnemyTests : LevelSession
 	[InlineData("Bend(Clone)", "", false)]
 	public void WhatTheRiderRunsInto(string obstacle, string part, bool dies)
 	{
-		Level("level_E1_L5", 4);
+		Level("level_E1_L5", 17);
 		Ride();
 		Hit(Next(obstacle, true) + part);
 		Do("wait 0.6");
@@ -46,7 +46,7 @@ public class EnemyTests : LevelSession
 	[InlineData(false)]
 	public void AGoonShootsWhenNearAndItsShotKillsUnlessTheShieldTakesIt(bool shield)
 	{
-		Level("level_E1_L6", 5, d => { d.setCurrentLevel(5); d.UpgradePowerUp(0, (int)PowerUpTypes.Shield); });
+		Level("level_E1_L6", 4, d => { d.setCurrentLevel(5); d.UpgradePowerUp(0, (int)PowerUpTypes.Shield); });
 		Ride();
 		if (shield) Hit(Next("PowerUpShield(Clone)"));
 		Do("wait 3");
@@ -62,7 +62,7 @@ public class EnemyTests : LevelSession
 	[Fact]
 	public void TheBossFallsToThreeShotsAndWinsTheBossLevelsRewards()
 	{
-		Level("level_E1_L12", 10, d => { d.setCurrentLevel(11); d.UpgradePowerUp(0, (int)PowerUpTypes.Laser); });
+		Level("level_E1_L12", 1, d => { d.setCurrentLevel(11); d.UpgradePowerUp(0, (int)PowerUpTypes.Laser); });
 		Ride();
 		Hit(Next("PowerUpLaser(Clone)"));
 		for (int i = 0; i < 3; i++)
@@ -82,22 +82,26 @@ public class EnemyTests : LevelSession
 	}
 
 	[Fact]
-	public void TheDiggersArmFallsToItsFifthShot()
+	public void TheDiggerKeepsAheadAndItsArmFallsToItsFifthShot()
 	{
 		Level("level_E1_L12", 10, d => { d.setCurrentLevel(11); d.UpgradePowerUp(0, (int)PowerUpTypes.Laser); d.UpgradePowerUp(0, (int)PowerUpTypes.Laser); d.UpgradePowerUp(0, (int)PowerUpTypes.Laser); });
 		Ride();
 		Hit(Next("PowerUpLaser(Clone)"));
-		string digger = Next("Digger(Clone)", true);
+		// It walks ahead of the rider once he comes near.
+		Do("wait 8");
+		// It moves on from platform to platform, so its path is read anew.
+		string Digger() => Next("Digger(Clone)", true);
+		Assert.InRange(Scenes.Find(Digger()).transform.position.z - PlayerController.instance.transform.position.z, 10f, 40f);
 		Assert.Equal(0, GameManager.instance.getLevelProgressCount());
 		for (int i = 0; i < 5; i++)
 		{
-			Assert.NotNull(Shown(digger + "/middleArm"));
+			Assert.NotNull(Shown(Digger() + "/middleArm"));
 			Do("tap");
-			Do("send PlayerLaser(Clone) OnTriggerEnter " + digger + "/middleArm/Claw");
+			Do("send PlayerLaser(Clone) OnTriggerEnter " + Digger() + "/middleArm/Claw");
 		}
-		Assert.Null(Shown(digger + "/middleArm"));
-		Assert.NotNull(Shown(digger + "/leftArm"));
-		Hit(digger + "/leftArm/Claw");
+		Assert.Null(Shown(Digger() + "/middleArm"));
+		Assert.NotNull(Shown(Digger() + "/leftArm"));
+		Hit(Digger() + "/leftArm/Claw");
 		Do("wait 0.6");
 		Assert.NotNull(Shown("Revive/characterText"));
 	}

@@ -53,9 +53,12 @@ public class GalleryTests : Session
 	}
 
 	[Fact]
-	public void PhraseMatchCountsTheRightPairs()
+	public void PhraseMatchCountsTheRightPairsAndForgetsAHalfChosenBeforeItClosed()
 	{
 		OpenGallery(8);
+		Do("tap Phrase0");
+		Do("tap GalleryPopUp/singleButton");
+		Do("tap " + Gallery + 8);
 		// Face i says phrase (i + 2) % 6: four pairs right, the last two swapped.
 		foreach (string pair in new[] { "Face0 Phrase2", "Phrase3 Face1", "Face2 Phrase4", "Face3 Phrase5", "Face4 Phrase1", "Face5 Phrase0" })
 		{

@@ -77,7 +77,7 @@ public class MapTests : Session
 	}
 
 	[Fact]
-	public void WithoutLivesTheOutOfLivesOfferLeadsToTheLivesStore()
+	public void WithoutLivesTheOutOfLivesOfferLeadsToTheLivesStoreAndBack()
 	{
 		Start("MAIN");
 		Do("tap PopUp/singleButton");
@@ -90,6 +90,8 @@ public class MapTests : Session
 		Assert.Null(Shown("AdvertisementPopUp/panelParent/titleText"));
 		Assert.Equal("\"1 Life\"", Shown("IAPStore/storeItemsParent/StoreItem(Clone)[0]/itemTitleText"));
 		Assert.Equal("[Button_Buy]", Shown("IAPStore/storeItemsParent/StoreItem(Clone)[1]/buyButton"));
+		Do("tap IAPStore/MenuBack");
+		Assert.Null(Shown("IAPStore/storeItemsParent/StoreItem(Clone)[0]/itemTitleText"));
 	}
 
 	[Theory]

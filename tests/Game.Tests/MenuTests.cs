@@ -42,12 +42,11 @@ public class MenuTests : Session
 		Start("MAIN");
 		Assert.Null(Shown("PopUp/title"));
 
-		// Episode 2's map, once it is open, tells of the episode after it.
+		// Episode 2's map, while it is locked, tells how it opens.
 		Data.setTutorialIntroState(TutorialIntroState.tutorialDone);
-		Data.setLevelCompleted(0, 11);
 		Do("tap nextButton");
 		Do("tap ShowPopUpEpisodeLocked");
-		Assert.Equal("\"Episode 3 is locked. Finish Episode 2 to unlock it!\"", Shown("PopUp/mainText"));
+		Assert.Equal("\"Episode 2 opens when you finish Episode 1. More episodes are coming soon!\"", Shown("PopUp/mainText"));
 		Do("tap PopUp/singleButton");
 		Do("tap Store");
 		Do("tap ShowCurrentBikeInfo");

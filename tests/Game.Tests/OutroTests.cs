@@ -52,6 +52,20 @@ public class OutroTests : LevelSession
 	}
 
 	[Fact]
+	public void TheFailuresPowerUpSuggestionLeadsToTheGarage()
+	{
+		Level("level_E1_L6", 1, d => d.setCurrentLevel(5));
+		Ride();
+		Crash();
+		Do("tap EndGameFromRevive");
+		Do("wait 7");
+		Assert.Equal("[Outro_Suggestion]", Shown("IntroManager/failureSuggestionBackground"));
+		Do("tap IntroManager/failureSuggestionBackground");
+		Assert.Equal("MAIN", UnityEngine.EngineHost.CurrentScene);
+		Assert.Equal("\"Throttle\"", Shown("MainMenu/storePanel/storeTitleText"));
+	}
+
+	[Fact]
 	public void AnEndlessRunShowsANewHighScoreOnlyWhenItBeatsTheLast()
 	{
 		Level("level_endless_E1");

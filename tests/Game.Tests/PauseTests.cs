@@ -26,31 +26,34 @@ public class PauseTests : LevelSession
 	}
 
 	[Fact]
-	public void RestartAsksThenStartsTheLevelAgain()
+	public void RestartAsksThenStartsTheLevelAgainWithoutTheOldRunsPromptOrFigures()
 	{
 		Level("level_E1_L1");
 		Ride();
 		Hit(Next("Coin(Clone)"));
+		Hit(Next("TutorialswipeLeft(Clone)"));
+		Assert.NotNull(Shown("HUD/tutorialPanel/tutorialPanelArrowsLeft"));
 		Do("tap Pause");
 		Do("tap Restart");
 		Assert.Equal("\"" + Text("popup.restartTitle") + "\"", Shown("PopUp/title"));
 		Do("tap PopUp/leftButton");
 		Assert.Null(Shown("PopUp/title"));
 		Assert.Equal("\"3\"", Shown("HUD/countDownText"));
-		Assert.Equal(0, DataManager.instance.GetScore());
-		Assert.Equal(0, DataManager.instance.GetLevelCoins(true));
+		Assert.Null(Shown("HUD/tutorialPanel/tutorialPanelArrowsLeft"));
+		Assert.Equal("\"0\"", Shown("HUD/inGameTopPanel/inGameScore"));
+		Assert.Equal("\"0\"", Shown("HUD/inGameTopPanel/inGameCoins"));
 		Do("wait 4.3");
 		Assert.Null(Shown("HUD/pausePanel/Resume"));
 		Assert.True(Number("HUD/inGameTopPanel/inGameScore") > 0);
-		Assert.Equal("\"0\"", Shown("HUD/inGameTopPanel/inGameCoins"));
 	}
 
 	[Fact]
-	public void ExitAsksThenEndsTheRunWithItsCoins()
+	public void ExitAsksThenEndsTheRunWithItsCoinsAndTHC()
 	{
-		Level("level_E1_L1");
+		Level("level_E1_L1", 4);
 		Ride();
 		Hit(Next("Coin(Clone)"));
+		Hit(Next("THC(Clone)"));
 		Do("tap Pause");
 		Do("tap EndGame");
 		Assert.Equal("\"" + Text("popup.exitTitle") + "\"", Shown("PopUp/title"));
@@ -66,6 +69,7 @@ public class PauseTests : LevelSession
 		Assert.Equal("\"LEVEL FAILED\"", Shown("IntroManager/successFailImage"));
 		Assert.Equal("\"1\"", Shown("IntroManager/panelCoinsText"));
 		Assert.Equal(1, DataManager.instance.GetTotalCoins(true));
+		Assert.Equal(1, DataManager.instance.GetTotalCoins(false));
 		Do("wait 2");
 		Do("tap nextButtonObject");
 		Assert.NotNull(Scenes.Find("MainMenu"));

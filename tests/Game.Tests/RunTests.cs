@@ -9,7 +9,7 @@ public class RunTests : LevelSession
 	[Fact]
 	public void TheRunScoresDistanceAndCoinsAndTellsTheGoal()
 	{
-		Level("level_E1_L2", 1, d => d.setCurrentLevel(1));
+		Level("level_E1_L2", 4, d => d.setCurrentLevel(1));
 		Do("wait 0.3");
 		Assert.Null(Shown("HUD/inGameLeftPanel/riderImage"));
 		Ride();
@@ -18,8 +18,10 @@ public class RunTests : LevelSession
 		int score = Number("HUD/inGameTopPanel/inGameScore");
 		Hit(Next("Coin(Clone)"));
 		Hit(Next("Coin(Clone)"));
-		Assert.Equal("\"2\"", Shown("HUD/inGameTopPanel/inGameCoins"));
 		Assert.Equal("\"0\"", Shown("HUD/inGameTopPanel/inGameSecondaryCoins"));
+		Hit(Next("THC(Clone)"));
+		Assert.Equal("\"2\"", Shown("HUD/inGameTopPanel/inGameCoins"));
+		Assert.Equal("\"1\"", Shown("HUD/inGameTopPanel/inGameSecondaryCoins"));
 		Assert.Null(Shown("HUD/inGameAimPanel/inGameAimText"));
 		Do("wait 9");
 		Assert.True(Number("HUD/inGameTopPanel/inGameScore") > score + 100);

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using InfiniteRunner.Game;
 using InfiniteRunner.InfiniteGenerator;
+using InfiniteRunner.InfiniteObjects;
 using InfiniteRunner.Player;
 using UnityEngine;
 using Xunit;
@@ -23,6 +24,8 @@ public class TrackTests : LevelSession
 	public void TheTrackIsLaidAheadAndItsPiecesComeBackFromBehind()
 	{
 		Level("level_E1_L5", 4);
+		// The first platform, where the rider starts, is clear.
+		Assert.DoesNotContain(EngineHost.Objects, g => g.activeInHierarchy && g.GetComponent<CollidableObject>() != null && g.transform.position.z < 20);
 		Ride();
 		GameObject first = All("Road(Clone)").OrderBy(g => g.transform.position.z).First();
 		Do("wait 12");

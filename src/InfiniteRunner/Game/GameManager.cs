@@ -95,9 +95,7 @@ namespace InfiniteRunner.Game
 				return;
 			}
 			GUIManagerInGame gui = GUIManagerInGame.instance;
-			gui.SetInGameScore(dataManager.GetScore());
-			gui.SetInGameCoinCount(dataManager.GetLevelCoins(true), true);
-			gui.SetInGameCoinCount(dataManager.GetLevelCoins(false), false);
+			ShowRunValues();
 			float speed = PlayerController.instance.getPlayerSpeed();
 			gui.updateSpeed(((int)speed).ToString());
 			int count = getLevelProgressCount();
@@ -143,8 +141,10 @@ namespace InfiniteRunner.Game
 			playerDead = false;
 			gameOverSuccess = false;
 			opponentsDefeated = 0;
+			GUIManagerInGame.instance.hideTutorial(tutorialStep);
 			tutorialStep = TutorialStep.finished;
 			dataManager.ResetRunValues();
+			ShowRunValues();
 			PowerUpManager.instance.ResetValues();
 			InfiniteObjectGenerator.instance.ResetValues();
 			PlayerController.instance.ResetValues();
@@ -158,6 +158,15 @@ namespace InfiniteRunner.Game
 			{
 				CameraController.instance.StartIntroAnim(true);
 			}
+		}
+
+		/// <summary>The run's score, coins and THC on the HUD.</summary>
+		private void ShowRunValues()
+		{
+			GUIManagerInGame gui = GUIManagerInGame.instance;
+			gui.SetInGameScore(dataManager.GetScore());
+			gui.SetInGameCoinCount(dataManager.GetLevelCoins(true), true);
+			gui.SetInGameCoinCount(dataManager.GetLevelCoins(false), false);
 		}
 
 		/// <summary>Pauses or resumes a running game; fromUser: the pause button or panel, which opens or closes the pause panel.</summary>

@@ -76,7 +76,8 @@ namespace InfiniteRunner.InfiniteGenerator
 				}
 			}
 			platformEnd = 0;
-			nextRow = 0;
+			// The first platform, where the rider starts, is left clear.
+			nextRow = platformLength;
 			generating = true;
 			Update();
 		}

@@ -5,6 +5,9 @@ namespace InfiniteRunner.InfiniteObjects
 {
 	public class CoinObject : CollidableObject
 	{
+		/// <summary>A coin (true) or a piece of THC (false), as SetInGameCoinCount's primaryCoins.</summary>
+		public bool primaryCoins = true;
+
 		public void OnTriggerEnter(Collider other)
 		{
 			if (other.gameObject.layer == LayerMask.NameToLayer("Player"))
@@ -14,12 +17,12 @@ namespace InfiniteRunner.InfiniteObjects
 		}
 
 		/// <summary>
-		/// Counts one coin for the run, plays the coin sound and goes back to the pool. The player and
-		/// the coin magnet collect it.
+		/// Counts one coin or THC for the run, plays the coin sound and goes back to the pool. The
+		/// player and the coin magnet collect it.
 		/// </summary>
 		public void CollectCoin()
 		{
-			DataManager.instance.AddLevelCoins(1, true);
+			DataManager.instance.AddLevelCoins(1, primaryCoins);
 			AudioManagerInGame.instance.PlaySoundEffect(SoundEffects.CoinSoundEffect);
 			CollidableDeactivation();
 		}
