@@ -186,8 +186,9 @@ public static partial class Scenes
 	{
 		foreach (TClick click in Enum.GetValues(typeof(TClick)))
 		{
-			if (holder(click) == null) continue;
-			TReceiver receiver = Script<TReceiver>(click.ToString(), holder(click).transform);
+			GameObject parent = holder(click);
+			if (parent == null) continue;
+			TReceiver receiver = Script<TReceiver>(click.ToString(), parent.transform);
 			Set(receiver, "clickType", click);
 		}
 	}
