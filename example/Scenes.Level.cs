@@ -42,7 +42,7 @@ public static partial class Scenes
 		// An endless run has no story: it starts with the countdown.
 		if (endless) intro.introSteps = new IntroStep[0];
 		Fill(intro);
-		Art(intro, "nextButtonObject", "Intro_Next", "skipButtonObject", "Intro_Skip", "failureSuggestionBackground", "Outro_Suggestion");
+		Art(intro, "nextButtonObject", "Intro_Next", "skipButtonObject", "Intro_Skip", "failureSuggestionBackground", "Outro_Suggestion", "failureCharlieImage", "Outro_Charlie");
 		Button(intro.nextButtonObject, intro, "next");
 		Button(intro.skipButtonObject, intro, "skip");
 		// The failure outro's power-up suggestion leads to the garage.

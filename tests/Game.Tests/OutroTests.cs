@@ -60,6 +60,7 @@ public class OutroTests : LevelSession
 		Do("tap EndGameFromRevive");
 		Do("wait 7");
 		Assert.Equal("[Outro_Suggestion]", Shown("IntroManager/failureSuggestionBackground"));
+		Assert.Equal("[Outro_Charlie]", Shown("IntroManager/failureCharlieImage"));
 		Do("tap IntroManager/failureSuggestionBackground");
 		Assert.Equal("MAIN", UnityEngine.EngineHost.CurrentScene);
 		Assert.Equal("\"Throttle\"", Shown("MainMenu/storePanel/storeTitleText"));

@@ -5,24 +5,36 @@ using Xunit;
 public class PauseTests : LevelSession
 {
 	[Fact]
-	public void PauseHoldsTheRunAndShowsTheGoalUntilResumed()
+	public void PauseHoldsTheRunAndItsCarsAndShowsTheGoalUntilResumed()
 	{
-		Level("level_E1_L1");
-		Ride();
+		Level("level_E1_L1", 4);
+		string car = Next("Car(Clone)");
+		float laid = CarZ(car);
+		Do("wait 0.5");
+		Do("tap skipButtonObject");
+		Do("wait 3");
+		Assert.Equal(laid, CarZ(car));
+		Do("wait 1.3");
+		Assert.True(CarZ(car) < laid);
+
 		Do("wait 9");
 		Do("tap Pause");
 		Assert.Equal("[Resume]", Shown("HUD/pausePanel/Resume"));
 		Assert.Null(Shown("HUD/pauseButton/Pause"));
 		Assert.Equal("\"Ride 500 metres without crashing!\"", Shown("HUD/pausePanel/pauseAimText"));
 		int score = Number("HUD/inGameTopPanel/inGameScore");
+		car = Next("Car(Clone)");
+		float held = CarZ(car);
 		Do("wait 2");
 		Assert.Equal(score, Number("HUD/inGameTopPanel/inGameScore"));
+		Assert.Equal(held, CarZ(car));
 
 		Do("tap Resume");
 		Do("wait 1.2");
 		Assert.Null(Shown("HUD/pausePanel/pauseAimText"));
 		Assert.Equal("[Pause]", Shown("HUD/pauseButton/Pause"));
 		Assert.True(Number("HUD/inGameTopPanel/inGameScore") > score);
+		Assert.True(CarZ(car) < held);
 	}
 
 	[Fact]
@@ -73,6 +85,11 @@ public class PauseTests : LevelSession
 		Do("wait 2");
 		Do("tap nextButtonObject");
 		Assert.NotNull(Scenes.Find("MainMenu"));
+	}
+
+	static float CarZ(string path)
+	{
+		return Scenes.Find(path).transform.position.z;
 	}
 
 	static string Text(string key)
