@@ -124,19 +124,19 @@ public class AdvertisementPopUp : MonoBehaviour
 		this.adType = adType;
 		for (int i = 0; i < this.item1Parent.transform.childCount; i++)
 		{
-			UnityEngine.Object.Destroy(this.item1Parent.transform.GetChild(0).gameObject);
+			UnityEngine.Object.Destroy(this.item1Parent.transform.GetChild(i).gameObject);
 		}
 		for (int i = 0; i < this.item2Parent.transform.childCount; i++)
 		{
-			UnityEngine.Object.Destroy(this.item2Parent.transform.GetChild(0).gameObject);
+			UnityEngine.Object.Destroy(this.item2Parent.transform.GetChild(i).gameObject);
 		}
 		for (int i = 0; i < this.item3Parent.transform.childCount; i++)
 		{
-			UnityEngine.Object.Destroy(this.item3Parent.transform.GetChild(0).gameObject);
+			UnityEngine.Object.Destroy(this.item3Parent.transform.GetChild(i).gameObject);
 		}
 		for (int i = 0; i < this.characterParent.transform.childCount; i++)
 		{
-			UnityEngine.Object.Destroy(this.characterParent.transform.GetChild(0).gameObject);
+			UnityEngine.Object.Destroy(this.characterParent.transform.GetChild(i).gameObject);
 		}
 		// text is the character prefab, text2 to text4 are the three item prefabs, and all are
 		// loaded by name from Resources. text always holds a character name, so a character is

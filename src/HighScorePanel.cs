@@ -176,8 +176,6 @@ public class HighScorePanel : MonoBehaviour {
 		scrollArea.ContentLength = (childCount * LIST_ITEM_HEIGHT + LIST_LENGTH_OFFSET) * scaleFactor;
 
 		int count = 0;
-		// Iterates HighScores directly, so a null list that passed the count guard above would
-		// throw here.
 		foreach (HighScore u in HighScores) {
 
 			var highScoreEntry = Instantiate(highScorePrefab) as GameObject;
@@ -202,7 +200,9 @@ public class HighScorePanel : MonoBehaviour {
 	/// creation out of the callback.
 	/// </summary>
 	public void UpdateHighScores(List<HighScore> scores,bool friends) {
-		this.HighScores = scores;
+		// A null list counts as no scores, so the rebuild and the friends check in Update see an
+		// empty list.
+		this.HighScores = scores ?? new List<HighScore>();
 		HighScoresChanged = true;
 		isFriends = friends;
 	}

@@ -205,17 +205,18 @@ public StoreType storeType = StoreType.ALL;
 	
 		
 		// These IDs are compared as literal strings. Any rename in the store assets must be
-		// matched here, or the refill is silently skipped.
+		// matched here, or the refill is silently skipped. Without the main menu (in a level) the
+		// lives are added straight to the player's data.
 		if (pvi.ItemId == "com.caldafen.lives_refill") {
-			GUIManagerMainMenu.instance.RefillPurchased();
+			if (GUIManagerMainMenu.instance != null) GUIManagerMainMenu.instance.RefillPurchased(); else DataManager.instance.AdjustLives(5);
 		}
 
 		if (pvi.ItemId == "com.caldafen.singlelife") {
-			GUIManagerMainMenu.instance.SingleLifeRefillPurchased();
+			if (GUIManagerMainMenu.instance != null) GUIManagerMainMenu.instance.SingleLifeRefillPurchased(); else DataManager.instance.AdjustLives(1);
 		}
 		
 		if (pvi.ItemId == BMFMIAPStoreAssets.LIFE_DISCOUNT_PACK.ID) {
-			GUIManagerMainMenu.instance.RefillPurchased();
+			if (GUIManagerMainMenu.instance != null) GUIManagerMainMenu.instance.RefillPurchased(); else DataManager.instance.AdjustLives(5);
 		}
         if (pvi.ItemId == BMFMIAPStoreAssets.THC_STORY_PACK.ID
 			|| pvi.ItemId == BMFMIAPStoreAssets.THC_STORY_PACK2.ID

@@ -29,7 +29,8 @@ public class laserBulletScript : MonoBehaviour {
 				Vector3 currentPosition = transform.position;
 				Vector3 dir = target.position-transform.position;
 				dir = Vector3.Normalize(dir);
-				transform.position = currentPosition + dir * speed * Time.deltaTime;
+				// The speed's size only: a negative speed (the default) still homes in on the target.
+				transform.position = currentPosition + dir * Mathf.Abs(speed) * Time.deltaTime;
 				transform.rotation = Quaternion.LookRotation(dir);
 			}
 			else{
