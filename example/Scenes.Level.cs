@@ -2,7 +2,6 @@
 // rider, the track, the HUD and its panels, the story intro and outro, and the scenery.
 using System;
 using System.Collections.Generic;
-using System.Reflection;
 using InfiniteRunner.Game;
 using InfiniteRunner.InfiniteGenerator;
 using InfiniteRunner.Player;
@@ -21,11 +20,7 @@ public static partial class Scenes
 		AudioManagerInGame audio = Script<AudioManagerInGame>("AudioManagerInGame");
 		for (int i = 0; i < 5; i++) audio.gameObject.AddComponent<AudioSource>();
 		audio.backgroundMusicVolume = audio.soundEffectsVolume = 1f;
-		// Each clip named after its field (the sounds are not here).
-		foreach (FieldInfo f in typeof(AudioManagerInGame).GetFields())
-		{
-			if (f.FieldType == typeof(AudioClip)) f.SetValue(audio, new AudioClip { name = f.Name });
-		}
+		Clips(audio);
 
 		PopUpGUIController popup = PopUp();
 		IAPStore store = Store();

@@ -32,6 +32,7 @@ public static partial class Scenes
 		Managers();
 		AudioManagerMainMenu audio = Script<AudioManagerMainMenu>("AudioManagerMainMenu");
 		audio.backgroundMusicVolume = audio.soundEffectsVolume = 1f;
+		Clips(audio);
 
 		PopUpGUIController popup = PopUp();
 		GalleryPopUpGUIController gallery = Script<GalleryPopUpGUIController>("GalleryPopUp");

@@ -135,6 +135,15 @@ public static partial class Scenes
 		}
 	}
 
+	/// <summary>Gives each clip of a sound manager a placeholder named after its field (the sounds are not here).</summary>
+	static void Clips(Component audio)
+	{
+		foreach (FieldInfo f in audio.GetType().GetFields())
+		{
+			if (f.FieldType == typeof(AudioClip)) f.SetValue(audio, new AudioClip { name = f.Name });
+		}
+	}
+
 	static void Set(Component script, string field, object value)
 	{
 		FieldInfo f = script.GetType().GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);

@@ -41,6 +41,15 @@ public class AccountTests : Session
 		Assert.Equal(biker, Data.getBikerName());
 		Assert.False(Data.getAudioMusicOn());
 		Assert.Null(Shown("PopUp/title"));
+
+		// A server that lost the account refuses the log-in; a change of the save then uploads
+		// nothing, and a later one may try again.
+		SignOut();
+		Directory.Delete(Server, true);
+		Start("MAIN");
+		Assert.Null(ParseUser.CurrentUser);
+		Do("tap AudioMusicOn");
+		Assert.True(ParseDataManager.instance.uploadRoutineFinished);
 	}
 
 	void Rival(string name, long score)

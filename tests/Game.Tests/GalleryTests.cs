@@ -33,6 +33,12 @@ public class GalleryTests : Session
 		Do("tap " + Gallery + 1);
 		Assert.Equal("\"This gallery item is still locked. Complete levels to unlock it!\"", Shown("PopUp/mainText"));
 		Assert.Null(Shown("GalleryPopUp/title"));
+
+		// A villain's card has its family's banners.
+		Do("tap PopUp/singleButton");
+		Data.setGalleryItemUnlocked(3);
+		Do("tap " + Gallery + 3);
+		Assert.Equal("[Card_Plutarkians_Header] [Card_Plutarkians_LowerBody]", Shown("GalleryPopUp/topCardBanner") + " " + Shown("GalleryPopUp/middleCardBanner"));
 	}
 
 	[Fact]

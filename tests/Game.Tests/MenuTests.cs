@@ -32,6 +32,15 @@ public class MenuTests : Session
 	}
 
 	[Fact]
+	public void TheGarageTrackStaysOnOnceTheEpisodeIntroEnds()
+	{
+		StartAt(TutorialIntroState.tutorialDone);
+		Do("tap Store");
+		Do("wait 4");
+		Assert.Equal("backgroundMusicGarage", Camera.main.GetComponents<AudioSource>()[0].clip.name);
+	}
+
+	[Fact]
 	public void PopUpsShowTheirTextsAndCloseOnOK()
 	{
 		Start("MAIN");

@@ -320,7 +320,7 @@ namespace InfiniteRunner.Game
                         clip = bikeGoing3;
                     }
                     break;
-                case MotorBikeSoundState.IncreaseSpeed:
+                case MotorBikeSoundState.SlowDownForBend:
                     if (DataManager.instance.GetSelectedCharacter() == 0)
                     {
                         clip = bikeSlowDownAtBend1;
@@ -334,7 +334,7 @@ namespace InfiniteRunner.Game
                         clip = bikeSlowDownAtBend3;
                     }
                     break;
-                case MotorBikeSoundState.SlowDownForBend:
+                case MotorBikeSoundState.IncreaseSpeed:
                     if (DataManager.instance.GetSelectedCharacter() == 0)
                     {
                         clip = bikeTakeSpeed1;

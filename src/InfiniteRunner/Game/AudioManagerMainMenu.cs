@@ -59,18 +59,21 @@ namespace InfiniteRunner.Game
 
         public void PlayBackgroundMusic(BackgroundMusicMainMenu soundEffect, bool play)
         {
-            // Stopping leaves currentBGMusic unchanged, so a later request for that same track
-            // returns at the next check without restarting it.
+            // Stopping also stops the episode intro and clears currentBGMusic, so a later request
+            // for that same track plays it again.
             if (!play) {
+                 StopCoroutine("playChicagoStartClip");
                  this.backgroundAudio.Stop();
+                 currentBGMusic = BackgroundMusicMainMenu.none;
                 return;
             }
 
             // A repeat request for the track already chosen returns here, so the track doesn't
-            // restart from the beginning.
+            // restart from the beginning. Another track stops an episode intro still running.
             if (currentBGMusic == soundEffect) {
                 return;
             }
+            StopCoroutine("playChicagoStartClip");
              AudioClip clip = null;
             float pitch = 1;
 
@@ -94,7 +97,7 @@ namespace InfiniteRunner.Game
                 if (currentBGMusic == BackgroundMusicMainMenu.none || UnityEngine.Random.Range(0f, 1f) > 0.8f)
                 {
                     backgroundAudio.Stop();
-                    StartCoroutine(playChicagoStartClip());
+                    StartCoroutine("playChicagoStartClip");
                 }
                 else
                 {
@@ -116,8 +119,7 @@ namespace InfiniteRunner.Game
 
         /// <summary>
         /// Plays the intro on an effect channel, then starts the looping episode track after 3.5
-        /// seconds. A later PlayBackgroundMusic call does not cancel it, so it can still switch to
-        /// the episode track afterwards.
+        /// seconds. A later request for another track, or a stop, cancels it.
         /// </summary>
         IEnumerator playChicagoStartClip()
         {

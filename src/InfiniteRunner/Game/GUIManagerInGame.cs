@@ -822,9 +822,9 @@ namespace InfiniteRunner.Game
                         {
                             inGameDarkPanel.SetActive(false);
 
-                            // Arrow prompts only reopen the tutorial panel while no labelled
-                            // tutorial is running.
-                            if (!tutorialShown)
+                            // Arrow prompts reopen the tutorial panel while no labelled tutorial is
+                            // running; a labelled one reopens it after the pause that hid it.
+                            if (!tutorialShown || guiState == GUIState.Pause)
                             { 
                                 tutorialPanel.SetActive(true); 
                             }
@@ -842,7 +842,7 @@ namespace InfiniteRunner.Game
 
                         if (guiState == GUIState.Pause)
                         {
-                            StartCoroutine(Util.Util.moveObject(pausePanel, 1, PausePanelOutPosition, PausePanelInPosition * scaleFactor));
+                            StartCoroutine(Util.Util.moveObject(pausePanel, 1, PausePanelOutPosition * scaleFactor, PausePanelInPosition * scaleFactor));
                             StartCoroutine(Util.Util.FadeOut(pauseAlpha.GetComponent<tk2dSprite>(), 1, 0.3f));
                             // The 1 s delay matches the 1 passed to the move and fade, so the
                             // pause panel is switched off once its animation ends.
@@ -1100,7 +1100,7 @@ namespace InfiniteRunner.Game
                 progressImage.gameObject.SetActive(false);
                 progressPointer.gameObject.SetActive(false);
                 speedTextMesh.gameObject.SetActive(false);
-                inGameScore_text.gameObject.SetActive(false);
+                if (inGameScore_text != null) inGameScore_text.gameObject.SetActive(false);
             }
             else if (PowerUpManager.instance.GetActivePowerUpTimed() != (int)PowerUpTypes.None)
             {
@@ -1108,7 +1108,7 @@ namespace InfiniteRunner.Game
                 inGameActivePowerUpAmount.gameObject.SetActive(false);
                 progressPointer.gameObject.SetActive(false);
                 speedTextMesh.gameObject.SetActive(false);
-                inGameScore_text.gameObject.SetActive(false);
+                if (inGameScore_text != null) inGameScore_text.gameObject.SetActive(false);
 
                 inGameActivePowerUp.gameObject.SetActive(true);
                 progressImage.gameObject.SetActive(true);
@@ -1127,7 +1127,7 @@ namespace InfiniteRunner.Game
                 progressImage.gameObject.SetActive(true);
                 progressPointer.gameObject.SetActive(true);
                 speedTextMesh.gameObject.SetActive(true);
-                inGameScore_text.gameObject.SetActive(true);
+                if (inGameScore_text != null) inGameScore_text.gameObject.SetActive(true);
 
                 inGameActivePowerUp.gameObject.SetActive(false);
 

@@ -741,9 +741,9 @@ namespace InfiniteRunner.Game
 			}
 			
 			float scale = deviceWidth / 3.84f;
-			// The length uses every power-up, including skipped ones. For example, 3 power-ups at
-			// scale 1 give 2.85 + 3*0.85 = 5.4.
-			storePanelScrollable.GetComponent<tk2dUIScrollableArea>().ContentLength = GARAGE_HEIGHT_BASE + dataManager.GetPowerUpCount(selectedCharacterIndex)*GARAGE_PICKUP_HEIGHT*scale;
+			// The length counts the rows shown. For example, 3 rows at scale 1 give 2.85 + 3*0.85 =
+			// 5.4.
+			storePanelScrollable.GetComponent<tk2dUIScrollableArea>().ContentLength = GARAGE_HEIGHT_BASE + displayOffset*GARAGE_PICKUP_HEIGHT*scale;
 		}
 
 		void ChangeLayers(Transform obj, int layer) {

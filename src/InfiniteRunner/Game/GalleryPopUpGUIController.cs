@@ -117,7 +117,7 @@ namespace InfiniteRunner.Game
 			if (item.isEvilCharacter)
 			{
 				topCardBanner.SetSprite("Card_Plutarkians_Header");
-				middleCardBanner.SetSprite("Card_Blutarkians_LowerBody");
+				middleCardBanner.SetSprite("Card_Plutarkians_LowerBody");
 				bottomCardBanner.SetSprite("Card_Plutarkians_Footer");
 			}
 			else

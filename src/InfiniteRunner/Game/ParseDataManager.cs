@@ -108,11 +108,9 @@ namespace InfiniteRunner.Game
                         
                         if (t.IsFaulted || t.IsCanceled)
                         {
-                            // the sign up failed, try again
+                            // the sign up failed, try again in 10 seconds
                             Debug.Log("User Sign Up Failed");
-                            // Retries with no delay or limit, so a persistent failure keeps
-                            // signing up again with new credentials.
-                            createOrLoginUser();
+                            Task.Delay(10000).ContinueWith(t3 => createOrLoginUser());
                         }
                         else
                         {
@@ -305,7 +303,9 @@ namespace InfiniteRunner.Game
             //	File:
             string fileName = "userdata.dat";
 
-            if (File.Exists(Application.persistentDataPath + "/" + fileName))
+            // Only a logged-in user can hold the file; without one the upload is skipped, and the
+            // next change of the save tries again.
+            if (File.Exists(Application.persistentDataPath + "/" + fileName) && ParseUser.CurrentUser != null)
             {
                 byte[] data = File.ReadAllBytes(Application.persistentDataPath + "/" + fileName);
                 ParseFile file = new ParseFile("userdata.dat", data);
@@ -314,9 +314,9 @@ namespace InfiniteRunner.Game
                 user["newSaveData"] = file;
 
                 Task saveTask = user.SaveAsync();
-                // Waits only one frame, not until the save completes, so the finished flag can be
-                // set while the save is still running.
-                if (!saveTask.IsCompleted)
+                // Waits frame by frame until the save completes, so the finished flag is set only
+                // after it.
+                while (!saveTask.IsCompleted)
                     yield return new WaitForEndOfFrame();
             }
             uploadRoutineFinished = true;
