@@ -190,9 +190,11 @@ namespace InfiniteRunner.InfiniteObjects
 										Vector3 slotDifference = this.transform.position - desiredPosition;
 								// The sign picks the spin side. Below -2 the flight is mirrored.
 								// Between -2 and 2 it is mirrored half the time, since the integer
-								// Random.Range(0,2) returns 0 or 1. Otherwise the values stay as
-								// they were.
+								// Random.Range(0,2) returns 0 or 1. Otherwise it keeps the start
+								// values, also after an earlier mirrored defeat.
 								float distanceDifference = Vector3.Dot( slotDifference,perpendicularMoveDirection );
+								destroyedDirection = destroyedDirectionStart;
+								destroyedRotation = destroyedRotationStart;
 								if (distanceDifference < -2)
 								{
 									destroyedDirection.x = -destroyedDirectionStart.x;
@@ -334,7 +336,7 @@ namespace InfiniteRunner.InfiniteObjects
 									// Brightness starts at 3 and drops 3 per second, so the flare
 									// shows for about one second.
 									laserSourceFlarebrightness -= Time.deltaTime*3.0f;
-								}else{
+								}else if (laserSourceFlare != null){
 									laserSourceFlare.gameObject.SetActive(false);
 
 								}
@@ -378,9 +380,9 @@ namespace InfiniteRunner.InfiniteObjects
 							{	
 								velocity.x = 0;
 								velocity.y = 0.0f;
-								// Forward motion is along world z only. Sideways steering happens
-								// in Update.
-								velocity.z = forwardSpeed;
+								// Forward motion is along the track's move direction. Sideways
+								// steering happens in Update.
+								velocity = InfiniteGenerator.InfiniteObjectGenerator.instance.GetMoveDirection() * forwardSpeed;
 							}
 							transform.Translate(Time.deltaTime * velocity, Space.World);
 						}

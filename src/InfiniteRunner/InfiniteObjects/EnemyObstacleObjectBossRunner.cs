@@ -326,16 +326,15 @@ namespace InfiniteRunner.InfiniteObjects
 					Vector3 vector2 = PlayerController.instance.GetCurrentSlotPosition() == SlotPosition.Center ? PlayerController.instance.gameObject.transform.position : ((PlayerController.instance.GetCurrentSlotPosition() == SlotPosition.Left) ? (PlayerController.instance.gameObject.transform.position + 4.6f * vector) : (PlayerController.instance.gameObject.transform.position - 4.6f * vector));
 					Vector3 vector3 = base.transform.position - vector2;
 					// Sideways offset from the player's lane. Below -2 the boss flips to the
-					// opposite side. Within ±2 the side is meant to be random, but
-					// Random.Range(-1, 1) with ints returns only -1 or 0, so that branch never
-					// runs.
+					// opposite side. Within ±2 it flips half the time, since the integer
+					// Random.Range(0, 2) returns 0 or 1.
 					float num = Vector3.Dot(vector3, vector);
 					if (num < -2f)
 					{
 						destroyedDirection.x = -destroyedDirectionStart.x;
 						destroyedRotation.z = -destroyedRotationStart.z;
 					}
-					else if (num < 2f && UnityEngine.Random.Range(-1, 1) > 0)
+					else if (num < 2f && UnityEngine.Random.Range(0, 2) > 0)
 					{
 						destroyedDirection.x = -destroyedDirectionStart.x;
 						destroyedRotation.z = -destroyedRotationStart.z;
@@ -368,8 +367,8 @@ namespace InfiniteRunner.InfiniteObjects
 					Vector3 vector2 = ((PlayerController.instance.GetCurrentSlotPosition() == SlotPosition.Center) ? (PlayerController.instance.gameObject.transform.position) : ((PlayerController.instance.GetCurrentSlotPosition() == SlotPosition.Left) ? (PlayerController.instance.gameObject.transform.position + 4.6f * vector) : (PlayerController.instance.gameObject.transform.position - 4.6f * vector)));
 					Vector3 vector3 = base.transform.position - vector2;
 					// The flip-away ends once the boss is more than 120 units ahead of or behind
-					// the lane point along world z. It then disappears 0.2 s later.
-					if (vector3.z > 120f ||vector3.z < -120f)
+					// the lane point along the move direction. It then disappears 0.2 s later.
+					if (Mathf.Abs(Vector3.Dot(vector3, moveDirection)) > 120f)
 					{
 						playFlipDestroy = false;
 						disappearTimer = 0.2f;
@@ -605,7 +604,8 @@ namespace InfiniteRunner.InfiniteObjects
 					velocity.x = 0.5f*velocity.x+ 0.5f*(yTarget - thisTransform.localPosition.x)*4;
 					velocity.y = 0f;
 					// Forward speed matches the player's plus a correction that keeps the boss
-					// about distToPlayer ahead along the move direction.
+					// about distToPlayer ahead along the move direction. x and z are the lane's
+					// sideways and forward speeds, turned onto the move direction when applied.
 					velocity.z = PlayerController.instance.getPlayerSpeed() + distToPlayer - Vector3.Dot(thisTransform.position - PlayerController.instance.gameObject.transform.position, moveDirection);
 				}
 				else
@@ -661,14 +661,14 @@ namespace InfiniteRunner.InfiniteObjects
 					childTransform.localRotation = Quaternion.identity;
 				}
 				thisTransform.Rotate(Time.deltaTime * 4f * eulerAngles, Space.World);
-				thisTransform.Translate(Time.deltaTime * velocity, Space.World);
+				thisTransform.Translate(Time.deltaTime * (playFlipDestroy ? velocity : Quaternion.LookRotation(moveDirection) * velocity), Space.World);
 			}
 			else if (behaviour == BossBehaviour.justDrive && driveOffAfterEnd && GameManager.instance.GameOverSuccess)
 			{
 				float num2 = 200f;
 				velocity.z = num2 - Vector3.Dot(thisTransform.position - PlayerController.instance.gameObject.transform.position, moveDirection);
 				velocity.z = Mathf.Clamp(velocity.z, 0f, velocity.z);
-				thisTransform.Translate(Time.deltaTime * velocity, Space.World);
+				thisTransform.Translate(Time.deltaTime * (Quaternion.LookRotation(moveDirection) * velocity), Space.World);
 			}
 		}
 

@@ -70,11 +70,11 @@ namespace InfiniteRunner.Util
         /// </summary>
         public static IEnumerator FadeIn(tk2dSprite objectToFade, float fadeIn,  float maxAlpha = 1)
         {
-            // A zero duration sets full opacity at once instead of running the loop.
+            // A zero duration sets maxAlpha at once instead of running the loop.
             if (fadeIn == 0)
             {
                 Color color = objectToFade.color;
-                color.a = 1;
+                color.a = maxAlpha;
                 objectToFade.color = color;
             }
             else
@@ -106,8 +106,9 @@ namespace InfiniteRunner.Util
 
             if (fadeIn == 0)
             {
+                if (delay > 0) yield return new WaitForSeconds(delay);
                 color = objectToFade.color;
-                color.a = 1;
+                color.a = maxAlpha;
                 objectToFade.color = color;
             }
             else
@@ -153,8 +154,9 @@ namespace InfiniteRunner.Util
 
             if (fadeIn == 0)
             {
+                if (delay > 0) yield return new WaitForSeconds(delay);
                 color = objectToFade.color;
-                color.a = 1;
+                color.a = maxAlpha;
                 objectToFade.color = color;
             }
             else
@@ -198,8 +200,9 @@ namespace InfiniteRunner.Util
 
             if (fadeIn == 0)
             {
+                if (delay > 0) yield return new WaitForSeconds(delay);
                 color = objectToFade.color;
-                color.a = 1;
+                color.a = maxAlpha;
                 objectToFade.color = color;
             }
             else
@@ -259,8 +262,9 @@ namespace InfiniteRunner.Util
 
             if (fadeIn == 0)
             {
+                if (delay > 0) yield return new WaitForSeconds(delay);
                 color = objectsToFade[0].color;
-                color.a = 1;
+                color.a = maxAlpha;
                 for (int i = 0; i < objectsToFade.Length; i++)
                 {
                     
@@ -311,7 +315,7 @@ namespace InfiniteRunner.Util
             if (fadeIn == 0)
             {
                 Color color = objectsToFade[0].color;
-                color.a = 1;
+                color.a = maxAlpha;
                 for (int i = 0; i < objectsToFade.Length; i++)
                 {
                     
@@ -371,8 +375,8 @@ namespace InfiniteRunner.Util
                 counter += Time.deltaTime;
 
                 // This is checked each frame, so the fade stops quietly when the array is null or
-                // empty or its first sprite has been destroyed. Unity's == null is true for
-                // destroyed objects.
+                // empty or its first sprite has been destroyed, and skips any other destroyed
+                // sprite. Unity's == null is true for destroyed objects.
                 if (objectsToFade == null || objectsToFade.Length == 0 || objectsToFade[0] == null)
 				{
 					yield break;
@@ -383,7 +387,7 @@ namespace InfiniteRunner.Util
                 for (int i = 0; i < objectsToFade.Length; i++)
                 {
                     
-                    objectsToFade[i].color = col;
+                    if (objectsToFade[i] != null) objectsToFade[i].color = col;
                 }
 
                 yield return new WaitForEndOfFrame();
