@@ -378,8 +378,6 @@ namespace InfiniteRunner.InfiniteObjects
 							}
 							else if (moving)
 							{	
-								velocity.x = 0;
-								velocity.y = 0.0f;
 								// Forward motion is along the track's move direction. Sideways
 								// steering happens in Update.
 								velocity = InfiniteGenerator.InfiniteObjectGenerator.instance.GetMoveDirection() * forwardSpeed;
