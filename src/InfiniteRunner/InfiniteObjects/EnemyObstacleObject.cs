@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Collections.Generic;
 using InfiniteRunner.Game;
 using InfiniteRunner.Player;
 
@@ -50,6 +51,7 @@ namespace InfiniteRunner.InfiniteObjects
 				
 				private bool moving = false;
 				private bool paused = false;
+				private Dictionary<AnimationState, float> unpausedSpeeds = new Dictionary<AnimationState, float>();
 				private float yAngle;
 				private float lastSquareMagnitude;
 				private Rigidbody thisRigidbody;
@@ -134,7 +136,9 @@ namespace InfiniteRunner.InfiniteObjects
 				{
 						base.Activate();
 						hasShot = false;
-						// Pausing must stop Update, FixedUpdate and the animations.
+						// Pausing must stop Update, FixedUpdate and the animations. A reused goon
+						// is still registered, so it is taken off first to be called once.
+						GameManager.instance.OnPauseGame -= GamePaused;
 						GameManager.instance.OnPauseGame += GamePaused;
 						if (laserSourceFlare != null) {
 						    laserSourceFlare.gameObject.SetActive(false);
@@ -529,7 +533,7 @@ namespace InfiniteRunner.InfiniteObjects
 
 				public void GamePaused (bool ispaused)
 				{
-						// A speed of 0 freezes animations, and 1 resumes them.
+						// A speed of 0 freezes animations; resuming gives each clip its speed back.
 						float animationPause = (ispaused) ? 0.0f : 1.0f;
 						paused = ispaused;
 						if (useMecanim) {
@@ -537,7 +541,7 @@ namespace InfiniteRunner.InfiniteObjects
 						} else {
 								if (thisAnimation != null) {
 										foreach (AnimationState state in thisAnimation) {
-												state.speed = animationPause;
+												state.speed = Util.Util.PausedSpeed (state, ispaused, unpausedSpeeds);
 										}
 								}
 						}

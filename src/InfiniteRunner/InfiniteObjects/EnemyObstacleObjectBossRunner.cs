@@ -1,6 +1,7 @@
 using UnityEngine;
 using System;
 using System.Collections;
+using System.Collections.Generic;
 using InfiniteRunner.Game;
 using InfiniteRunner.InfiniteGenerator;
 using InfiniteRunner.Player;
@@ -91,6 +92,8 @@ namespace InfiniteRunner.InfiniteObjects
 		private bool moving;
 
 		private bool paused;
+
+		private Dictionary<AnimationState, float> unpausedSpeeds = new Dictionary<AnimationState, float>();
 
 		private float yAngle;
 
@@ -318,7 +321,10 @@ namespace InfiniteRunner.InfiniteObjects
 					playFlipDestroy = true;
 					GameObject obj = (GameObject)UnityEngine.Object.Instantiate(explosion, base.transform.position, Quaternion.identity);
 					obj.transform.parent = base.transform.parent;
-					smokeParticleEffect.Play();
+					if (smokeParticleEffect != null)
+					{
+						smokeParticleEffect.Play();
+					}
 					Vector3 moveDirection = InfiniteObjectGenerator.instance.GetMoveDirection();
 					// Cross of the move direction with down gives the sideways axis. The player
 					// reference point is shifted 4.6 units along it for the side lanes.
@@ -876,7 +882,7 @@ namespace InfiniteRunner.InfiniteObjects
 
 		/// <summary>
 		/// Pause freezes both movement updates and every animation state by setting speed 0;
-		/// unpausing sets every state to speed 1, not to its configured speed.
+		/// unpausing gives every state back the speed it had.
 		/// </summary>
 		public void GamePaused(bool ispaused)
 		{
@@ -894,7 +900,7 @@ namespace InfiniteRunner.InfiniteObjects
 					while (enumerator.MoveNext())
 					{
 						AnimationState animationState = (AnimationState)enumerator.Current;
-						animationState.speed = speed;
+						animationState.speed = Util.Util.PausedSpeed(animationState, ispaused, unpausedSpeeds);
 					}
 				}
 				finally

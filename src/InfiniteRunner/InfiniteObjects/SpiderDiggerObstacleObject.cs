@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Collections.Generic;
 using InfiniteRunner.Player;
 using InfiniteRunner.InfiniteGenerator;
 using InfiniteRunner.Game;
@@ -105,6 +106,7 @@ namespace InfiniteRunner.InfiniteObjects
 	    
 	    private bool moving;        //< Is platform object moving?
         private bool paused;        //< Is game paused?
+        private Dictionary<AnimationState, float> unpausedSpeeds = new Dictionary<AnimationState, float>();
         private float yAngle;       //< Platform Y rotation angle
 	    private float lastSquareMagnitude;  //< Last squared distance between platform and player
 	    private Rigidbody thisRigidbody;
@@ -322,8 +324,8 @@ namespace InfiniteRunner.InfiniteObjects
         public override void Activate()
         {
             base.Activate();
-            // Subscribes on every Activate with no matching removal here, so GamePaused can be
-            // registered more than once.
+            // A reused digger is still registered, so it is taken off first to be called once.
+            GameManager.instance.OnPauseGame -= GamePaused;
             GameManager.instance.OnPauseGame += GamePaused;
         }
 
@@ -622,26 +624,24 @@ namespace InfiniteRunner.InfiniteObjects
 
         public void GamePaused(bool ispaused)
         {
-            // Zeroing every state's speed freezes the clips; unpausing sets them all to 1,
-            // discarding the 2 and -2 speeds set elsewhere.
-            float animationSpeed = ispaused ? 0 : 1;
+            // Zeroing every state's speed freezes the clips; unpausing gives each its speed back.
             paused = ispaused;
             // iterate through every animation state
             foreach (AnimationState animationState in baseAnimation)
             {
-                animationState.speed = animationSpeed;
+                animationState.speed = Util.Util.PausedSpeed(animationState, ispaused, unpausedSpeeds);
             }
 	        foreach (AnimationState animationState in leftArmAnimation)
 	        {
-		        animationState.speed = animationSpeed;
+		        animationState.speed = Util.Util.PausedSpeed(animationState, ispaused, unpausedSpeeds);
 	        }
 	        foreach (AnimationState animationState in rightArmAnimation)
 	        {
-		        animationState.speed = animationSpeed;
+		        animationState.speed = Util.Util.PausedSpeed(animationState, ispaused, unpausedSpeeds);
 	        }
 	        foreach (AnimationState animationState in middleArmAnimation)
 	        {
-		        animationState.speed = animationSpeed;
+		        animationState.speed = Util.Util.PausedSpeed(animationState, ispaused, unpausedSpeeds);
 	        }
 	        //pause emitters
 	        if (paused)

@@ -485,5 +485,20 @@ namespace InfiniteRunner.Util
             }
             objectToCount.text = "" + toNumber;
         }
+
+        /// <summary>
+        /// A clip's speed on a pause (0, its speed kept in speeds) or on a resume (the speed kept, or
+        /// its own if the pause did not see it).
+        /// </summary>
+        public static float PausedSpeed(AnimationState state, bool paused, Dictionary<AnimationState, float> speeds)
+        {
+            if (paused)
+            {
+                speeds[state] = state.speed;
+                return 0;
+            }
+            float speed;
+            return speeds.TryGetValue(state, out speed) ? speed : state.speed;
+        }
     }
 }
