@@ -456,7 +456,7 @@ namespace InfiniteRunner.Game
             if (!this.audioSFXOn)
                 return null;
 
-            bool isShotigun = false;
+            bool isOneShot = false;
             AudioClip clip = null;
             float pitch = 1;
 
@@ -518,13 +518,13 @@ namespace InfiniteRunner.Game
                     }
                 case SoundEffects.ExplosionGoonsSFX:
                     {
-                        isShotigun = true;
+                        isOneShot = true;
                         clip = explosionGoonsSFX;
                         break;
                     }
                 case SoundEffects.GoonsHitSFX:
                     {
-                        isShotigun = true;
+                        isOneShot = true;
 
                         // Two separate rolls pick the clip. The first picks clip 1 about 34% of
                         // the time, and the second splits the rest evenly, so the chances are
@@ -588,7 +588,7 @@ namespace InfiniteRunner.Game
                 case SoundEffects.CharacterDies:
                     {
      
-                        isShotigun = true;
+                        isOneShot = true;
                         
                         // An even split between the first two clips for the chosen rider.
                         switch (DataManager.instance.GetSelectedCharacter())
@@ -741,7 +741,7 @@ namespace InfiniteRunner.Game
             // A one-shot layers on the channel without stopping what it already plays. Play
             // replaces the channel's clip, so with three channels the fourth ordinary effect cuts
             // off the first if it is still sounding.
-            if (isShotigun)
+            if (isOneShot)
             {
                 soundEffectsAudio[this.nextSoundEffectsAudioIndex].PlayOneShot(clip);
             }

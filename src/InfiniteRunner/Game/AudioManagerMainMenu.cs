@@ -75,7 +75,6 @@ namespace InfiniteRunner.Game
             }
             StopCoroutine("playChicagoStartClip");
              AudioClip clip = null;
-            float pitch = 1;
 
             if (soundEffect == BackgroundMusicMainMenu.episode)
             {
