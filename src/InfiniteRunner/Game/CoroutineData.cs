@@ -14,7 +14,7 @@ namespace InfiniteRunner.Game
 			duration = 0.0f;
 		}
 		
-		public void CalcuateNewDuration(){
+		public void CalculateNewDuration(){
 		}
 	}
 }

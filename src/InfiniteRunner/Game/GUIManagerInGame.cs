@@ -282,11 +282,11 @@ namespace InfiniteRunner.Game
             {
                 // Inactive children are included, so sprites that start hidden are still
                 // collected.
-                tk2dSprite[] sprties = tutorialPanelArrowsLeft.GetComponentsInChildren<tk2dSprite>(true);
+                tk2dSprite[] sprites = tutorialPanelArrowsLeft.GetComponentsInChildren<tk2dSprite>(true);
                 tutorialPanelArrowsLeftSprites = new BetterList<tk2dSprite>();
-                for (int i = 0; i < sprties.Length; i++)
+                for (int i = 0; i < sprites.Length; i++)
                 {
-                    tutorialPanelArrowsLeftSprites.Add(sprties[i]);
+                    tutorialPanelArrowsLeftSprites.Add(sprites[i]);
                 }
                 tutorialPanelArrowsLeftSprites.Sort(SortByName);
             }
@@ -506,65 +506,65 @@ namespace InfiniteRunner.Game
                         // sets that flag.
                         if (!tutorialShown)
                         {
-                            Color tutorialPanelArrowsMenuLeft = Color.white;
+                            Color spriteColor = Color.white;
                             if (tutorialPanelArrowsLeft != null)
                             {
                                 for (int i = 0; i < tutorialPanelArrowsLeft.transform.childCount; i++)
                                 {
-                                    tutorialPanelArrowsMenuLeft = tutorialPanelArrowsLeftSprites[i].color;
+                                    spriteColor = tutorialPanelArrowsLeftSprites[i].color;
                                     // Alpha follows (sin(4t - 0.8i) + 1) / 2, so it stays within
                                     // 0..1 and repeats about every 1.57 s. Each child lags the one
                                     // before by 0.8 radians, so the arrows light up in turn, in
                                     // the name order set in Start.
-                                    tutorialPanelArrowsMenuLeft.a = (Mathf.Sin(Time.time * 4 - i * 0.8f) + 1f) / 2;
-                                    tutorialPanelArrowsLeftSprites[i].color = tutorialPanelArrowsMenuLeft;
+                                    spriteColor.a = (Mathf.Sin(Time.time * 4 - i * 0.8f) + 1f) / 2;
+                                    tutorialPanelArrowsLeftSprites[i].color = spriteColor;
                                 }
                             }
                             if (tutorialPanelArrowsRight != null)
                             {
                                 for (int i = 0; i < tutorialPanelArrowsRight.transform.childCount; i++)
                                 {
-                                    tutorialPanelArrowsMenuLeft = tutorialPanelArrowsRightSprites[i].color;
-                                    tutorialPanelArrowsMenuLeft.a = (Mathf.Sin(Time.time * 4 - i * 0.8f) + 1f) / 2;
-                                    tutorialPanelArrowsRightSprites[i].color = tutorialPanelArrowsMenuLeft;
+                                    spriteColor = tutorialPanelArrowsRightSprites[i].color;
+                                    spriteColor.a = (Mathf.Sin(Time.time * 4 - i * 0.8f) + 1f) / 2;
+                                    tutorialPanelArrowsRightSprites[i].color = spriteColor;
                                 }
                             }
                             if (tutorialPanelArrowsUp != null)
                             {
                                 for (int i = 0; i < tutorialPanelArrowsUp.transform.childCount; i++)
                                 {
-                                    tutorialPanelArrowsMenuLeft = tutorialPanelArrowsUpSprites[i].color;
-                                    tutorialPanelArrowsMenuLeft.a = (Mathf.Sin(Time.time * 4 - i * 0.8f) + 1f) / 2;
-                                    tutorialPanelArrowsUpSprites[i].color = tutorialPanelArrowsMenuLeft;
+                                    spriteColor = tutorialPanelArrowsUpSprites[i].color;
+                                    spriteColor.a = (Mathf.Sin(Time.time * 4 - i * 0.8f) + 1f) / 2;
+                                    tutorialPanelArrowsUpSprites[i].color = spriteColor;
                                 }
                             }
                             if (tutorialPanelTapSprites != null)
                             {
                                 for (int i = 0; i < tutorialShootTap.transform.childCount; i++)
                                 {
-                                    tutorialPanelArrowsMenuLeft = tutorialPanelTapSprites[i].color;
+                                    spriteColor = tutorialPanelTapSprites[i].color;
                                     // Negating time reverses the wave, so the tap sprites light up
                                     // from the last-named child to the first.
-                                    tutorialPanelArrowsMenuLeft.a = (Mathf.Sin(-Time.time * 4 - i * 0.8f) + 1f) / 2;
-                                    tutorialPanelTapSprites[i].color = tutorialPanelArrowsMenuLeft;
+                                    spriteColor.a = (Mathf.Sin(-Time.time * 4 - i * 0.8f) + 1f) / 2;
+                                    tutorialPanelTapSprites[i].color = spriteColor;
                                 }
                             }
                             if (tutorialPanelGoonTapSprites != null)
                             {
                                 for (int i = 0; i < tutorialGoonTap.transform.childCount; i++)
                                 {
-                                    tutorialPanelArrowsMenuLeft = tutorialPanelGoonTapSprites[i].color;
-                                    tutorialPanelArrowsMenuLeft.a = (Mathf.Sin(-Time.time * 4 - i * 0.8f) + 1f) / 2;
-                                    tutorialPanelGoonTapSprites[i].color = tutorialPanelArrowsMenuLeft;
+                                    spriteColor = tutorialPanelGoonTapSprites[i].color;
+                                    spriteColor.a = (Mathf.Sin(-Time.time * 4 - i * 0.8f) + 1f) / 2;
+                                    tutorialPanelGoonTapSprites[i].color = spriteColor;
                                 }
                             }
                             if (tutorialPanelArrowsDown != null)
                             {
                                 for (int i = 0; i < tutorialPanelArrowsDown.transform.childCount; i++)
                                 {
-                                    tutorialPanelArrowsMenuLeft = tutorialPanelArrowsDownSprites[i].color;
-                                    tutorialPanelArrowsMenuLeft.a = (Mathf.Sin(Time.time * 4 - i * 0.8f) + 1f) / 2;
-                                    tutorialPanelArrowsDownSprites[i].color = tutorialPanelArrowsMenuLeft;
+                                    spriteColor = tutorialPanelArrowsDownSprites[i].color;
+                                    spriteColor.a = (Mathf.Sin(Time.time * 4 - i * 0.8f) + 1f) / 2;
+                                    tutorialPanelArrowsDownSprites[i].color = spriteColor;
                                 }
                             }
                         }
@@ -718,11 +718,11 @@ namespace InfiniteRunner.Game
             // new multiple of 500 is crossed. Going from 480 to 510 shows "Driven 500", while
             // counts from 510 to 999 show nothing. Crossing several multiples in one call shows
             // only the highest.
-            if ((int)(count / 500) > (int)(lastCountShown / 500))
+            if (count / 500 > lastCountShown / 500)
             {
                 lastCountShown = count;
                 // The figure shown is rounded down to the milestone, not the exact count.
-                StartCoroutine(showAimDialog("Driven " + ((int)(count / 500) * 500) + " / " + gameManager.gaimAimNumber + " distance", gameManager.aimPrefab));
+                StartCoroutine(showAimDialog("Driven " + (count / 500 * 500) + " / " + gameManager.gaimAimNumber + " distance", gameManager.aimPrefab));
             }
         }
 
@@ -1060,7 +1060,7 @@ namespace InfiniteRunner.Game
                     // StopCoroutine with a string only stops coroutines started with that same
                     // string, so both calls must keep the name identical.
                     StopCoroutine("UpdatePowerUpProgress");
-                    inGamePowerUpData.CalcuateNewDuration();
+                    inGamePowerUpData.CalculateNewDuration();
                 }
                 else
                 {
@@ -1089,7 +1089,7 @@ namespace InfiniteRunner.Game
             // The shot check comes first. While it holds, the timed branch is skipped even if a
             // timed power-up is also running, and the progress, pointer, speed and score displays
             // stay hidden.
-            if (PowerUpManager.instance.GetActivePowerUpShots() == 2)
+            if (PowerUpManager.instance.GetActivePowerUpShots() == (int)PowerUpTypes.Laser)
             {
                 inGameActivePowerUpAmount.text = "x" + PowerUpManager.instance.powerupShotCount;
 
