@@ -255,7 +255,7 @@ namespace InfiniteRunner.Game
 			storeMultiplierTextMesh = storeMultiplierText.GetComponent<tk2dTextMesh>();
 
 			// The stored return state decides whether the garage reopens directly. Any other value
-			// falls back to the episode screen, and 10 is then written back.
+			// falls back to the episode screen, and Episodes is then written back.
 			GUIState guistate = (GUIState)DataManager.instance.getGUIStateReturn();
 			if(guistate == GUIState.Store) {
 				ShowGUI(GUIState.Store);
@@ -263,7 +263,7 @@ namespace InfiniteRunner.Game
 				episodePanel.SetActive(true);
 				ShowGUI(GUIState.Episodes);
 
-				DataManager.instance.setGUIStateReturn(10);
+				DataManager.instance.setGUIStateReturn((int)GUIState.Episodes);
 			}
 			PopUpGUIController.instance.gameObject.SetActive(false);
 			GalleryPopUpGUIController.instance.gameObject.SetActive(false);
@@ -434,7 +434,7 @@ namespace InfiniteRunner.Game
 		public void StartEndlessGame() {
 			if(!levelStarting) {
 				levelStarting = true;
-				DataManager.instance.setGUIStateReturn(10);
+				DataManager.instance.setGUIStateReturn((int)GUIState.Episodes);
 				StartCoroutine(loadLevelDelayed(1.5f, "level_endless_E" + (dataManager.getCurrentEpisode() + 1)));
 			}
 		}
@@ -662,7 +662,7 @@ namespace InfiniteRunner.Game
 
 			
 			tk2dSlicedSprite sprite2 = storeTab2.GetComponent<tk2dSlicedSprite>();
-			sprite2.color = (Color32)new Color32(23, 23, 23, 255);
+			sprite2.color = new Color32(23, 23, 23, 255);
 			
 			GameObject storeBackground = storeBack1;
 			storeBackground.GetComponent<tk2dSlicedSprite>().color = dataManager.GetCharacterColor1(selectedCharacterIndex);

@@ -542,17 +542,17 @@ namespace InfiniteRunner.Game
 					// exist, each with a matching "_s" key.
 					suggestPowerupString = "message.buylaser" + Random.Range(1,6);
 
-					suggestedPowerup = 2;//laser powerup ID
+					suggestedPowerup = (int)PowerUpTypes.Laser;
 				}
 				if(isShieldInLevel(DataManager.instance.getCurrentEpisode()+1, DataManager.instance.getCurrentLevel()+1)&& Random.Range(0.0f,3.0f) < 1.0f){
 					// Shield and magnetron messages use variants 1 to 3.
 					suggestPowerupString = "message.buyshield"+Random.Range(1,4);
 					
-					suggestedPowerup = 7;//shield powerup ID
+					suggestedPowerup = (int)PowerUpTypes.Shield;
 				}
 				if(isMagnetronInLevel(DataManager.instance.getCurrentEpisode()+1, DataManager.instance.getCurrentLevel()+1)&& Random.Range(0.0f,3.0f) < 1.0f){
 					suggestPowerupString = "message.buymagnetron" + Random.Range(1,4);
-					suggestedPowerup = 1;//magnetron powerup ID
+					suggestedPowerup = (int)PowerUpTypes.CoinMagnet;
 				}
 				
 				
@@ -612,9 +612,8 @@ namespace InfiniteRunner.Game
 			
 		}
 		public void GoToGarage(){
-			// The return code 2 is passed through to the main scene as it stands, before that
-			// scene loads.
-			DataManager.instance.setGUIStateReturn(2);
+			// The return state Store is handed to the main scene before that scene loads.
+			DataManager.instance.setGUIStateReturn((int)GUIState.Store);
 			Application.LoadLevel("MAIN");
 		}
 		
