@@ -144,7 +144,7 @@ namespace InfiniteRunner.Game
 		}
 		
 		
-		private void showSingleButton(string text1)
+		private void showSingleButton(string buttonText)
 		{
 			singleButton.SetActive(true);
 			

@@ -39,8 +39,8 @@ namespace InfiniteRunner.Game
 		public GameObject skipButtonObject;
 		public GameObject nextButtonObject;
 	
-		private tk2dButton skipButtonSprite;
-		private tk2dButton nextButtonSprite;
+		private tk2dButton skipButton;
+		private tk2dButton nextButton;
 		
 		public GameObject textObject;
 		public GameObject textObjectTall;
@@ -85,8 +85,8 @@ namespace InfiniteRunner.Game
 		private tk2dTiledSprite textBoxTallAnswer1BackSprite;
 		private tk2dTiledSprite textBoxTallAnswer2BackSprite;
 		private tk2dTiledSprite textBoxTallAnswer3BackSprite;
-		private tk2dTextMesh successFailImageSprite;
-		private tk2dTextMesh successFailImageSprite2;
+		private tk2dTextMesh successFailTextMesh;
+		private tk2dTextMesh successFailTextMesh2;
 
 		
 		//Get this object from Singleton
@@ -140,8 +140,8 @@ namespace InfiniteRunner.Game
 			centerCharacterOrigXPos = centerCharacterObject.transform.position.x;
 			
 
-			skipButtonSprite = skipButtonObject.GetComponent<tk2dButton>();
-			nextButtonSprite = nextButtonObject.GetComponent<tk2dButton>();
+			skipButton = skipButtonObject.GetComponent<tk2dButton>();
+			nextButton = nextButtonObject.GetComponent<tk2dButton>();
             
 			
 			textBoxBackSprite = textBoxBack.GetComponent<tk2dSprite>();
@@ -165,8 +165,8 @@ namespace InfiniteRunner.Game
 			
 			
 			
-			successFailImageSprite = successFailImage.GetComponent<tk2dTextMesh>();
-			successFailImageSprite2 = successFailImage2.GetComponent<tk2dTextMesh>();
+			successFailTextMesh = successFailImage.GetComponent<tk2dTextMesh>();
+			successFailTextMesh2 = successFailImage2.GetComponent<tk2dTextMesh>();
 			
 			
 			
@@ -298,10 +298,10 @@ namespace InfiniteRunner.Game
 				if(scoreMultiplied >= DataManager.instance.GetHighScore(episodeId)){
 					successFailImage.SetActive(true);
 					successFailImage2.SetActive(true);
-					successFailImageSprite.text = "NEW HIGHSCORE";
-					successFailImageSprite2.text = "NEW HIGHSCORE";
+					successFailTextMesh.text = "NEW HIGHSCORE";
+					successFailTextMesh2.text = "NEW HIGHSCORE";
 						
-					successFailImageSprite.color = successGreen;
+					successFailTextMesh.color = successGreen;
 				}else{
 					successFailImage.SetActive(false);
 					successFailImage2.SetActive(false);
@@ -313,10 +313,10 @@ namespace InfiniteRunner.Game
 				// Any state other than OutroSuccess reads "LEVEL FAILED", and that includes
 				// OutroCrash. Only the first text mesh gets the green or red colour. The second
 				// one keeps its own colour, presumably as a shadow layer.
-				successFailImageSprite.text = (currentState == CurrentState.OutroSuccess) ? "LEVEL SUCCESS" : "LEVEL FAILED";;
-				successFailImageSprite2.text = (currentState == CurrentState.OutroSuccess) ? "LEVEL SUCCESS" : "LEVEL FAILED";;
+				successFailTextMesh.text = (currentState == CurrentState.OutroSuccess) ? "LEVEL SUCCESS" : "LEVEL FAILED";;
+				successFailTextMesh2.text = (currentState == CurrentState.OutroSuccess) ? "LEVEL SUCCESS" : "LEVEL FAILED";;
 					
-				successFailImageSprite.color = (currentState == CurrentState.OutroSuccess) ? successGreen : failureRed;
+				successFailTextMesh.color = (currentState == CurrentState.OutroSuccess) ? successGreen : failureRed;
 			}
 			failureSuggestionBackground.SetActive(false);
 			// The localized failure message shows only for OutroFail. A crash shows the failed
@@ -831,10 +831,10 @@ namespace InfiniteRunner.Game
 				
 				successFailImage.SetActive(true);
 				successFailImage2.SetActive(true);
-				successFailImageSprite.text = (currentState == CurrentState.OutroSuccess) ? "LEVEL SUCCESS" : "LEVEL FAILED";;
-				successFailImageSprite2.text = (currentState == CurrentState.OutroSuccess) ? "LEVEL SUCCESS" : "LEVEL FAILED";;
+				successFailTextMesh.text = (currentState == CurrentState.OutroSuccess) ? "LEVEL SUCCESS" : "LEVEL FAILED";;
+				successFailTextMesh2.text = (currentState == CurrentState.OutroSuccess) ? "LEVEL SUCCESS" : "LEVEL FAILED";;
 				
-				successFailImageSprite.color = (currentState == CurrentState.OutroSuccess) ? successGreen : failureRed;
+				successFailTextMesh.color = (currentState == CurrentState.OutroSuccess) ? successGreen : failureRed;
 				
 				
 				

@@ -246,9 +246,9 @@ namespace InfiniteRunner.Game
 		}
 		
 		
-		private void showSingleButton(string text1)
+		private void showSingleButton(string buttonText)
 		{
-			singleButtonTextMesh.text = text1;
+			singleButtonTextMesh.text = buttonText;
 			singleButton.SetActive(true);
 			
 			leftButton.SetActive(false);
@@ -256,13 +256,13 @@ namespace InfiniteRunner.Game
 			
 		}
 		
-		private void showTwoButtons(string text1, string text2)
+		private void showTwoButtons(string leftText, string rightText)
 		{
 			singleButton.SetActive(false);
 			leftButton.SetActive(true);
-			leftButtonTextMesh.text = text1;
+			leftButtonTextMesh.text = leftText;
 			rightButton.SetActive(true);
-			rightButtonTextMesh.text = text2;
+			rightButtonTextMesh.text = rightText;
 		}
 		
 		
