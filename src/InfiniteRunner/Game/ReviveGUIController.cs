@@ -44,8 +44,8 @@ public class ReviveGUIController : MonoBehaviour {
 	/// </summary>
 	public void countDownSlow(bool dummy){
 		// The text must hold an integer or this throws; this class only ever writes digits to it.
-		int countDow = int.Parse(countDownTextMesh.text);
-		if(countDow==1 && !countDownPaused){
+		int currentCount = int.Parse(countDownTextMesh.text);
+		if(currentCount==1 && !countDownPaused){
 			countDownText.SetActive(false);
 			GUIManagerInGame.instance.ShowGUI(GUIState.EndGame);
 			DataManager.instance.GameOver(false);
@@ -56,9 +56,9 @@ public class ReviveGUIController : MonoBehaviour {
 		}
 		else{
 			if(!countDownPaused){
-				countDow --;	
+				currentCount --;	
 			}
-			countDownTextMesh.text=countDow.ToString();
+			countDownTextMesh.text=currentCount.ToString();
 			StartCoroutine(Util.Util.DelayCall(countDownSlow, 1, true));	
 		}
 	}
@@ -105,11 +105,11 @@ public class ReviveGUIController : MonoBehaviour {
 	}
 
 	public void buttonRevivePressed(){
-		bool shouldCallTryObi = false;
+		bool showSale = false;
 		// The counter runs from 0 to 5. The press that finds 5 passes true to the store and
 		// restarts at 0, so one press in six sets it. Free revives count too.
 		if((DataManager.instance.getRevivesTHCWithoutPurchase()) >= 5){
-			shouldCallTryObi = true;
+			showSale = true;
 			DataManager.instance.setRevivesTHCWithoutPurchase(0);
 		}
 		else{
@@ -121,7 +121,7 @@ public class ReviveGUIController : MonoBehaviour {
 		else if(!DataManager.instance.CanPurchaseRevive()){
 			// Holds the number while the store is open; IAPCancelled resumes the countdown.
 			countDownPaused = true;
-			IAPStore.instance.showTHCReviveStore(shouldCallTryObi);
+			IAPStore.instance.showTHCReviveStore(showSale);
 		}else{
 			//buy revive
 			GameManager.instance.TryRevive();

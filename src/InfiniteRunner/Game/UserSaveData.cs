@@ -106,32 +106,32 @@ namespace InfiniteRunner.Game
 		public long GetLong(string key, long defaultNum)
 		{
 			string result = string.Empty;
-			long num = 0;
+			long value = 0;
 			// The value needs a "<key>_type" entry of "long" beside it. A stored value that fails
 			// to parse also yields the default.
 			if (dictionary.ContainsKey(key) 
 				&& dictionary.TryGetValue(key, out result) 
 				&& dictionary[key+"_type"] == "long" 
-				&& long.TryParse(result, out num))
+				&& long.TryParse(result, out value))
 			{				
-				return num;
+				return value;
 			}
 			
 			return defaultNum;	
 		}
 		
-		public void SetLong(string key, long defaultNum)
+		public void SetLong(string key, long value)
 		{
 			// A new key gets both entries. A key already stored under another type keeps its old
 			// value, yet the file is still rewritten and uploaded.
 			if (!dictionary.ContainsKey(key+"_type"))
 			{
-				dictionary.Add(key, defaultNum.ToString());
+				dictionary.Add(key, value.ToString());
 				dictionary.Add(key+"_type", "long");
 			}
 			else if (dictionary[key+"_type"] == "long")
 			{
-				dictionary[key] = defaultNum.ToString();
+				dictionary[key] = value.ToString();
 			}
 			// Every set rewrites the whole file and triggers an upload, so five sets in a row mean
 			// five writes and five uploads.
@@ -146,28 +146,28 @@ namespace InfiniteRunner.Game
 		public int GetInt(string key, int defaultNum)
 		{
 			string result = string.Empty;
-			int num = 0;
+			int value = 0;
 			if (dictionary.ContainsKey(key) 
 				&& dictionary.TryGetValue(key, out result) 
 				&& dictionary[key+"_type"] == "int" 
-				&& int.TryParse(result, out num))
+				&& int.TryParse(result, out value))
 			{				
-				return num;
+				return value;
 			}
 			
 			return defaultNum;	
 		}
 		
-		public void SetInt(string key, int num)
+		public void SetInt(string key, int value)
 		{
 			if (!dictionary.ContainsKey(key+"_type"))
 			{
-				dictionary.Add(key, num.ToString());
+				dictionary.Add(key, value.ToString());
 				dictionary.Add(key+"_type", "int");
 			}
 			else if (dictionary[key+"_type"] == "int")
 			{
-				dictionary[key] = num.ToString();
+				dictionary[key] = value.ToString();
 			}
 			WriteSaveDataDefault();
 		}
@@ -257,16 +257,16 @@ namespace InfiniteRunner.Game
 			return defaultString;		
 		}
 		
-		public void SetString(string key, string defaultString)
+		public void SetString(string key, string value)
 		{
 			if (!dictionary.ContainsKey(key+"_type"))
 			{
-				dictionary.Add(key, defaultString);
+				dictionary.Add(key, value);
 				dictionary.Add(key+"_type", "string");
 			}
 			else if (dictionary[key+"_type"] == "string")
 			{
-				dictionary[key] = defaultString;
+				dictionary[key] = value;
 			}
 			WriteSaveDataDefault();
 		}
