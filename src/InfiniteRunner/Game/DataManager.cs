@@ -280,7 +280,7 @@ namespace InfiniteRunner.Game
 		/// <summary>Stored Facebook friend ids: none here, as the Facebook sign-in is refused.</summary>
 		public string[] GetFBFriends() { return saveData.GetStringArray("fbFriends"); }
 
-		// Called by the game's own new classes (the level's GameManager, the collectables, the gallery).
+		// Called by the level's GameManager, the collectables and the gallery.
 		/// <summary>Score, the run's coins and THC and the revive count back to 0 when a run starts (not on a revive).</summary>
 		public void ResetRunValues()
 		{

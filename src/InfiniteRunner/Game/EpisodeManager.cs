@@ -103,9 +103,9 @@ namespace InfiniteRunner.Game
             // scale is 1.333, the list moves down by (1 - 1.333) * 2.56 = -0.853, and the anchor's
             // y is divided by 1.333.
             Rect rect = tk2dCamera.Instance.ScreenExtents;
-            float aspectRatio = rect.width;
+            float screenWidth = rect.width;
 
-            float scale = aspectRatio / 3.84f;
+            float scale = screenWidth / 3.84f;
 
             episodeList.transform.localPosition = new Vector3(0f, (1f - scale) * 2.56f, 0f);
             mapParent.transform.localScale = new Vector3(scale, scale, 1f);
@@ -150,8 +150,7 @@ namespace InfiniteRunner.Game
 
                 script.setUpLevel(i + 1, StaticData.instance.episodes[i].episodeName, completedLevels, DataManager.instance.isEpisodeUnlocked(i) || isAllUnlocked);
 
-                int sel = DataManager.instance.getCurrentEpisode();
-                script.setSelected(sel == i);
+                script.setSelected(DataManager.instance.getCurrentEpisode() == i);
             }
         }
 

@@ -721,8 +721,7 @@ namespace InfiniteRunner.Game
 			// Pickup rows are rebuilt on every refresh. Rows whose power-up title is null are
 			// skipped and leave no gap, so displayOffset counts only shown rows.
 			for(int i=0; i<storePanelPickupsParent.transform.childCount; i++) {
-				GameObject obj = storePanelPickupsParent.transform.GetChild(i).gameObject;
-				Destroy(obj);
+				Destroy(storePanelPickupsParent.transform.GetChild(i).gameObject);
 			}
 
 			

@@ -127,10 +127,10 @@ namespace InfiniteRunner.Game
 
                             // The ACL gives only the signed-up user access, with public read and
                             // write both off.
-                            ParseACL userACl = new ParseACL(ParseUser.CurrentUser);
-                            userACl.PublicReadAccess = false;
-                            userACl.PublicWriteAccess = false;
-                            user.ACL = userACl;
+                            ParseACL userACL = new ParseACL(ParseUser.CurrentUser);
+                            userACL.PublicReadAccess = false;
+                            userACL.PublicWriteAccess = false;
+                            user.ACL = userACL;
 
                             // If this save fails, the credentials are never stored, so the next
                             // start signs up a new user.
@@ -192,7 +192,6 @@ namespace InfiniteRunner.Game
                 { "bikerused", DataManager.instance.GetSelectedCharacter() }
             };
 
-            bool verbose = Debug.isDebugBuild;
             ParseCloud.CallFunctionAsync<string>("uploadGameScore", dictionary).ContinueWith(t =>
             {
                 if (t.IsFaulted)
@@ -211,7 +210,6 @@ namespace InfiniteRunner.Game
             {
                 { "currentLevel", level }
             };
-            bool verbose = Debug.isDebugBuild;
             ParseCloud.CallFunctionAsync<List<object>>("downloadGameScoresNew", dictionary).ContinueWith(t =>
             {
                 if (t.IsFaulted)
@@ -239,7 +237,6 @@ namespace InfiniteRunner.Game
                 { "friends", friendIds},
                 {"currentLevel", level }
             };
-            bool verbose = Debug.isDebugBuild;
             ParseCloud.CallFunctionAsync<List<object>>("downloadFriendsScores", dictionary).ContinueWith(t =>
             {
                 if (t.IsFaulted)
