@@ -203,7 +203,6 @@ namespace InfiniteRunner.Game
 			highScorePanel.SetActive(false);
 			social = SocialManager.instance;
 			
-			Rect pixelRect = tk2dCamera.Instance.NativeScreenExtents;
 			Rect screenRect = tk2dCamera.Instance.ScreenExtents;
 			
 			deviceWidth = screenRect.width;
