@@ -667,11 +667,11 @@ namespace InfiniteRunner.Game
                 newRotation.eulerAngles = panelRotation;
                 inGameAimItemPreview.transform.localRotation = newRotation;
 
-                float killAim = 130f;
+                float firstAimScore = 130f;
 
                 // The first goal dialog appears once the score passes 130, and aimShown keeps it
                 // from repeating. It holds for 2 s instead of 1.
-                if (!aimShown && dataManager.GetScore() > killAim)
+                if (!aimShown && dataManager.GetScore() > firstAimScore)
                 {
                     StartCoroutine(showAimDialog(SmartLocalization.LanguageManager.Instance.GetTextValue(gameManager.aimText), gameManager.aimPrefab, true));
                     aimShown = true;

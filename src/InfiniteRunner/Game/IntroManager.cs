@@ -178,15 +178,15 @@ namespace InfiniteRunner.Game
 			//CAMERA
 			Rect camExtents = tk2dCamera.Instance.ScreenExtents;
 			float sW = camExtents.width;
-			float tapToPlayScale = sW/3.84f;
+			float introScale = sW/3.84f;
 			
-			centerCharacterObject.transform.localScale = new Vector3(tapToPlayScale, tapToPlayScale, tapToPlayScale);
+			centerCharacterObject.transform.localScale = new Vector3(introScale, introScale, introScale);
 
-			textObject.transform.localScale = new Vector3(tapToPlayScale, tapToPlayScale, tapToPlayScale);
-			textScaler.transform.localScale = new Vector3(tapToPlayScale, tapToPlayScale, tapToPlayScale);
-			skipButtonObject.transform.localScale = new Vector3(tapToPlayScale, tapToPlayScale, tapToPlayScale);
-			nextButtonObject.transform.localScale = new Vector3(tapToPlayScale, tapToPlayScale, tapToPlayScale);
-			alphaBackObject.transform.localScale = new Vector3(tapToPlayScale, tapToPlayScale, tapToPlayScale);
+			textObject.transform.localScale = new Vector3(introScale, introScale, introScale);
+			textScaler.transform.localScale = new Vector3(introScale, introScale, introScale);
+			skipButtonObject.transform.localScale = new Vector3(introScale, introScale, introScale);
+			nextButtonObject.transform.localScale = new Vector3(introScale, introScale, introScale);
+			alphaBackObject.transform.localScale = new Vector3(introScale, introScale, introScale);
 			
 			failureSuggestionBackground.SetActive(false);
 			failureCharlieImage.gameObject.SetActive(false);
