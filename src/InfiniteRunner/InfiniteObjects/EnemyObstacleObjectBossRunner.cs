@@ -319,8 +319,8 @@ namespace InfiniteRunner.InfiniteObjects
 					IsAboutToBeDefeated = true;
 					base.collider.enabled = false;
 					playFlipDestroy = true;
-					GameObject obj = (GameObject)UnityEngine.Object.Instantiate(explosion, base.transform.position, Quaternion.identity);
-					obj.transform.parent = base.transform.parent;
+					GameObject explosionObject = (GameObject)UnityEngine.Object.Instantiate(explosion, base.transform.position, Quaternion.identity);
+					explosionObject.transform.parent = base.transform.parent;
 					if (smokeParticleEffect != null)
 					{
 						smokeParticleEffect.Play();
@@ -328,19 +328,19 @@ namespace InfiniteRunner.InfiniteObjects
 					Vector3 moveDirection = InfiniteObjectGenerator.instance.GetMoveDirection();
 					// Cross of the move direction with down gives the sideways axis. The player
 					// reference point is shifted 4.6 units along it for the side lanes.
-					Vector3 vector = Vector3.Cross(moveDirection, Vector3.down);
-					Vector3 vector2 = PlayerController.instance.GetCurrentSlotPosition() == SlotPosition.Center ? PlayerController.instance.gameObject.transform.position : ((PlayerController.instance.GetCurrentSlotPosition() == SlotPosition.Left) ? (PlayerController.instance.gameObject.transform.position + 4.6f * vector) : (PlayerController.instance.gameObject.transform.position - 4.6f * vector));
-					Vector3 vector3 = base.transform.position - vector2;
+					Vector3 perpendicularMoveDirection = Vector3.Cross(moveDirection, Vector3.down);
+					Vector3 desiredPosition = PlayerController.instance.GetCurrentSlotPosition() == SlotPosition.Center ? PlayerController.instance.gameObject.transform.position : ((PlayerController.instance.GetCurrentSlotPosition() == SlotPosition.Left) ? (PlayerController.instance.gameObject.transform.position + 4.6f * perpendicularMoveDirection) : (PlayerController.instance.gameObject.transform.position - 4.6f * perpendicularMoveDirection));
+					Vector3 slotDifference = base.transform.position - desiredPosition;
 					// Sideways offset from the player's lane. Below -2 the boss flips to the
 					// opposite side. Within ±2 it flips half the time, since the integer
 					// Random.Range(0, 2) returns 0 or 1.
-					float num = Vector3.Dot(vector3, vector);
-					if (num < -2f)
+					float distanceDifference = Vector3.Dot(slotDifference, perpendicularMoveDirection);
+					if (distanceDifference < -2f)
 					{
 						destroyedDirection.x = -destroyedDirectionStart.x;
 						destroyedRotation.z = -destroyedRotationStart.z;
 					}
-					else if (num < 2f && UnityEngine.Random.Range(0, 2) > 0)
+					else if (distanceDifference < 2f && UnityEngine.Random.Range(0, 2) > 0)
 					{
 						destroyedDirection.x = -destroyedDirectionStart.x;
 						destroyedRotation.z = -destroyedRotationStart.z;
@@ -369,12 +369,12 @@ namespace InfiniteRunner.InfiniteObjects
 				else if (playFlipDestroy)
 				{
 					Vector3 moveDirection = InfiniteObjectGenerator.instance.GetMoveDirection();
-					Vector3 vector = Vector3.Cross(moveDirection, Vector3.down);
-					Vector3 vector2 = ((PlayerController.instance.GetCurrentSlotPosition() == SlotPosition.Center) ? (PlayerController.instance.gameObject.transform.position) : ((PlayerController.instance.GetCurrentSlotPosition() == SlotPosition.Left) ? (PlayerController.instance.gameObject.transform.position + 4.6f * vector) : (PlayerController.instance.gameObject.transform.position - 4.6f * vector)));
-					Vector3 vector3 = base.transform.position - vector2;
+					Vector3 perpendicularMoveDirection = Vector3.Cross(moveDirection, Vector3.down);
+					Vector3 desiredPosition = ((PlayerController.instance.GetCurrentSlotPosition() == SlotPosition.Center) ? (PlayerController.instance.gameObject.transform.position) : ((PlayerController.instance.GetCurrentSlotPosition() == SlotPosition.Left) ? (PlayerController.instance.gameObject.transform.position + 4.6f * perpendicularMoveDirection) : (PlayerController.instance.gameObject.transform.position - 4.6f * perpendicularMoveDirection)));
+					Vector3 slotDifference = base.transform.position - desiredPosition;
 					// The flip-away ends once the boss is more than 120 units ahead of or behind
 					// the lane point along the move direction. It then disappears 0.2 s later.
-					if (Mathf.Abs(Vector3.Dot(vector3, moveDirection)) > 120f)
+					if (Mathf.Abs(Vector3.Dot(slotDifference, moveDirection)) > 120f)
 					{
 						playFlipDestroy = false;
 						disappearTimer = 0.2f;
@@ -415,17 +415,17 @@ namespace InfiniteRunner.InfiniteObjects
 						}
 						thisTransform.position = position;
 					}
-					float num = Vector3.SqrMagnitude(thisTransform.position - playerTransform.position);
+					float squareMagnitudeToPlayer = Vector3.SqrMagnitude(thisTransform.position - playerTransform.position);
 					if (lookAtPlayer)
 					{
 						// Once the distance starts growing the player has passed, so the boss
 						// stops and no longer collides.
-						if (num > lastSquareMagnitude)
+						if (squareMagnitudeToPlayer > lastSquareMagnitude)
 						{
 							moving = false;
 							collideWithPlayer = false;
 						}
-						lastSquareMagnitude = num;
+						lastSquareMagnitude = squareMagnitudeToPlayer;
 						thisTransform.LookAt(playerTransform);
 					}
 					timeMoving += Time.deltaTime;
@@ -433,7 +433,7 @@ namespace InfiniteRunner.InfiniteObjects
 					// at the boss position after 5 s, which restarts the timer.
 					if (behaviour == BossBehaviour.shootUntilPlayerIdle)
 					{
-						if (num < lastSquareMagnitudeShoot)
+						if (squareMagnitudeToPlayer < lastSquareMagnitudeShoot)
 						{
 							if (timeMoving > 5f)
 							{
@@ -649,9 +649,9 @@ namespace InfiniteRunner.InfiniteObjects
 				{
 					// The child body yaws toward 2.14 degrees per unit of lateral speed, so the
 					// boss leans into lane changes. The yaw resets at corners.
-					float num = velocity.x * 2.14f;
+					float targetYaw = velocity.x * 2.14f;
 					Vector3 current = Vector3.zero;
-					current.y = num - childTransform.localRotation.eulerAngles.y;
+					current.y = targetYaw - childTransform.localRotation.eulerAngles.y;
 					if (current.y > 180f)
 					{
 						current.y -= 360f;
@@ -671,8 +671,7 @@ namespace InfiniteRunner.InfiniteObjects
 			}
 			else if (behaviour == BossBehaviour.justDrive && driveOffAfterEnd && GameManager.instance.GameOverSuccess)
 			{
-				float num2 = 200f;
-				velocity.z = num2 - Vector3.Dot(thisTransform.position - PlayerController.instance.gameObject.transform.position, moveDirection);
+				velocity.z = 200f - Vector3.Dot(thisTransform.position - PlayerController.instance.gameObject.transform.position, moveDirection);
 				velocity.z = Mathf.Clamp(velocity.z, 0f, velocity.z);
 				thisTransform.Translate(Time.deltaTime * (Quaternion.LookRotation(moveDirection) * velocity), Space.World);
 			}
