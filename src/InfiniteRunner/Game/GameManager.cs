@@ -17,8 +17,7 @@ namespace InfiniteRunner.Game
 
 		public static GameManager instance;
 
-		// Plain delegate fields, not events: EnemyObstacleObjectBossRunner assigns them through
-		// Delegate.Combine.
+		// Plain delegate fields, not events.
 		public GenericHandler OnPlayerSpawn;
 		public GenericHandler OnPlayerDeath;
 		public PauseHandler OnPauseGame;

@@ -234,10 +234,9 @@ namespace InfiniteRunner.InfiniteObjects
 			{
 				UpdatePlayerTransform();
 			}
-			GameManager instance = GameManager.instance;
 			// Re-fetches the player transform on every spawn, so a respawned player is tracked and
 			// the component is re-enabled.
-			instance.OnPlayerSpawn = (GameManager.GenericHandler)Delegate.Combine(instance.OnPlayerSpawn, new GameManager.GenericHandler(UpdatePlayerTransform));
+			GameManager.instance.OnPlayerSpawn += UpdatePlayerTransform;
 			bossZPositionByDistance.Init();
 			if (oilParticleSys != null)
 			{
@@ -257,8 +256,7 @@ namespace InfiniteRunner.InfiniteObjects
 		{
 			base.Activate();
 			hasShot = false;
-			GameManager instance = GameManager.instance;
-			instance.OnPauseGame = (GameManager.PauseHandler)Delegate.Combine(instance.OnPauseGame, new GameManager.PauseHandler(GamePaused));
+			GameManager.instance.OnPauseGame += GamePaused;
 			if (laserSourceFlare != null)
 			{
 				laserSourceFlare.gameObject.SetActive(false);
@@ -745,8 +743,7 @@ namespace InfiniteRunner.InfiniteObjects
 			base.CollidableDeactivation();
 			moving = false;
 			velocity = Vector3.zero;
-			GameManager instance = GameManager.instance;
-			instance.OnPauseGame = (GameManager.PauseHandler)Delegate.Remove(instance.OnPauseGame, new GameManager.PauseHandler(GamePaused));
+			GameManager.instance.OnPauseGame -= GamePaused;
 			if (motorSound != null)
 			{
 				motorSound.Stop();
@@ -893,22 +890,9 @@ namespace InfiniteRunner.InfiniteObjects
 			}
 			else if (thisAnimation != null)
 			{
-				IEnumerator enumerator = thisAnimation.GetEnumerator();
-				try
+				foreach (AnimationState animationState in thisAnimation)
 				{
-					while (enumerator.MoveNext())
-					{
-						AnimationState animationState = (AnimationState)enumerator.Current;
-						animationState.speed = Util.Util.PausedSpeed(animationState, ispaused, unpausedSpeeds);
-					}
-				}
-				finally
-				{
-					IDisposable disposable;
-					if ((disposable = (enumerator as IDisposable)) != null)
-					{
-						disposable.Dispose();
-					}
+					animationState.speed = Util.Util.PausedSpeed(animationState, ispaused, unpausedSpeeds);
 				}
 			}
 		}
