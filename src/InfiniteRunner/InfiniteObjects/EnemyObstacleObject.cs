@@ -7,7 +7,7 @@ namespace InfiniteRunner.InfiniteObjects
 {
 		public class EnemyObstacleObject : ObstacleObject 
 		{
-                const float soundK = 60.0f;
+                const float motorSoundDistance = 60.0f;
 				public GoonType goonType;
 				public float startMoveSquaredDistance;
 				public float forwardSpeed;
@@ -254,8 +254,8 @@ namespace InfiniteRunner.InfiniteObjects
 						{
 							// This is the plain distance from the world origin, not squared, so
 							// the motor sound starts within 60 units of the origin.
-							float squareMagnitude = transform.position.magnitude;
-							if (squareMagnitude < soundK){
+							float distanceFromOrigin = transform.position.magnitude;
+							if (distanceFromOrigin < motorSoundDistance){
 								// Restarts the motor sound only when it is not already playing.
 								if (motorSound == null || !motorSound.isPlaying){
 									motorSound = AudioManagerInGame.instance.PlaySoundEffect(SoundEffects.GoonDriving);

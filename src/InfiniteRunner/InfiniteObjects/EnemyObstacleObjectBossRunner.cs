@@ -126,7 +126,7 @@ namespace InfiniteRunner.InfiniteObjects
 
 		public bool IsAboutToBeDefeated;
 
-		private const float soundK = 400f;
+		private const float motorSoundDistance = 400f;
 
 		private bool playFlipDestroy;
 
@@ -384,18 +384,18 @@ namespace InfiniteRunner.InfiniteObjects
 					// Engine volume fades linearly with distance from the world origin and is
 					// audible only under 400 units. Example: at 300 units the volume is a quarter
 					// of the clip's original volume.
-					if (magnitude < 400f && (!(motorSound != null) || !motorSound.isPlaying))
+					if (magnitude < motorSoundDistance && (motorSound == null || !motorSound.isPlaying))
 					{
 						motorSound = AudioManagerInGame.instance.PlaySoundEffect(SoundEffects.GoonDriving);
 						if (motorSound != null)
 						{
 							maxMotorVolume = motorSound.volume;
-							motorSound.volume = maxMotorVolume * (400f - base.transform.position.magnitude) / 400f;
+							motorSound.volume = maxMotorVolume * (motorSoundDistance - base.transform.position.magnitude) / motorSoundDistance;
 						}
 					}
 					else if (motorSound != null)
 					{
-						motorSound.volume = maxMotorVolume * (400f - base.transform.position.magnitude) / 400f;
+						motorSound.volume = maxMotorVolume * (motorSoundDistance - base.transform.position.magnitude) / motorSoundDistance;
 					}
 					if (moveTowardsPlayer)
 					{
