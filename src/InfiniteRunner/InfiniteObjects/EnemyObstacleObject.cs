@@ -167,7 +167,7 @@ namespace InfiniteRunner.InfiniteObjects
 						// A zero trigger distance means the enemy moves as soon as it is placed,
 						// without waiting for the player to come near.
 						moving = startMoveSquaredDistance == 0;
-						// Infinity makes the first comparison on line 255 always fail, so a
+						// Infinity makes the first distance comparison in Update fail, so a
 						// freshly placed enemy is never stopped on its first frame.
 						lastSquareMagnitude = float.PositiveInfinity;
 						yAngle = thisTransform.eulerAngles.y;
@@ -190,7 +190,7 @@ namespace InfiniteRunner.InfiniteObjects
 								// 4.6 units along the perpendicular for Left, and 4.6 units the
 								// other way for any other slot.
 								Vector3 desiredPosition =  PlayerController.instance.GetCurrentSlotPosition() == SlotPosition.Center ? PlayerController.instance.gameObject.transform.position : 
-									PlayerController.instance.GetCurrentSlotPosition() == SlotPosition.Left ? PlayerController.instance.gameObject.transform.position + 4.6f * perpendicularMoveDirection : PlayerController.instance.gameObject.transform.position - + 4.6f * perpendicularMoveDirection;
+									PlayerController.instance.GetCurrentSlotPosition() == SlotPosition.Left ? PlayerController.instance.gameObject.transform.position + 4.6f * perpendicularMoveDirection : PlayerController.instance.gameObject.transform.position - 4.6f * perpendicularMoveDirection;
 										Vector3 slotDifference = this.transform.position - desiredPosition;
 								// The sign picks the spin side. Below -2 the flight is mirrored.
 								// Between -2 and 2 it is mirrored half the time, since the integer
@@ -234,7 +234,7 @@ namespace InfiniteRunner.InfiniteObjects
 						{
 							Vector3 perpendicularMoveDirection = Vector3.Cross(InfiniteGenerator.InfiniteObjectGenerator.instance.GetMoveDirection (), Vector3.down );
 							Vector3 desiredPosition =  PlayerController.instance.GetCurrentSlotPosition() == SlotPosition.Center ? PlayerController.instance.gameObject.transform.position : 
-								PlayerController.instance.GetCurrentSlotPosition() == SlotPosition.Left ? PlayerController.instance.gameObject.transform.position + 4.6f * perpendicularMoveDirection : PlayerController.instance.gameObject.transform.position - + 4.6f * perpendicularMoveDirection;
+								PlayerController.instance.GetCurrentSlotPosition() == SlotPosition.Left ? PlayerController.instance.gameObject.transform.position + 4.6f * perpendicularMoveDirection : PlayerController.instance.gameObject.transform.position - 4.6f * perpendicularMoveDirection;
 							Vector3 slotDifference = this.transform.position - desiredPosition;
 							// Only world x is compared. Once the flying wreck is more than 9 units
 							// from the reference point, it explodes once and starts the 0.2 s
