@@ -249,7 +249,7 @@ namespace InfiniteRunner.InfiniteObjects
 		}
 
 		/// <summary>
-		/// Subscribes to pause each activation; CollidableDeactivation2 removes it, so activating
+		/// Subscribes to pause each activation; FinalDeactivation removes it, so activating
 		/// again without that removal adds a second handler.
 		/// </summary>
 		public override void Activate()
@@ -361,7 +361,7 @@ namespace InfiniteRunner.InfiniteObjects
 					if (disappearTimer <= 0f)
 					{
 						isDeafeated = true;
-						this.CollidableDeactivation2();
+						this.FinalDeactivation();
 					}
 				}
 				else if (playFlipDestroy)
@@ -738,7 +738,7 @@ namespace InfiniteRunner.InfiniteObjects
 		/// <summary>
 		/// Final removal: stops movement and sound and unsubscribes from pause.
 		/// </summary>
-		public void CollidableDeactivation2()
+		public void FinalDeactivation()
 		{
 			base.CollidableDeactivation();
 			moving = false;
