@@ -10,12 +10,12 @@ namespace InfiniteRunner.Player
     public GameObject explosion;  
     private int guilayer;
     private int playerLayer;
-    private int coinLayer;
+    private int coinMagnetLayer;
     // Use this for initialization
     public void Start () {
       // Layer indices are cached once so that each trigger entry compares plain integers.
       playerLayer = LayerMask.NameToLayer("Player");
-      coinLayer = LayerMask.NameToLayer("CoinMagnet");
+      coinMagnetLayer = LayerMask.NameToLayer("CoinMagnet");
       guilayer = LayerMask.NameToLayer("GUI");
     }
 
@@ -25,7 +25,7 @@ namespace InfiniteRunner.Player
       if (other.gameObject.layer == playerLayer) {
 
       }
-      else if (other.gameObject.layer == coinLayer) {
+      else if (other.gameObject.layer == coinMagnetLayer) {
 
       }
       else if (other.gameObject.layer == guilayer) {
@@ -37,38 +37,38 @@ namespace InfiniteRunner.Player
       else {
         // A destructible obstacle takes the hit and the bullet explodes. Non-destructible ones
         // fall through to the later checks.
-        ObstacleObject cast = other.GetComponent <ObstacleObject> ();
-        if(cast != null && cast.isDestructible) {
-          cast.ObstacleAttacked ();
+        ObstacleObject obstacle = other.GetComponent <ObstacleObject> ();
+        if(obstacle != null && obstacle.isDestructible) {
+          obstacle.ObstacleAttacked ();
           Instantiate (explosion, transform.position, Quaternion.identity);
           Destroy (this.gameObject);
         }
         else {
-          EnemyObstacleObject castE = other.GetComponent <EnemyObstacleObject> ();
-          if(castE != null && castE.isDestructible) {
-            castE.ObstacleAttacked ();
+          EnemyObstacleObject enemy = other.GetComponent <EnemyObstacleObject> ();
+          if(enemy != null && enemy.isDestructible) {
+            enemy.ObstacleAttacked ();
             Instantiate (explosion, transform.position, Quaternion.identity);
             Destroy (this.gameObject);
           }
           else {
-            DeathTriggerClaw castC = other.GetComponent <DeathTriggerClaw> ();
-            if(castC != null) {
+            DeathTriggerClaw claw = other.GetComponent <DeathTriggerClaw> ();
+            if(claw != null) {
               Instantiate (explosion, transform.position, Quaternion.identity);
               // The hit goes to the spider digger with this claw's arm position and the bullet's
               // power.
-              castC.spiderDigger.GetComponent <SpiderDiggerObstacleObject>().armHit (castC.clawPosition, power);
+              claw.spiderDigger.GetComponent <SpiderDiggerObstacleObject>().armHit (claw.clawPosition, power);
               Destroy (this.gameObject);
             }
             else {
               // Coins and power-ups are passed through. Anything else still unmatched, including
               // non-destructible obstacles, explodes the bullet.
-              CoinObject castCoin = other.GetComponent <CoinObject> ();
-              if (castCoin != null) {
+              CoinObject coin = other.GetComponent <CoinObject> ();
+              if (coin != null) {
 
               }
               else {
-                PowerUpObject castPower = other.GetComponent <PowerUpObject> ();
-                if (castPower != null) {
+                PowerUpObject powerUp = other.GetComponent <PowerUpObject> ();
+                if (powerUp != null) {
 
                 }
                 else {
