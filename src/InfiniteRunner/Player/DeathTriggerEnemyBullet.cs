@@ -13,8 +13,8 @@ namespace InfiniteRunner.Player
       // If the colliding object is the player
       if(other.gameObject.layer == LayerMask.NameToLayer("Player")) {
         
-        // While timed power-up 7 is active, the shield takes the hit and this bullet is destroyed.
-        if(PowerUpManager.instance.GetActivePowerUpTimed() == 7) {
+        // While the shield power-up runs, the shield takes the hit and this bullet is destroyed.
+        if(PowerUpManager.instance.GetActivePowerUpTimed() == (int)PowerUpTypes.Shield) {
           PlayerController.instance.ShieldHit();
           Destroy(this.gameObject);
         }
