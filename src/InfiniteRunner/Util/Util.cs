@@ -43,23 +43,23 @@ namespace InfiniteRunner.Util
         }
 
         /// <summary>
-        /// fadeIn is the duration in seconds. Lerp clamps t at 1, so the frame that passes the
+        /// duration is in seconds. Lerp clamps t at 1, so the frame that passes the
         /// duration lands exactly on finalPos. A duration of zero or less never moves the object.
         /// </summary>
-        public static IEnumerator moveObject(GameObject objectToFade, float fadeIn, Vector2 finalPos, Vector2 initialPos)
+        public static IEnumerator moveObject(GameObject objectToMove, float duration, Vector2 finalPos, Vector2 initialPos)
         {
             float counter = 0f;
 
-            while (counter < fadeIn)
+            while (counter < duration)
             {
                 counter += Time.deltaTime;
 
 
                 // Only x and y change; z keeps its current value.
-                Vector3 temp = objectToFade.transform.localPosition;
-                temp.x = Mathf.Lerp(initialPos.x, finalPos.x, counter/fadeIn);
-                temp.y = Mathf.Lerp(initialPos.y, finalPos.y, counter / fadeIn);
-                objectToFade.transform.localPosition = temp;
+                Vector3 position = objectToMove.transform.localPosition;
+                position.x = Mathf.Lerp(initialPos.x, finalPos.x, counter/duration);
+                position.y = Mathf.Lerp(initialPos.y, finalPos.y, counter / duration);
+                objectToMove.transform.localPosition = position;
                 yield return new WaitForEndOfFrame();
             }
         }
