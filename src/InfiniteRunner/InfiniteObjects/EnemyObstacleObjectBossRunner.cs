@@ -602,10 +602,10 @@ namespace InfiniteRunner.InfiniteObjects
 				{
 					float score = DataManager.instance.GetScore() + distToPlayer;
 					rotation= Quaternion.FromToRotation(thisTransform.forward, moveDirection);
-					float yTarget = getYTarget(score);
+					float laneX = getLaneX(score);
 					// Lateral speed half keeps the previous value and half springs toward the
 					// target lane. Example: 2 units off with previous speed 0 gives 4.
-					velocity.x = 0.5f*velocity.x+ 0.5f*(yTarget - thisTransform.localPosition.x)*4;
+					velocity.x = 0.5f*velocity.x+ 0.5f*(laneX - thisTransform.localPosition.x)*4;
 					velocity.y = 0f;
 					// Forward speed matches the player's plus a correction that keeps the boss
 					// about distToPlayer ahead along the move direction. x and z are the lane's
@@ -681,7 +681,7 @@ namespace InfiniteRunner.InfiniteObjects
 		/// (0,_,100) and (4,_,200) at z=150 give x 2. If the array is empty, the distance list is
 		/// used instead.
 		/// </summary>
-		private float getYTarget(float z)
+		private float getLaneX(float z)
 		{
 			if (BetterBossZPositionByDistance.Length > 0)
 			{
