@@ -138,13 +138,13 @@ public class AdvertisementPopUp : MonoBehaviour
 		{
 			UnityEngine.Object.Destroy(this.characterParent.transform.GetChild(i).gameObject);
 		}
-		// text is the character prefab, text2 to text4 are the three item prefabs, and all are
-		// loaded by name from Resources. text always holds a character name, so a character is
-		// always shown. An empty item name means that slot stays empty.
-		string text = "Modo1";
-		string text2 = string.Empty;
-		string text3 = string.Empty;
-		string text4 = string.Empty;
+		// The character prefab and the three item prefabs are loaded by name from Resources.
+		// characterPrefab always holds a character name, so a character is always shown. An
+		// empty item name means that slot stays empty.
+		string characterPrefab = "Modo1";
+		string item1Prefab = string.Empty;
+		string item2Prefab = string.Empty;
+		string item3Prefab = string.Empty;
         // This stays null for offers without a store product, such as OutOfLives, GetModo and
         // THC75pc. Those offers keep the price label built into their prefab.
         Soomla.Store.MarketItem marketItem = null;
@@ -155,16 +155,16 @@ public class AdvertisementPopUp : MonoBehaviour
 			this.descriptionText.text = SmartLocalization.LanguageManager.Instance.GetTextValue("advertisement.OutOfLivesDescription");
 			this.buttonLeft.text = SmartLocalization.LanguageManager.Instance.GetTextValue("advertisement.roger");
 			this.buttonRight.text = SmartLocalization.LanguageManager.Instance.GetTextValue("advertisement.OutOfLivesbuttonright");
-			text3 = "Lives";
-			text4 = string.Empty;
-			text = "Modo1";
+			item2Prefab = "Lives";
+			item3Prefab = string.Empty;
+			characterPrefab = "Modo1";
 			break;
 		case AdvertisementTypes.NotEnoughCoinsForUpgrade:
 			this.titleText.text = SmartLocalization.LanguageManager.Instance.GetTextValue("advertisement.NotEnoughCoinsForUpgradeTitle");
 			this.descriptionText.text = SmartLocalization.LanguageManager.Instance.GetTextValue("advertisement.NotEnoughCoinsForUpgradeDescription");
 			this.buttonLeft.text = SmartLocalization.LanguageManager.Instance.GetTextValue("advertisement.NotEnoughCoinsForUpgradeLoudClear");
 			this.buttonRight.text = SmartLocalization.LanguageManager.Instance.GetTextValue("advertisement.NotEnoughCoinsbuttonright");
-			text = "Modo2";
+			characterPrefab = "Modo2";
 			break;
 		case AdvertisementTypes.LifeDiscountPack:
 			this.titleText.gameObject.SetActive(true);
@@ -172,10 +172,10 @@ public class AdvertisementPopUp : MonoBehaviour
 			this.descriptionText.text = SmartLocalization.LanguageManager.Instance.GetTextValue("advertisement.LifeDiscountPackeDescription");
 			this.buttonLeft.text = SmartLocalization.LanguageManager.Instance.GetTextValue("advertisement.LifeDiscountPacNodice");
 			this.buttonRight.text = SmartLocalization.LanguageManager.Instance.GetTextValue("advertisement.LifeDiscountPackbuttonright");
-			text = "Modo2";
-			text2 = "5Lives";
-			text3 = string.Empty;
-			text4 = "Cost8THC";
+			characterPrefab = "Modo2";
+			item1Prefab = "5Lives";
+			item2Prefab = string.Empty;
+			item3Prefab = "Cost8THC";
 			break;
 		case AdvertisementTypes.THCStoryPack:
 			this.titleText.gameObject.SetActive(true);
@@ -183,10 +183,10 @@ public class AdvertisementPopUp : MonoBehaviour
 			this.descriptionText.text = SmartLocalization.LanguageManager.Instance.GetTextValue("advertisement.THCStoryPackDescription");
 			this.buttonLeft.text = SmartLocalization.LanguageManager.Instance.GetTextValue("advertisement.THCStoryPackPass");
 			this.buttonRight.text = SmartLocalization.LanguageManager.Instance.GetTextValue("advertisement.THCStoryPackbuttonright");
-			text = "Throttle2Rev";
-			text2 = "12THC1500Coins";
-			text3 = string.Empty;
-			text4 = "CostMoney";
+			characterPrefab = "Throttle2Rev";
+			item1Prefab = "12THC1500Coins";
+			item2Prefab = string.Empty;
+			item3Prefab = "CostMoney";
 			// The cast requires this product to be bought through the market. Any other purchase
 			// type throws InvalidCastException here before the popup opens.
 			marketItem = ((Soomla.Store.PurchaseWithMarket)Soomla.Store.StoreInfo.GetPurchasableItemWithProductId("com.caldafen.iap.thc_story_pack").PurchaseType).MarketItem;
@@ -196,10 +196,10 @@ public class AdvertisementPopUp : MonoBehaviour
 			this.descriptionText.text = SmartLocalization.LanguageManager.Instance.GetTextValue("advertisement.THCRunnerPackDescription");
 			this.buttonLeft.text = SmartLocalization.LanguageManager.Instance.GetTextValue("advertisement.THCStoryPackPass");
 			this.buttonRight.text = SmartLocalization.LanguageManager.Instance.GetTextValue("advertisement.THCRunnerPackButtonRight");
-			text = "Throttle2Rev";
-			text2 = "16THC500Coins";
-			text3 = string.Empty;
-			text4 = "CostMoney";
+			characterPrefab = "Throttle2Rev";
+			item1Prefab = "16THC500Coins";
+			item2Prefab = string.Empty;
+			item3Prefab = "CostMoney";
 			marketItem = ((Soomla.Store.PurchaseWithMarket)Soomla.Store.StoreInfo.GetPurchasableItemWithProductId("com.caldafen.iap.thc_runner_pack").PurchaseType).MarketItem;
 			break;
 		case AdvertisementTypes.THCStoryPack50pc:
@@ -208,10 +208,10 @@ public class AdvertisementPopUp : MonoBehaviour
 			this.descriptionText.text = SmartLocalization.LanguageManager.Instance.GetTextValue("advertisement.THCStoryPackDescription");
 			this.buttonLeft.text = SmartLocalization.LanguageManager.Instance.GetTextValue("advertisement.THCStoryPackPass");
 			this.buttonRight.text = SmartLocalization.LanguageManager.Instance.GetTextValue("advertisement.THCStoryPackbuttonright");
-			text = "Vinnie1_ad";
-			text2 = "12THC1500Coins";
-			text3 = string.Empty;
-			text4 = "CostMoney";
+			characterPrefab = "Vinnie1_ad";
+			item1Prefab = "12THC1500Coins";
+			item2Prefab = string.Empty;
+			item3Prefab = "CostMoney";
 			marketItem = ((Soomla.Store.PurchaseWithMarket)Soomla.Store.StoreInfo.GetPurchasableItemWithProductId("com.caldafen.iap.thc_story_pack2").PurchaseType).MarketItem;
 			break;
 		case AdvertisementTypes.THCRunnerPack50pc:
@@ -219,10 +219,10 @@ public class AdvertisementPopUp : MonoBehaviour
 			this.descriptionText.text = SmartLocalization.LanguageManager.Instance.GetTextValue("advertisement.THCRunnerPackDescription");
 			this.buttonLeft.text = SmartLocalization.LanguageManager.Instance.GetTextValue("advertisement.THCStoryPackPass");
 			this.buttonRight.text = SmartLocalization.LanguageManager.Instance.GetTextValue("advertisement.THCRunnerPackButtonRight");
-			text = "Vinnie1_ad";
-			text2 = "16THC500Coins";
-			text3 = string.Empty;
-			text4 = "CostMoney";
+			characterPrefab = "Vinnie1_ad";
+			item1Prefab = "16THC500Coins";
+			item2Prefab = string.Empty;
+			item3Prefab = "CostMoney";
 			marketItem = ((Soomla.Store.PurchaseWithMarket)Soomla.Store.StoreInfo.GetPurchasableItemWithProductId("com.caldafen.iap.thc_runner_pack2").PurchaseType).MarketItem;
 			break;
 		case AdvertisementTypes.THCStoryPack25pc:
@@ -231,10 +231,10 @@ public class AdvertisementPopUp : MonoBehaviour
 			this.descriptionText.text = SmartLocalization.LanguageManager.Instance.GetTextValue("advertisement.THCStoryPackDescription");
 			this.buttonLeft.text = SmartLocalization.LanguageManager.Instance.GetTextValue("advertisement.THCStoryPackPass");
 			this.buttonRight.text = SmartLocalization.LanguageManager.Instance.GetTextValue("advertisement.THCStoryPackbuttonright");
-			text = "Vinnie1_ad";
-			text2 = "12THC1500Coins";
-			text3 = string.Empty;
-			text4 = "CostMoney";
+			characterPrefab = "Vinnie1_ad";
+			item1Prefab = "12THC1500Coins";
+			item2Prefab = string.Empty;
+			item3Prefab = "CostMoney";
 			marketItem = ((Soomla.Store.PurchaseWithMarket)Soomla.Store.StoreInfo.GetPurchasableItemWithProductId("com.caldafen.iap.thc_story_pack3").PurchaseType).MarketItem;
 			break;
 		case AdvertisementTypes.THCRunnerPack25pc:
@@ -242,10 +242,10 @@ public class AdvertisementPopUp : MonoBehaviour
 			this.descriptionText.text = SmartLocalization.LanguageManager.Instance.GetTextValue("advertisement.THCRunnerPackDescription");
 			this.buttonLeft.text = SmartLocalization.LanguageManager.Instance.GetTextValue("advertisement.THCStoryPackPass");
 			this.buttonRight.text = SmartLocalization.LanguageManager.Instance.GetTextValue("advertisement.THCRunnerPackButtonRight");
-			text = "Throttle2Rev";
-			text2 = "16THC500Coins";
-			text3 = string.Empty;
-			text4 = "CostMoney";
+			characterPrefab = "Throttle2Rev";
+			item1Prefab = "16THC500Coins";
+			item2Prefab = string.Empty;
+			item3Prefab = "CostMoney";
 			marketItem = ((Soomla.Store.PurchaseWithMarket)Soomla.Store.StoreInfo.GetPurchasableItemWithProductId("com.caldafen.iap.thc_runner_pack3").PurchaseType).MarketItem;
 			break;
 		case AdvertisementTypes.THCSale:
@@ -254,10 +254,10 @@ public class AdvertisementPopUp : MonoBehaviour
 			this.descriptionText.text = SmartLocalization.LanguageManager.Instance.GetTextValue("advertisement.THCSalePackDescription");
 			this.buttonLeft.text = SmartLocalization.LanguageManager.Instance.GetTextValue("advertisement.THCSalePackNope");
 			this.buttonRight.text = SmartLocalization.LanguageManager.Instance.GetTextValue("advertisement.THCSalePackButtonRight");
-			text = "Throttle2Rev";
-			text2 = "100THC";
-			text3 = string.Empty;
-			text4 = "CostMoney";
+			characterPrefab = "Throttle2Rev";
+			item1Prefab = "100THC";
+			item2Prefab = string.Empty;
+			item3Prefab = "CostMoney";
 			marketItem = ((Soomla.Store.PurchaseWithMarket)Soomla.Store.StoreInfo.GetPurchasableItemWithProductId("com.caldafen.iap.thc_sale_100").PurchaseType).MarketItem;
 			break;
 		// THC75pc sets no item prefabs and no market item, so only the character and the texts
@@ -268,7 +268,7 @@ public class AdvertisementPopUp : MonoBehaviour
 			this.descriptionText.text = SmartLocalization.LanguageManager.Instance.GetTextValue("advertisement.THC75pcDescription");
 			this.buttonLeft.text = SmartLocalization.LanguageManager.Instance.GetTextValue("advertisement.THCStoryPackPass");
 			this.buttonRight.text = SmartLocalization.LanguageManager.Instance.GetTextValue("advertisement.THC75pcPackButtonRight");
-			text = "Throttle2Rev";
+			characterPrefab = "Throttle2Rev";
 			break;
 		case AdvertisementTypes.LowTHCHighCoin:
 			this.titleText.gameObject.SetActive(true);
@@ -276,10 +276,10 @@ public class AdvertisementPopUp : MonoBehaviour
 			this.descriptionText.text = SmartLocalization.LanguageManager.Instance.GetTextValue("advertisement.LowTHCHighCoinDescription");
 			this.buttonLeft.text = SmartLocalization.LanguageManager.Instance.GetTextValue("advertisement.LowTHCHighCoinButtonLeft");
 			this.buttonRight.text = SmartLocalization.LanguageManager.Instance.GetTextValue("advertisement.LowTHCHighCoinButtonRight");
-			text = "Modo2";
-			text2 = "4THC2000Coins";
-			text3 = string.Empty;
-			text4 = "CostMoney";
+			characterPrefab = "Modo2";
+			item1Prefab = "4THC2000Coins";
+			item2Prefab = string.Empty;
+			item3Prefab = "CostMoney";
 			marketItem = ((Soomla.Store.PurchaseWithMarket)Soomla.Store.StoreInfo.GetPurchasableItemWithProductId("com.caldafen.iap.low_thc_high_coins").PurchaseType).MarketItem;
 			break;
 		case AdvertisementTypes.BonusTHCPack:
@@ -287,10 +287,10 @@ public class AdvertisementPopUp : MonoBehaviour
 			this.descriptionText.text = SmartLocalization.LanguageManager.Instance.GetTextValue("advertisement.BonusTHCPackDescription");
 			this.buttonLeft.text = SmartLocalization.LanguageManager.Instance.GetTextValue("advertisement.BonusTHCPackButtonLeft");
 			this.buttonRight.text = SmartLocalization.LanguageManager.Instance.GetTextValue("advertisement.BonusTHCPackButtonRight");
-			text = "Modo2";
-			text2 = "200THC";
-			text3 = string.Empty;
-			text4 = "CostMoney";
+			characterPrefab = "Modo2";
+			item1Prefab = "200THC";
+			item2Prefab = string.Empty;
+			item3Prefab = "CostMoney";
 			marketItem = ((Soomla.Store.PurchaseWithMarket)Soomla.Store.StoreInfo.GetPurchasableItemWithProductId("com.caldafen.iap.bonus_thc_150").PurchaseType).MarketItem;
 			break;
 		case AdvertisementTypes.BigBonusTHC:
@@ -298,10 +298,10 @@ public class AdvertisementPopUp : MonoBehaviour
 			this.descriptionText.text = SmartLocalization.LanguageManager.Instance.GetTextValue("advertisement.BigBonusTHCDescription");
 			this.buttonLeft.text = SmartLocalization.LanguageManager.Instance.GetTextValue("advertisement.BigBonusTHCButtonLeft");
 			this.buttonRight.text = SmartLocalization.LanguageManager.Instance.GetTextValue("advertisement.BigBonusTHCButtonRight");
-			text = "Modo2";
-			text2 = "250THC5000coins";
-			text3 = string.Empty;
-			text4 = "CostMoney";
+			characterPrefab = "Modo2";
+			item1Prefab = "250THC5000coins";
+			item2Prefab = string.Empty;
+			item3Prefab = "CostMoney";
 			marketItem = ((Soomla.Store.PurchaseWithMarket)Soomla.Store.StoreInfo.GetPurchasableItemWithProductId("com.caldafen.iap.big_bonus_thc_150").PurchaseType).MarketItem;
 			break;
 		case AdvertisementTypes.AllUpgradesPack:
@@ -309,12 +309,12 @@ public class AdvertisementPopUp : MonoBehaviour
 			this.descriptionText.text = SmartLocalization.LanguageManager.Instance.GetTextValue("advertisement.AllUpgradesPackDescription");
 			this.buttonLeft.text = SmartLocalization.LanguageManager.Instance.GetTextValue("advertisement.AllUpgradesPackButtonLeft");
 			this.buttonRight.text = SmartLocalization.LanguageManager.Instance.GetTextValue("advertisement.AllUpgradesPackButtonRight");
-			text = "Modo2";
+			characterPrefab = "Modo2";
 			// Only this offer fills the second item slot. Every other offer leaves item2Parent
 			// empty apart from OutOfLives.
-			text2 = "coinDoublerNoAds";
-			text3 = "20000coins";
-			text4 = "CostMoney";
+			item1Prefab = "coinDoublerNoAds";
+			item2Prefab = "20000coins";
+			item3Prefab = "CostMoney";
 			marketItem = ((Soomla.Store.PurchaseWithMarket)Soomla.Store.StoreInfo.GetPurchasableItemWithProductId("com.caldafen.iap.all_upgrades_pack").PurchaseType).MarketItem;
 			break;
 		case AdvertisementTypes.GetModo:
@@ -322,24 +322,24 @@ public class AdvertisementPopUp : MonoBehaviour
 			this.descriptionText.text = SmartLocalization.LanguageManager.Instance.GetTextValue("advertisement.GetModoDescription");
 			this.buttonLeft.text = SmartLocalization.LanguageManager.Instance.GetTextValue("advertisement.GetModoButtonLeft");
 			this.buttonRight.text = SmartLocalization.LanguageManager.Instance.GetTextValue("advertisement.GetModoButtonRight");
-			text = "Modo2";
+			characterPrefab = "Modo2";
 			break;
 		case AdvertisementTypes.GetVinnie:
 			this.titleText.text = SmartLocalization.LanguageManager.Instance.GetTextValue("advertisement.GetVinnieTitle");
 			this.descriptionText.text = SmartLocalization.LanguageManager.Instance.GetTextValue("advertisement.GetVinnieDescription");
 			this.buttonLeft.text = SmartLocalization.LanguageManager.Instance.GetTextValue("advertisement.GetVinnieButtonLeft");
 			this.buttonRight.text = SmartLocalization.LanguageManager.Instance.GetTextValue("advertisement.GetModoButtonRight");
-			text = "Vinnie1_ad";
+			characterPrefab = "Vinnie1_ad";
 			break;
 		case AdvertisementTypes.ChampionsPack:
 			this.titleText.text = SmartLocalization.LanguageManager.Instance.GetTextValue("advertisement.ChampionsPackTitle");
 			this.descriptionText.text = SmartLocalization.LanguageManager.Instance.GetTextValue("advertisement.ChampionsPackDescription");
 			this.buttonLeft.text = SmartLocalization.LanguageManager.Instance.GetTextValue("advertisement.ChampionsPackButtonLeft");
 			this.buttonRight.text = SmartLocalization.LanguageManager.Instance.GetTextValue("advertisement.ChampionsPackButtonRight");
-			text = "Vinnie1_ad";
-			text2 = "1000THC10000coins";
-			text3 = string.Empty;
-			text4 = "CostMoney";
+			characterPrefab = "Vinnie1_ad";
+			item1Prefab = "1000THC10000coins";
+			item2Prefab = string.Empty;
+			item3Prefab = "CostMoney";
 			marketItem = ((Soomla.Store.PurchaseWithMarket)Soomla.Store.StoreInfo.GetPurchasableItemWithProductId("com.caldafen.iap.champions_pack").PurchaseType).MarketItem;
 			break;
 		case AdvertisementTypes.COINDOUBLER:
@@ -347,10 +347,10 @@ public class AdvertisementPopUp : MonoBehaviour
 			this.descriptionText.text = SmartLocalization.LanguageManager.Instance.GetTextValue("advertisement.COINDOUBLERDescription");
 			this.buttonLeft.text = SmartLocalization.LanguageManager.Instance.GetTextValue("advertisement.THCStoryPackPass");
 			this.buttonRight.text = SmartLocalization.LanguageManager.Instance.GetTextValue("advertisement.THCRunnerPackButtonRight");
-			text = "Vinnie1_ad";
-			text2 = "COINDOUBLER";
-			text3 = string.Empty;
-			text4 = "CostMoney";
+			characterPrefab = "Vinnie1_ad";
+			item1Prefab = "COINDOUBLER";
+			item2Prefab = string.Empty;
+			item3Prefab = "CostMoney";
 			marketItem = ((Soomla.Store.PurchaseWithMarket)Soomla.Store.StoreInfo.GetPurchasableItemWithProductId("com.caldafen.iap.coin_doubler").PurchaseType).MarketItem;
 			break;
 		case AdvertisementTypes.ADDONPACK:
@@ -358,62 +358,61 @@ public class AdvertisementPopUp : MonoBehaviour
 			this.descriptionText.text = SmartLocalization.LanguageManager.Instance.GetTextValue("advertisement.NoAdsDescription");
 			this.buttonLeft.text = SmartLocalization.LanguageManager.Instance.GetTextValue("advertisement.THCStoryPackPass");
 			this.buttonRight.text = SmartLocalization.LanguageManager.Instance.GetTextValue("advertisement.NoAdsButtonRight");
-			text2 = "NoAds";
-			text4 = "CostMoney";
+			item1Prefab = "NoAds";
+			item3Prefab = "CostMoney";
 			marketItem = ((Soomla.Store.PurchaseWithMarket)BMFMIAPStoreAssets.NO_ADS_LTVG.PurchaseType).MarketItem;
 			break;
 		}
 		this.panelParent.SetActive(true);
 		// If the named prefab is not in a Resources folder, Resources.Load returns null and
 		// Instantiate throws. The panel is already active at that point.
-		GameObject gameObject = UnityEngine.Object.Instantiate(Resources.Load(text, typeof(GameObject))) as GameObject;
-		// Despite its name, localPosition holds the prefab's scale. Both the scale and the
-		// position are read before reparenting, because setting transform.parent keeps the world
-		// transform and changes the local values. Writing them back afterwards places the prefab
-		// relative to its parent exactly as it was authored.
-		Vector3 localPosition = gameObject.transform.localScale;
-		Vector3 localPosition2 = gameObject.transform.localPosition;
-		gameObject.transform.parent = this.characterParent.transform;
-		gameObject.transform.localScale = localPosition;
-		gameObject.transform.localPosition = localPosition2;
-		if (text2 != string.Empty)
+		GameObject character = UnityEngine.Object.Instantiate(Resources.Load(characterPrefab, typeof(GameObject))) as GameObject;
+		// Both the scale and the position are read before reparenting, because setting
+		// transform.parent keeps the world transform and changes the local values. Writing them
+		// back afterwards places the prefab relative to its parent exactly as it was authored.
+		Vector3 scale = character.transform.localScale;
+		Vector3 position = character.transform.localPosition;
+		character.transform.parent = this.characterParent.transform;
+		character.transform.localScale = scale;
+		character.transform.localPosition = position;
+		if (item1Prefab != string.Empty)
 		{
-			GameObject gameObject2 = UnityEngine.Object.Instantiate(Resources.Load(text2, typeof(GameObject))) as GameObject;
-			localPosition = gameObject2.transform.localScale;
-			localPosition2 = gameObject2.transform.localPosition;
-			gameObject2.transform.parent = this.item1Parent.transform;
+			GameObject item1 = UnityEngine.Object.Instantiate(Resources.Load(item1Prefab, typeof(GameObject))) as GameObject;
+			scale = item1.transform.localScale;
+			position = item1.transform.localPosition;
+			item1.transform.parent = this.item1Parent.transform;
 			// Item prefabs are shown at 60% of their authored scale. For example, a scale of (1,
-			// 1, 1) becomes (0.6, 0.6, 0.6). The character on line 338 keeps its full scale.
-			gameObject2.transform.localScale = localPosition * 0.6f;
-			gameObject2.transform.localPosition = localPosition2;
+			// 1, 1) becomes (0.6, 0.6, 0.6). The character above keeps its full scale.
+			item1.transform.localScale = scale * 0.6f;
+			item1.transform.localPosition = position;
 		}
-		if (text3 != string.Empty)
+		if (item2Prefab != string.Empty)
 		{
-			GameObject gameObject3 = UnityEngine.Object.Instantiate(Resources.Load(text3, typeof(GameObject))) as GameObject;
-			localPosition = gameObject3.transform.localScale;
-			localPosition2 = gameObject3.transform.localPosition;
-			gameObject3.transform.parent = this.item2Parent.transform;
-			gameObject3.transform.localScale = localPosition * 0.6f;
-			gameObject3.transform.localPosition = localPosition2;
+			GameObject item2 = UnityEngine.Object.Instantiate(Resources.Load(item2Prefab, typeof(GameObject))) as GameObject;
+			scale = item2.transform.localScale;
+			position = item2.transform.localPosition;
+			item2.transform.parent = this.item2Parent.transform;
+			item2.transform.localScale = scale * 0.6f;
+			item2.transform.localPosition = position;
 		}
-		if (text4 != string.Empty)
+		if (item3Prefab != string.Empty)
 		{
-			GameObject gameObject4 = UnityEngine.Object.Instantiate(Resources.Load(text4, typeof(GameObject))) as GameObject;
-			localPosition = gameObject4.transform.localScale;
-			localPosition2 = gameObject4.transform.localPosition;
-			gameObject4.transform.parent = this.item3Parent.transform;
-			gameObject4.transform.localScale = localPosition * 0.6f;
-			gameObject4.transform.localPosition = localPosition2;
+			GameObject item3 = UnityEngine.Object.Instantiate(Resources.Load(item3Prefab, typeof(GameObject))) as GameObject;
+			scale = item3.transform.localScale;
+			position = item3.transform.localPosition;
+			item3.transform.parent = this.item3Parent.transform;
+			item3.transform.localScale = scale * 0.6f;
+			item3.transform.localPosition = position;
 			// The price label is replaced only for CostMoney items that have a market item. It
 			// receives the store's localized price string, and the first tk2dTextMesh found under
 			// the prefab is the one that gets it. If there is no text mesh, the label is left as
 			// authored.
-			if (text4 == "CostMoney" && marketItem != null)
+			if (item3Prefab == "CostMoney" && marketItem != null)
 			{
-				tk2dTextMesh componentInChildren = gameObject4.GetComponentInChildren<tk2dTextMesh>();
-				if (componentInChildren != null)
+				tk2dTextMesh priceText = item3.GetComponentInChildren<tk2dTextMesh>();
+				if (priceText != null)
 				{
-					componentInChildren.text = marketItem.MarketPriceAndCurrency;
+					priceText.text = marketItem.MarketPriceAndCurrency;
 				}
 			}
 		}
