@@ -117,14 +117,14 @@ public class HighScorePanel : MonoBehaviour {
 		// episodes is indexed from 0 while episode numbers start at 1; episode 0 would throw.
 		EpisodeNameText.GetComponent<tk2dTextMesh>().text = SmartLocalization.LanguageManager.Instance.GetTextValue(StaticData.instance.episodes[currentEpisode-1].episodeName);
 
-		Vector3 a = globalButton.transform.localPosition;
+		Vector3 position = globalButton.transform.localPosition;
 		// Pulling the selected tab to a smaller z draws it in front of the other one.
-		a.z = -0.1f;
-		globalButton.transform.localPosition = a;
+		position.z = -0.1f;
+		globalButton.transform.localPosition = position;
 
-		a = friendButton.transform.localPosition;
-		a.z = 0.01f;
-		friendButton.transform.localPosition = a;
+		position = friendButton.transform.localPosition;
+		position.z = 0.01f;
+		friendButton.transform.localPosition = position;
 
 		// Old rows are removed at once so the previous tab's scores are not shown while the
 		// download runs.
@@ -140,13 +140,13 @@ public class HighScorePanel : MonoBehaviour {
 
 		EpisodeNameText.GetComponent<tk2dTextMesh>().text = SmartLocalization.LanguageManager.Instance.GetTextValue(StaticData.instance.episodes[currentEpisode-1].episodeName);
 
-		Vector3 a = friendButton.transform.localPosition;
-		a.z = -0.1f;
-		friendButton.transform.localPosition = a;
+		Vector3 position = friendButton.transform.localPosition;
+		position.z = -0.1f;
+		friendButton.transform.localPosition = position;
 
-		a = globalButton.transform.localPosition;
-		a.z = 0.01f;
-		globalButton.transform.localPosition = a;
+		position = globalButton.transform.localPosition;
+		position.z = 0.01f;
+		globalButton.transform.localPosition = position;
 
 		clearOutHighscores();
 
@@ -176,19 +176,19 @@ public class HighScorePanel : MonoBehaviour {
 		scrollArea.ContentLength = (childCount * LIST_ITEM_HEIGHT + LIST_LENGTH_OFFSET) * scaleFactor;
 
 		int count = 0;
-		foreach (HighScore u in HighScores) {
+		foreach (HighScore highScore in HighScores) {
 
-			var highScoreEntry = Instantiate(highScorePrefab) as GameObject;
-			var HighScoreEntry = highScoreEntry.GetComponent<HighScoreEntry>();
+			var entryObject = Instantiate(highScorePrefab) as GameObject;
+			var entry = entryObject.GetComponent<HighScoreEntry>();
 
-			highScoreEntry.transform.parent = highScoreParent.transform;
+			entryObject.transform.parent = highScoreParent.transform;
 			
 			// Entries stack downward one LIST_ITEM_HEIGHT apart in the parent's local space, so
 			// the panel scale set in Awake also scales the spacing.
-			highScoreEntry.transform.localPosition = new Vector3(0, count * -LIST_ITEM_HEIGHT, 0);
+			entryObject.transform.localPosition = new Vector3(0, count * -LIST_ITEM_HEIGHT, 0);
 			
 			//Overlay Text based on data
-			HighScoreEntry.viewForHighScore(u);
+			entry.viewForHighScore(highScore);
 
 			count++;
 		}
