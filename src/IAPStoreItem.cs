@@ -151,14 +151,13 @@ public class IAPStoreItem : MonoBehaviour
 
 			// The price is read from the item that StoreInfo holds under this id, not from vcp
 			// itself.
-			PurchasableVirtualItem tmp = StoreInfo.GetPurchasableItemWithProductId(vcp.ItemId);
-			PurchaseWithMarket pwm = tmp.PurchaseType as PurchaseWithMarket;
+			PurchaseWithMarket pwm = StoreInfo.GetPurchasableItemWithProductId(vcp.ItemId).PurchaseType as PurchaseWithMarket;
 
-			Vector3 p = pickupCostTextMesh.transform.localPosition;
+			Vector3 costPosition = pickupCostTextMesh.transform.localPosition;
 			// The shift is relative to the current position, so it adds up if a view method runs
 			// more than once on the same instance.
-			p.x -= PRICE_POSITION_REALCURRENCY_DIFF;
-			pickupCostTextMesh.transform.localPosition = p;
+			costPosition.x -= PRICE_POSITION_REALCURRENCY_DIFF;
+			pickupCostTextMesh.transform.localPosition = costPosition;
 
 
 			purchaseCurrencyIcon.SetActive(false);
@@ -296,12 +295,11 @@ public class IAPStoreItem : MonoBehaviour
 		}
 		else if (vg.PurchaseType is PurchaseWithMarket){
 
-			PurchasableVirtualItem tmp = StoreInfo.GetPurchasableItemWithProductId(vg.ItemId);
-			PurchaseWithMarket pwm = tmp.PurchaseType as PurchaseWithMarket;
+			PurchaseWithMarket pwm = StoreInfo.GetPurchasableItemWithProductId(vg.ItemId).PurchaseType as PurchaseWithMarket;
 			
-			Vector3 p = pickupCostTextMesh.transform.localPosition;
-			p.x -= PRICE_POSITION_REALCURRENCY_DIFF;
-			pickupCostTextMesh.transform.localPosition = p;
+			Vector3 costPosition = pickupCostTextMesh.transform.localPosition;
+			costPosition.x -= PRICE_POSITION_REALCURRENCY_DIFF;
+			pickupCostTextMesh.transform.localPosition = costPosition;
 			
 			
 			purchaseCurrencyIcon.SetActive(false);
