@@ -118,7 +118,7 @@ public StoreType storeType = StoreType.ALL;
 		PopUpGUIController.instance.showPopup(PopUpType.purchaseFailed);
 	}
 
-	public void OnMarketItemsRefreshFailed(string item){
+	public void OnMarketItemsRefreshFailed(string errorMessage){
 			if (GUIManagerMainMenu.instance != null) {
 				GUIManagerMainMenu.instance.buyingLoadingPanel.SetActive(false);
 			}
@@ -142,7 +142,7 @@ public StoreType storeType = StoreType.ALL;
 		PopUpGUIController.instance.showPopup(PopUpType.RestoreComplete);
 	}
 	
-	public void OnUnexpectedStoreError(int item){
+	public void OnUnexpectedStoreError(int errorCode){
 		if (GUIManagerMainMenu.instance != null) {
 			GUIManagerMainMenu.instance.buyingLoadingPanel.SetActive(false);
 		}
@@ -180,8 +180,8 @@ public StoreType storeType = StoreType.ALL;
 		if (AdvertisementPopUp.instance != null) {
 			AdvertisementPopUp.instance.hideDialog();
 		}
-		float x = float.Parse(pur.GetPrice());
-		DataManager.instance.addToSpend(x);
+		float price = float.Parse(pur.GetPrice());
+		DataManager.instance.addToSpend(price);
 
     }
 
