@@ -190,7 +190,7 @@ namespace MiniGames
 		private const int NUM_ANSWERS_PER_Q = 3;
 
 		public string questionText;
-		public string[] answers = new string[3];
+		public string[] answers = new string[NUM_ANSWERS_PER_Q];
 
 		public int answerIndex;
 	}

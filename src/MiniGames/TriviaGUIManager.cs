@@ -35,9 +35,9 @@ public class TriviaGUIManager : MonoBehaviour {
 	/// Quiz 0 uses gold boxes with a green selection and shows the first character. Any other
 	/// number swaps the two box colours and shows the second character.
 	/// </summary>
-	public void setQuiz(int num)
+	public void setQuiz(int quizIndex)
 	{
-		if (num == 0) {
+		if (quizIndex == 0) {
 			DEFAULT_IMAGE = "AnswerBox_Gold";
 			SELECTED_IMAGE = "AnswerBox_Green";
 			characterImage1.gameObject.SetActive(true);
