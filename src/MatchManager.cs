@@ -50,8 +50,7 @@ public class MatchManager : MonoBehaviour {
 		//Assign shuffled values to cards (loop through all cards)
 		foreach(Transform card in transform)
 		{
-			GameObject cardGameObject = card.gameObject;
-			Card cardScript = (Card)cardGameObject.GetComponent("Card");
+			Card cardScript = (Card)card.gameObject.GetComponent("Card");
 			Card.CardType type = cardTypeList[0];
 			cardTypeList.RemoveAt(0);
 			cardScript.SetCardType(type);
