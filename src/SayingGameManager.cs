@@ -70,12 +70,12 @@ public class SayingGameManager : MonoBehaviour
 			// same group moves the selection there.
 			if(button == _selectedButtonOne)
 			{
-				_selectedButtonOne.connectionIcon.color = new Color(1, 1, 1);
+				_selectedButtonOne.connectionIcon.color = Color.white;
 				_selectedButtonOne = null;
 			}
 			else
 			{
-				_selectedButtonOne.connectionIcon.color = new Color(1, 1, 1);
+				_selectedButtonOne.connectionIcon.color = Color.white;
 				button.connectionIcon.color = connectionColors[_answerIndex];
 				_selectedButtonOne = button;
 			}
