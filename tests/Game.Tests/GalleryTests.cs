@@ -1,4 +1,4 @@
-// The gallery (job 12): unlocked items open as a character card or a mini-game (trivia quiz, phrase
+// The gallery: unlocked items open as a character card or a mini-game (trivia quiz, phrase
 // match, memory match), each ending with its score.
 using InfiniteRunner.Game;
 using Xunit;

@@ -1,4 +1,4 @@
-// The offers pop-up (job 6): each offer's texts, items and price, and what its two buttons do.
+// The offers pop-up: each offer's texts, items and price, and what its two buttons do.
 using InfiniteRunner.Game;
 using Xunit;
 

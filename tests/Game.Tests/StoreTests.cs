@@ -1,4 +1,4 @@
-// The IAP store (job 5): packs and goods by tab, buying with THC, buying for real money (answered on a
+// The IAP store: packs and goods by tab, buying with THC, buying for real money (answered on a
 // later frame by the app store stand-in: unpaid unless a test pays), restoring purchases.
 using InfiniteRunner.Game;
 using Soomla.Store;
