@@ -1,5 +1,5 @@
-// The online account (job 9): sign-up with a biker name on the first start, log-in on later starts, the
-// save file uploaded; the leaderboards (job 8): an episode's scores ranked, the player's row marked.
+// The online account: sign-up with a biker name on the first start, log-in on later starts, the
+// save file uploaded; the leaderboards: an episode's scores ranked, the player's row marked.
 using System.Collections.Generic;
 using System.IO;
 using InfiniteRunner.Game;

@@ -1,4 +1,4 @@
-// Interstitials on coming back to the main menu (job 7): paced by the player's segment and progression,
+// Interstitials on coming back to the main menu: paced by the player's segment and progression,
 // every tenth one a no-ads offer; once no-ads is owned, none.
 using Soomla.Store;
 using Xunit;

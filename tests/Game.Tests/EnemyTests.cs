@@ -1,4 +1,4 @@
-// Job 21: enemies and obstacles: goons, the boss, the digger, the death, jump and coin-magnet
+// Enemies and obstacles: goons, the boss, the digger, the death, jump and coin-magnet
 // triggers, cones, bullets and the shield.
 using InfiniteRunner.Game;
 using InfiniteRunner.Player;

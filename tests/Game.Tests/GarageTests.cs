@@ -1,4 +1,4 @@
-// The garage (job 3): riders one by one, buying and selecting a rider, upgrading power-ups with coins.
+// The garage: riders one by one, buying and selecting a rider, upgrading power-ups with coins.
 using System.Linq;
 using InfiniteRunner.Game;
 using UnityEngine;

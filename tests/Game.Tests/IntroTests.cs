@@ -1,4 +1,4 @@
-// Job 16: the story intro, its quiz, and the fade to the run.
+// The story intro, its quiz, and the fade to the run.
 using Xunit;
 
 public class IntroTests : LevelSession

@@ -1,4 +1,4 @@
-// Lives on the main menu (job 4): the count, the countdown to the next life, one life back every five minutes.
+// Lives on the main menu: the count, the countdown to the next life, one life back every five minutes.
 using System;
 using Xunit;
 

@@ -1,4 +1,4 @@
-// The episode map and starting a level from it (jobs 1 and 2).
+// The episode map and starting a level from it.
 using InfiniteRunner.Game;
 using UnityEngine;
 using Xunit;

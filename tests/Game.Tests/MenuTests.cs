@@ -1,5 +1,5 @@
-// The main menu's settings (job 10), pop-ups (job 11), menu bar and drop-down menu (job 13) and social
-// buttons (job 14, the sign-in stand-in refuses).
+// The main menu's settings, pop-ups, menu bar and drop-down menu and social buttons (the sign-in
+// stand-in refuses).
 using InfiniteRunner.Game;
 using UnityEngine;
 using Xunit;

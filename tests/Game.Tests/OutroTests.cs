@@ -1,4 +1,4 @@
-// Job 20: the level's end: the success cut-scene and counted-up panels with the rewards, the crash
+// The level's end: the success cut-scene and counted-up panels with the rewards, the crash
 // outro, the endless high score, and back to MAIN.
 using InfiniteRunner.Game;
 using Xunit;

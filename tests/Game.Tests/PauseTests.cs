@@ -1,4 +1,4 @@
-// Job 18: pause, resume, restart and exit through their pop-ups.
+// Pause, resume, restart and exit through their pop-ups.
 using InfiniteRunner.Game;
 using Xunit;
 

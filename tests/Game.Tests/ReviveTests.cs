@@ -1,4 +1,4 @@
-// Job 19: death and revive: the offer with its countdown, a free or paid revive, or the end of the run.
+// Death and revive: the offer with its countdown, a free or paid revive, or the end of the run.
 using InfiniteRunner.Game;
 using Soomla.Store;
 using Xunit;

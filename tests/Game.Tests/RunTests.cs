@@ -1,4 +1,4 @@
-// Job 17: the run: countdown, score, coins, speed, the goal dialog, the rider's swipes and taps with the
+// The run: countdown, score, coins, speed, the goal dialog, the rider's swipes and taps with the
 // tutorial's prompts, power-ups on the HUD.
 using InfiniteRunner.Game;
 using InfiniteRunner.Player;

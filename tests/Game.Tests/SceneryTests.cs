@@ -1,4 +1,4 @@
-// Job 24: the scenery: billboards facing the camera, the turning dish and sign, the seasonal
+// The scenery: billboards facing the camera, the turning dish and sign, the seasonal
 // materials and music, the ramp's jump and the road cracks.
 using System;
 using InfiniteRunner.Game;

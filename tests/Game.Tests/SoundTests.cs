@@ -1,4 +1,4 @@
-// Job 23: the music by the run's state, the motorbike's sound by rider, effects, and the settings.
+// The music by the run's state, the motorbike's sound by rider, effects, and the settings.
 using System.Linq;
 using InfiniteRunner.Game;
 using UnityEngine;

@@ -1,4 +1,4 @@
-// Job 22: the track laid as the rider goes, by the appearance rules, from a pool of pieces.
+// The track laid as the rider goes, by the appearance rules, from a pool of pieces.
 using System.Collections.Generic;
 using System.Linq;
 using InfiniteRunner.Game;

@@ -1,4 +1,4 @@
-// The tutorial on the menu (job 15): arrows that blink in their step, the power-up-required hint, the
+// The tutorial on the menu: arrows that blink in their step, the power-up-required hint, the
 // garage opened for the laser only, then level 3.
 using InfiniteRunner.Game;
 using Xunit;
