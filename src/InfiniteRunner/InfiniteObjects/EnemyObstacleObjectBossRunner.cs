@@ -1,6 +1,4 @@
 using UnityEngine;
-using System;
-using System.Collections;
 using System.Collections.Generic;
 using InfiniteRunner.Game;
 using InfiniteRunner.InfiniteGenerator;
