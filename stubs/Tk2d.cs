@@ -53,7 +53,6 @@ public class tk2dCamera : MonoBehaviour
 
 	/// <summary>The screen in world units: 3.84 wide, the width the game's panels were laid out for.</summary>
 	public Rect ScreenExtents = new Rect(-1.92f, -2.56f, 3.84f, 5.12f);
-	public Rect NativeScreenExtents = new Rect(-1.92f, -2.56f, 3.84f, 5.12f);
 
 	public static tk2dCamera Instance
 	{
